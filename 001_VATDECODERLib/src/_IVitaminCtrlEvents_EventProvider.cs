@@ -1,0 +1,65 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Collections;
+
+namespace VATDECODERLib
+{
+    internal sealed partial class _IVitaminCtrlEvents_EventProvider : _IVitaminCtrlEvents_Event, IDisposable
+    {
+        /// <summary>
+        /// Obtained from the wrapped COM object in the constructor; Init uses it to look up the
+        /// event connection point.
+        /// </summary>
+        System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
+        /// <summary>
+        /// Holds the sink helpers for connected handlers, created fresh by Init.
+        /// </summary>
+        ArrayList m_aEventSinkHelpers;
+        System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+
+        /// <summary>
+        /// Must run before any sink is connected, since it sets the connection point and the sink
+        /// list.
+        /// </summary>
+        private void Init()
+        {
+            System.Runtime.InteropServices.ComTypes.IConnectionPoint tmp = null;
+
+            // Get the GUID corresponding to the _IVitaminCtrlEvents interface
+            Guid g = new Guid(new byte[] { 
+                0x2b, 0x5c, 0xfc, 0xaa, 0x9a,
+                0x88, 0xbb, 0x41, 0x8b, 0xb7, 0x98, 0x2a, 0xf0, 0xb5, 0x3e, 0x29 } );
+
+            // Ask for the connection point for this event set
+            m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
+
+            // store returned interface
+            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+
+            // create new array
+            m_aEventSinkHelpers = new ArrayList();
+        }
+
+        /// <summary>
+        /// The object passed in must implement IConnectionPointContainer, or the cast throws
+        /// InvalidCastException.
+        /// </summary>
+        public _IVitaminCtrlEvents_EventProvider(Object RCW)
+        {
+            this.m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)RCW;
+        }
+
+        #region IDisposable Members
+
+        /// <summary>
+        /// Cleanup releases the connections before finalization is suppressed.
+        /// </summary>
+        public void Dispose()
+        {
+            this.Cleanup();
+            System.GC.SuppressFinalize(this);
+        }
+
+        #endregion
+    }
+}
