@@ -308,6 +308,7 @@ namespace ElveVio.P2PSpeedDrive
                                 // zero wheel speeds.
                                 if (Expansion == MAPSECTIONNUM)
                                 {
+                                    TempStatus = P2PServiceStatus.P2PCAStuck;
                                     if (p2pDriveCmdCallback != null)
                                     {
                                         motorCmd.LeftWheelCmd = 0;
@@ -408,6 +409,7 @@ namespace ElveVio.P2PSpeedDrive
                                         }
                                         else
                                         {
+                                            TempStatus = P2PServiceStatus.P2PCAStuck;
                                             if (p2pDriveCmdCallback != null)
                                             {
                                                 motorCmd.LeftWheelCmd = 0;

@@ -862,6 +862,14 @@ namespace ElveVio.SensorMapBuilder
             }
         }
 
+        /// <summary>
+        /// What a Polar_Bin_Map sector holds: 0 where nothing was found, 1 for a blocked sector.
+        /// </summary>
+        public enum MapInfoType
+        {
+            UNDEFINED_MAP = 0
+        }
+
         public class SensorMapData
         {
             public int[] Polar_Value_Map = new int[MAPSECTIONNUM];

@@ -160,11 +160,11 @@ namespace ElveVio.StarGazer
                 clientSocket.Close();
                 return false;
             }
-            receiveThread.Start();
-            // Connected becomes true only after the thread has started, and dataReceive's loop
-            // runs while it is true.
+            // Connected is set before the thread starts, since dataReceive's loop runs while it is
+            // true, and a setOver left over from ShutDown is cleared so it cannot close the new socket.
             Connected = true;
             setOver = false;
+            receiveThread.Start();
             if (ServiceCallback != null)
                 ServiceCallback("Conneted with Star Gazer");
             return true;

@@ -1,0 +1,68 @@
+using ElveVio.SensorMapBuilder;
+using Xunit;
+
+namespace ElveVio.Tests
+{
+    public class FenvaTroTests
+    {
+        static FenvaTro.ConfigData OneSonarAhead()
+        {
+            FenvaTro.ConfigData config = new FenvaTro.ConfigData();
+            config.IrNum = 0;
+            config.UsNUm = 1;
+            config.UsConfigData[0].Weight = 1;
+            return config;
+        }
+
+        [Fact]
+        public void ConfigSensorRefusesNoSensorsAndTooMany()
+        {
+            FenvaTro builder = new FenvaTro();
+            FenvaTro.ConfigData config = OneSonarAhead();
+            config.UsNUm = 0;
+            Assert.False(builder.ConfigSensor(config));
+            config.IrNum = 21;
+            Assert.False(builder.ConfigSensor(config));
+            config.IrNum = 20;
+            Assert.True(builder.ConfigSensor(config));
+        }
+
+        [Fact]
+        public void UpdateSensorInfoRefusesBeforeConfigAndPosition()
+        {
+            FenvaTro builder = new FenvaTro();
+            FenvaTro.RobotPosition pos = new FenvaTro.RobotPosition();
+            Assert.False(builder.UpdateSensorInfo(new FenvaTro.SensorData(), pos));
+            builder.ConfigSensor(OneSonarAhead());
+            Assert.False(builder.UpdateSensorInfo(new FenvaTro.SensorData(), pos));
+            builder.PreSetPosition(pos);
+            Assert.True(builder.UpdateSensorInfo(new FenvaTro.SensorData(), pos));
+        }
+
+        [Fact]
+        public void ObstacleMarksItsSectorAndFadeOutClearsIt()
+        {
+            FenvaTro builder = new FenvaTro();
+            FenvaTro.SensorMapData last = null;
+            builder.RegisterSensorMapCallback(delegate(FenvaTro.SensorMapData d) { last = d; });
+            builder.ConfigSensor(OneSonarAhead());
+            FenvaTro.RobotPosition pos = new FenvaTro.RobotPosition();
+            builder.PreSetPosition(pos);
+            FenvaTro.SensorData reading = new FenvaTro.SensorData();
+            reading.UsDis[0] = 0.5;
+            for (int i = 0; i < 3; i++)
+                builder.UpdateSensorInfo(reading, pos);
+            // Straight ahead is sector 18; the opposite side stays free.
+            Assert.Equal(1, last.Polar_Bin_Map[18]);
+            Assert.Equal(0, last.Polar_Bin_Map[0]);
+
+            builder.SetFadeOutStep(15);
+            builder.SetFadeOutRate(1);
+            reading.UsDis[0] = 0;
+            // The decay follows the polar map in each update, so the third update shows it.
+            for (int i = 0; i < 3; i++)
+                builder.UpdateSensorInfo(reading, pos);
+            Assert.Equal(0, last.Polar_Bin_Map[18]);
+        }
+    }
+}
