@@ -49,6 +49,127 @@ namespace VATDECODERLib
             this.m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)RCW;
         }
 
+        /// <summary>
+        /// Adding a handler advises a new sink helper that carries it; removing it unadvises that
+        /// sink. When the last sink goes, the connection point is dropped, and the next add runs
+        /// Init again.
+        /// </summary>
+        public event _IVitaminCtrlEvents_OnConnectionOKEventHandler OnConnectionOK
+        {
+            add
+            {
+                lock (this)
+                {
+                    if (m_ConnectionPoint == null)
+                    {
+                        Init();
+                    }
+                    _IVitaminCtrlEvents_SinkHelper helper = new _IVitaminCtrlEvents_SinkHelper();
+                    int dwCookie = 0;
+                    m_ConnectionPoint.Advise(helper, out dwCookie);
+                    helper.m_dwCookie = dwCookie;
+                    helper.m_OnConnectionOKDelegate = value;
+                    m_aEventSinkHelpers.Add(helper);
+                }
+            }
+            remove
+            {
+                lock (this)
+                {
+                    if (m_aEventSinkHelpers == null)
+                    {
+                        return;
+                    }
+                    for (int i = 0; i < m_aEventSinkHelpers.Count; i++)
+                    {
+                        _IVitaminCtrlEvents_SinkHelper helper = (_IVitaminCtrlEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (helper.m_OnConnectionOKDelegate != null && helper.m_OnConnectionOKDelegate.Equals(value))
+                        {
+                            m_aEventSinkHelpers.RemoveAt(i);
+                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if (m_aEventSinkHelpers.Count == 0)
+                            {
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public event _IVitaminCtrlEvents_OnConnectionBrokenEventHandler OnConnectionBroken
+        {
+            add
+            {
+                lock (this)
+                {
+                    if (m_ConnectionPoint == null)
+                    {
+                        Init();
+                    }
+                    _IVitaminCtrlEvents_SinkHelper helper = new _IVitaminCtrlEvents_SinkHelper();
+                    int dwCookie = 0;
+                    m_ConnectionPoint.Advise(helper, out dwCookie);
+                    helper.m_dwCookie = dwCookie;
+                    helper.m_OnConnectionBrokenDelegate = value;
+                    m_aEventSinkHelpers.Add(helper);
+                }
+            }
+            remove
+            {
+                lock (this)
+                {
+                    if (m_aEventSinkHelpers == null)
+                    {
+                        return;
+                    }
+                    for (int i = 0; i < m_aEventSinkHelpers.Count; i++)
+                    {
+                        _IVitaminCtrlEvents_SinkHelper helper = (_IVitaminCtrlEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (helper.m_OnConnectionBrokenDelegate != null && helper.m_OnConnectionBrokenDelegate.Equals(value))
+                        {
+                            m_aEventSinkHelpers.RemoveAt(i);
+                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if (m_aEventSinkHelpers.Count == 0)
+                            {
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Unadvises every sink still connected and drops the connection point. Errors from the
+        /// object are ignored, as it may already be gone.
+        /// </summary>
+        private void Cleanup()
+        {
+            lock (this)
+            {
+                try
+                {
+                    if (m_aEventSinkHelpers != null)
+                    {
+                        foreach (_IVitaminCtrlEvents_SinkHelper helper in m_aEventSinkHelpers)
+                        {
+                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                        }
+                    }
+                }
+                catch (System.Exception)
+                {
+                }
+                m_aEventSinkHelpers = null;
+                m_ConnectionPoint = null;
+            }
+        }
+
         #region IDisposable Members
 
         /// <summary>

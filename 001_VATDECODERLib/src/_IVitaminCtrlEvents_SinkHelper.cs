@@ -12,6 +12,11 @@ namespace VATDECODERLib
         /// unadvise it later.
         /// </summary>
         public int m_dwCookie;
+        /// <summary>
+        /// The handler this sink calls; each sink carries one, the other stays null.
+        /// </summary>
+        public _IVitaminCtrlEvents_OnConnectionOKEventHandler m_OnConnectionOKDelegate;
+        public _IVitaminCtrlEvents_OnConnectionBrokenEventHandler m_OnConnectionBrokenDelegate;
         
         /// <summary>
         /// Starts with no cookie; it is zero until the sink is connected.
@@ -19,6 +24,24 @@ namespace VATDECODERLib
         internal _IVitaminCtrlEvents_SinkHelper()
         {
             m_dwCookie = 0;
+            m_OnConnectionOKDelegate = null;
+            m_OnConnectionBrokenDelegate = null;
+        }
+
+        public void OnConnectionOK()
+        {
+            if (m_OnConnectionOKDelegate != null)
+            {
+                m_OnConnectionOKDelegate();
+            }
+        }
+
+        public void OnConnectionBroken()
+        {
+            if (m_OnConnectionBrokenDelegate != null)
+            {
+                m_OnConnectionBrokenDelegate();
+            }
         }
     }
 }

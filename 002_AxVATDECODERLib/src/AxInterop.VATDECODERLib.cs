@@ -685,6 +685,200 @@ namespace AxVATDECODERLib
                 this.ocx.DisplayMotionFrame = value;
             }
         }
+        
+        /// <summary>
+        /// UserName, Password and HttpPort are used by the next Connect; set them before calling
+        /// it. These and the members below carry no DispId, as none was known for them.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibilityAttribute(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public virtual string UserName
+        {
+            get
+            {
+                if ((this.ocx == null))
+                {
+                    throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("UserName", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
+                }
+                return this.ocx.UserName;
+            }
+            set
+            {
+                if ((this.ocx == null))
+                {
+                    throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("UserName", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
+                }
+                this.ocx.UserName = value;
+            }
+        }
+        
+        [System.ComponentModel.DesignerSerializationVisibilityAttribute(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public virtual string Password
+        {
+            get
+            {
+                if ((this.ocx == null))
+                {
+                    throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Password", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
+                }
+                return this.ocx.Password;
+            }
+            set
+            {
+                if ((this.ocx == null))
+                {
+                    throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Password", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
+                }
+                this.ocx.Password = value;
+            }
+        }
+        
+        [System.ComponentModel.DesignerSerializationVisibilityAttribute(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public virtual int HttpPort
+        {
+            get
+            {
+                if ((this.ocx == null))
+                {
+                    throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("HttpPort", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
+                }
+                return this.ocx.HttpPort;
+            }
+            set
+            {
+                if ((this.ocx == null))
+                {
+                    throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("HttpPort", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
+                }
+                this.ocx.HttpPort = value;
+            }
+        }
+        
+        /// <summary>
+        /// The folder StartAVIConversion records into.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibilityAttribute(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public virtual string AVIPath
+        {
+            get
+            {
+                if ((this.ocx == null))
+                {
+                    throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("AVIPath", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
+                }
+                return this.ocx.AVIPath;
+            }
+            set
+            {
+                if ((this.ocx == null))
+                {
+                    throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("AVIPath", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
+                }
+                this.ocx.AVIPath = value;
+            }
+        }
+        
+        /// <summary>
+        /// Read-only; follows StartAVIConversion and StopAVIConversion.
+        /// </summary>
+        [System.ComponentModel.DesignerSerializationVisibilityAttribute(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public virtual VATDECODERLib.EAVIRecordState AVIStatus
+        {
+            get
+            {
+                if ((this.ocx == null))
+                {
+                    throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("AVIStatus", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
+                }
+                return this.ocx.AVIStatus;
+            }
+        }
+        
+        /// <summary>
+        /// Raised when the control has connected to the camera.
+        /// </summary>
+        public event _IVitaminCtrlEvents_OnConnectionOKEventHandler OnConnectionOK;
+        
+        /// <summary>
+        /// Raised when the connection to the camera drops or is closed.
+        /// </summary>
+        public event _IVitaminCtrlEvents_OnConnectionBrokenEventHandler OnConnectionBroken;
+        
+        /// <summary>
+        /// Returns 0 when connected; any other value means the connection failed.
+        /// </summary>
+        public virtual int Connect()
+        {
+            if ((this.ocx == null))
+            {
+                throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Connect", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            int returnValue = ((int)(this.ocx.Connect()));
+            return returnValue;
+        }
+        
+        public virtual void Disconnect()
+        {
+            if ((this.ocx == null))
+            {
+                throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Disconnect", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.Disconnect();
+        }
+        
+        /// <summary>
+        /// Writes the current frame to path in the given format.
+        /// </summary>
+        public virtual void SaveSnapshot(VATDECODERLib.EPictureFormat format, string path)
+        {
+            if ((this.ocx == null))
+            {
+                throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SaveSnapshot", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.SaveSnapshot(format, path);
+        }
+        
+        public virtual void SendCameraCommand(string command)
+        {
+            if ((this.ocx == null))
+            {
+                throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SendCameraCommand", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.SendCameraCommand(command);
+        }
+        
+        public virtual void StartAVIConversion()
+        {
+            if ((this.ocx == null))
+            {
+                throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("StartAVIConversion", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.StartAVIConversion();
+        }
+        
+        public virtual void StopAVIConversion()
+        {
+            if ((this.ocx == null))
+            {
+                throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("StopAVIConversion", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
+            }
+            this.ocx.StopAVIConversion();
+        }
+        
+        internal void RaiseOnOnConnectionOK(_IVitaminCtrlEvents_OnConnectionOKEvent e)
+        {
+            if ((this.OnConnectionOK != null))
+            {
+                this.OnConnectionOK(this, e);
+            }
+        }
+        
+        internal void RaiseOnOnConnectionBroken(_IVitaminCtrlEvents_OnConnectionBrokenEvent e)
+        {
+            if ((this.OnConnectionBroken != null))
+            {
+                this.OnConnectionBroken(this, e);
+            }
+        }
 
 
         /// <summary>
@@ -759,5 +953,42 @@ namespace AxVATDECODERLib
         {
             this.parent = parent;
         }
+
+        public virtual void OnConnectionOK()
+        {
+            _IVitaminCtrlEvents_OnConnectionOKEvent onconnectionokEvent = new _IVitaminCtrlEvents_OnConnectionOKEvent();
+            this.parent.RaiseOnOnConnectionOK(onconnectionokEvent);
+        }
+
+        public virtual void OnConnectionBroken()
+        {
+            _IVitaminCtrlEvents_OnConnectionBrokenEvent onconnectionbrokenEvent = new _IVitaminCtrlEvents_OnConnectionBrokenEvent();
+            this.parent.RaiseOnOnConnectionBroken(onconnectionbrokenEvent);
+        }
     }
+
+    /// <summary>
+    /// The event carries no values; the class exists so the handler has the usual sender and
+    /// event argument pair.
+    /// </summary>
+    public class _IVitaminCtrlEvents_OnConnectionOKEvent
+    {
+        public _IVitaminCtrlEvents_OnConnectionOKEvent()
+        {
+        }
+    }
+
+    public delegate void _IVitaminCtrlEvents_OnConnectionOKEventHandler(object sender, _IVitaminCtrlEvents_OnConnectionOKEvent e);
+
+    /// <summary>
+    /// Carries no values, like _IVitaminCtrlEvents_OnConnectionOKEvent.
+    /// </summary>
+    public class _IVitaminCtrlEvents_OnConnectionBrokenEvent
+    {
+        public _IVitaminCtrlEvents_OnConnectionBrokenEvent()
+        {
+        }
+    }
+
+    public delegate void _IVitaminCtrlEvents_OnConnectionBrokenEventHandler(object sender, _IVitaminCtrlEvents_OnConnectionBrokenEvent e);
 }

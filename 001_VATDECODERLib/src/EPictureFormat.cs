@@ -1,0 +1,10 @@
+namespace VATDECODERLib
+{
+    /// <summary>
+    /// Picture format SaveSnapshot writes.
+    /// </summary>
+    public enum EPictureFormat : int
+    {
+        PF_JPEG = 0x00000000,
+    }
+}

@@ -1,0 +1,5 @@
+namespace VATDECODERLib
+{
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _IVitaminCtrlEvents_OnConnectionBrokenEventHandler();
+}
