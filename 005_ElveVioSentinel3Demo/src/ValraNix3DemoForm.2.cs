@@ -5,10 +5,8 @@ using System.Data.Odbc;
 using System.IO;
 using ElveVio;
 using ElveVio.P2PSpeedDrive;
-using ElveVio.SensorData;
 using ElveVio.SensorMapBuilder;
-using ElveVio.StarGazerLib;
-using AxVITAMINDECODERLib;
+using AxVATDECODERLib;
 using Microsoft.DirectX.DirectInput;
 
 namespace ElveVio.Sentinel_3Demo
@@ -583,7 +581,9 @@ namespace ElveVio.Sentinel_3Demo
                 {
                     this.txtOpenPathFile.Text = this.openFileDialog1.FileName;
                     // The table is cleared before reading, so the file replaces the current path
-                    // rather than being appended to.
+                    // rather than being appended to. The grid lets go of it first: Mono's grid
+                    // keeps a pending new row in an emptied table and then miscounts the rows read.
+                    this.dataGridViewPointConfig.DataSource = null;
                     pointSet.Clear();                    
                     this.pointSet.ReadXml(openFileDialog1.FileName);
                     this.dataGridViewPointConfig.DataSource = pointSet.PointConfigTable;
@@ -785,7 +785,7 @@ namespace ElveVio.Sentinel_3Demo
                 // A point counts only when reached away from the station. The index advances, and
                 // at the end of the list a charge task loops over the last three points, a patrol
                 // restarts at 0, and other tasks stop.
-                if (robotP2PStatus == ElveVio.P2PSpeedDrive.PelveTro.P2PServiceStatus.P2P_Reached && InChargeStation == false)
+                if (robotP2PStatus == ElveVio.P2PSpeedDrive.PelveTro.P2PServiceStatus.P2POver && InChargeStation == false)
                 {
                     if (MultiPointsTask == true)
                     {
@@ -1166,7 +1166,7 @@ namespace ElveVio.Sentinel_3Demo
                 {
                     // With the drive button released, stop is sent only while a point is still
                     // being chased. This avoids resending it on every poll.
-                    if ( robotP2PStatus != ElveVio.P2PSpeedDrive.PelveTro.P2PServiceStatus.P2P_Reached )
+                    if ( robotP2PStatus != ElveVio.P2PSpeedDrive.PelveTro.P2PServiceStatus.P2POver )
                         SendP2PStopCmd();
                 }
 

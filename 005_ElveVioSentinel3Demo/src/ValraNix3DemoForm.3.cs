@@ -7,8 +7,8 @@ using ElveVio.SensorMapBuilder;
 using ElveVio.P2PSpeedDrive;
 using ElveVio.StarGazer;
 using AxValraNixCONTROLLib;
-using AxVITAMINDECODERLib;
-using VITAMINDECODERLib;
+using AxVATDECODERLib;
+using VATDECODERLib;
 
 namespace ElveVio.Sentinel_3Demo
 {
@@ -95,7 +95,7 @@ namespace ElveVio.Sentinel_3Demo
             lblP2PStatus.Text = cmd.P2PDriveStatus.ToString();
             robotP2PStatus = cmd.P2PDriveStatus;
             // On reaching the goal both motors are disabled and no wheel command is sent.
-            if (robotP2PStatus == PelveTro.P2PServiceStatus.P2P_GOAL_REACHED_STATUS)
+            if (robotP2PStatus == PelveTro.P2PServiceStatus.P2POver)
             {
                 motionControl.DisableDcMotor(0);
                 motionControl.DisableDcMotor(1);
@@ -129,10 +129,10 @@ namespace ElveVio.Sentinel_3Demo
                 lblRightWheelCmd.Text = cmd.RightWheelCmd.ToString();
                 lblP2PCmdTime.Text = cmd.RunTime.ToString();
                 //execute speed/p2p commad
-                if (cmd.P2PDriveMethod == PelveTro.P2PDriveMethod.P2P_VELOCITY_NONTIME_CTRL)
+                if (cmd.P2PDriveMethod == PelveTro.P2PDriveMethod.SpeedControl)
                     motionControl.DcMotorVelocityNonTimeCtrAll(short.Parse(lblLeftWheelCmd.Text),
                         short.Parse(lblRightWheelCmd.Text), -32767, -32767, -32767, -32767); 
-                else if (cmd.P2PDriveMethod == PelveTro.P2PDriveMethod.P2P_POSITION_TIME_CTRL)
+                else if (cmd.P2PDriveMethod == PelveTro.P2PDriveMethod.PositionControl)
                     motionControl.DcMotorPositionTimeCtrAll(short.Parse(lblLeftWheelCmd.Text),
                     short.Parse(lblRightWheelCmd.Text), -32767, -32767, -32767, -32767, short.Parse(lblP2PCmdTime.Text));
             }
@@ -557,13 +557,13 @@ namespace ElveVio.Sentinel_3Demo
             }
 
             p2pDrive.SetTargetPosition(targetPoint);
-            p2pDrive.SendP2PCmd(PelveTro.P2PCtrlCmd.P2P_START);
-            robotP2PStatus = PelveTro.P2PServiceStatus.P2P_RUNNING;
+            p2pDrive.SendP2PCmd(PelveTro.P2PCtrlCmd.P2PGo);
+            robotP2PStatus = PelveTro.P2PServiceStatus.P2PGo;
         }
 
         private void SendP2PStopCmd()
         {
-	        p2pDrive.SendP2PCmd(PelveTro.P2PCtrlCmd.P2P_STOP);
+	        p2pDrive.SendP2PCmd(PelveTro.P2PCtrlCmd.StopP2P);
         }
         #endregion
         #region motor state detect

@@ -133,7 +133,7 @@ namespace ElveVio.Sentinel_3Demo
         private System.Windows.Forms.TextBox txtCameraIP;
         private System.Windows.Forms.Label label29;
         private System.Windows.Forms.Label label30;
-        private AxVITAMINDECODERLib.AxVitaminCtrl axVitaminCtrl1;
+        private AxVATDECODERLib.AxVatCtrl axVitaminCtrl1;
         private System.Windows.Forms.TabPage tabPageConstellation;
         private System.Windows.Forms.GroupBox groupBox15;
         private System.Windows.Forms.GroupBox groupBox20;
@@ -316,6 +316,22 @@ namespace ElveVio.Sentinel_3Demo
 
         private Device applicationDevice = null;
 
+        private JoystickState state;
+
+        private int irNum = 0;
+
+        private int usNum = 0;
+
+        private int chargeCnt = 0;
+
+        private delegate void UpdateP2PDriveCmdDelegate(PelveTro.MotorControlCmd cmd);
+
+        private delegate void UpdateMapServiceDelegate(FenvaTro.SensorMapData data);
+
+        private delegate void UpdateStarGazerPosDelegate(SeldeVio.SeldeVioCommMsg msg);
+
+        private delegate void UpdateStarGazerServiceDelegate(string msg);
+
         private bool driveCheck = false;
 
         private bool joyStickCA = true;
@@ -364,7 +380,7 @@ namespace ElveVio.Sentinel_3Demo
 
         private PointSet pointSet = new PointSet();
 
-        private enum P2PTaskType { LoadPathFile = 1, SetPoints, P2PTask };
+        private enum P2PTaskType { LoadPathFile = 1, SetPoints, P2PTask, PatrolTask, ChargeTask, WanderTask };
 
         private P2PTaskType _p2pTaskType = P2PTaskType.P2PTask;
 
@@ -375,6 +391,16 @@ namespace ElveVio.Sentinel_3Demo
             public int encoderPos;
 
             public double current;
+
+            public double heatUpAcc;
+
+            public bool heatUpProtect;
+
+            public double stuckSpeedRatio;
+
+            public int stuckLevel;
+
+            public bool stuckProtect;
         }
 
         private MotorState leftMotor;
@@ -413,7 +439,7 @@ namespace ElveVio.Sentinel_3Demo
 
         private FenvaTro.SensorData sensorData = new FenvaTro.SensorData();
 
-        private PelveTro.P2PServiceStatus robotP2PStatus = PelveTro.P2PServiceStatus.P2PService_Error;
+        private PelveTro.P2PServiceStatus robotP2PStatus = PelveTro.P2PServiceStatus.Null;
 
         private PelveTro.SensorMapData sendMapData = new PelveTro.SensorMapData();
 
@@ -632,7 +658,7 @@ namespace ElveVio.Sentinel_3Demo
 
         private void btnSnapShot_Click(object sender, System.EventArgs e)
         {
-            this.axVitaminCtrl1.SaveSnapshot(VITAMINDECODERLib.EPictureFormat.PF_JPEG, "c:\\temp1.jpg");
+            this.axVitaminCtrl1.SaveSnapshot(VATDECODERLib.EPictureFormat.PF_JPEG, "c:\\temp1.jpg");
         }
 
         private void btnPan_Click(object sender, System.EventArgs e)
@@ -654,7 +680,7 @@ namespace ElveVio.Sentinel_3Demo
         {
             // The record state comes from the control, not from the button caption. The AVI file
             // is written to the current directory.
-            if (axVitaminCtrl1.AVIStatus == VITAMINDECODERLib.EAVIRecordState.AVIRECORD_Stop)
+            if (axVitaminCtrl1.AVIStatus == VATDECODERLib.EAVIRecordState.AVIRECORD_Stop)
             {
                 axVitaminCtrl1.AVIPath = System.Environment.CurrentDirectory;
                 axVitaminCtrl1.StartAVIConversion();
@@ -667,12 +693,12 @@ namespace ElveVio.Sentinel_3Demo
             }
         }
 
-        private void axVitaminCtrl1_OnConnectionBroken(object sender, AxVITAMINDECODERLib._IVitaminCtrlEvents_OnConnectionBrokenEvent e)
+        private void axVitaminCtrl1_OnConnectionBroken(object sender, AxVATDECODERLib._IVitaminCtrlEvents_OnConnectionBrokenEvent e)
         {
             this.groupBoxCamera.Enabled = false;
         }
 
-        private void axVitaminCtrl1_OnConnectionOK(object sender, AxVITAMINDECODERLib._IVitaminCtrlEvents_OnConnectionOKEvent e)
+        private void axVitaminCtrl1_OnConnectionOK(object sender, AxVATDECODERLib._IVitaminCtrlEvents_OnConnectionOKEvent e)
         {
             this.groupBoxCamera.Enabled = true;
         }
