@@ -510,7 +510,9 @@ namespace ElveVio.SputnikDemo {
                 {
                     txtOpenPathFile.Text = openFileDialog1.FileName;
                     // Clearing first keeps rows from a previous file out of the new path. Any read
-                    // error is reported in a message box.
+                    // error is reported in a message box. The grid lets go of the table first: Mono's
+                    // grid keeps a pending new row in an emptied table and then miscounts the rows read.
+                    dataGridViewPointConfig.DataSource = null;
                     pointSet.Clear();
                     pointSet.ReadXml(openFileDialog1.FileName);
                     dataGridViewPointConfig.DataSource = pointSet.PointConfigTable;
@@ -676,7 +678,7 @@ namespace ElveVio.SputnikDemo {
                 //wandering go to next point
                 wanderingNextPoint();
             }
-            else if(robotP2PStatus == PelveTro.P2PServiceStatus.Done && InChargeStation == false)
+            else if(robotP2PStatus == PelveTro.P2PServiceStatus.P2POver && InChargeStation == false)
             {
                 if (MultiPointsTask == true)
                 {

@@ -412,7 +412,7 @@ namespace ElveVio.SputnikDemo
                     SendP2PGoCmd(0);
                     MultiPointsTask = false;
                 }
-                else if (robotP2PStatus != PelveTro.P2PServiceStatus.P2PComplete)
+                else if (robotP2PStatus != PelveTro.P2PServiceStatus.P2POver)
                 {
                     SendP2PStopCmd();
                 }
@@ -481,7 +481,7 @@ namespace ElveVio.SputnikDemo
             robotP2PStatus = cmd.P2PDriveStatus;
             // A completed drive disables both motors, so the robot does not keep the last
             // velocity.
-            if (robotP2PStatus == PelveTro.P2PServiceStatus.P2PComplete)
+            if (robotP2PStatus == PelveTro.P2PServiceStatus.P2POver)
             {
                 motionControl.DisableDcMotor(0);
                 motionControl.DisableDcMotor(1);
@@ -512,10 +512,10 @@ namespace ElveVio.SputnikDemo
 
                 // The motor command is parsed back from the label text, so those labels must keep
                 // plain integer format. Int16.Parse throws for any value outside the range of a
-                // short. A drive method other than NonTime or Time sends nothing.
-                if (cmd.P2PDriveMethod == PelveTro.P2PDriveMethod.NonTime)
+                // short. A drive method other than SpeedControl or PositionControl sends nothing.
+                if (cmd.P2PDriveMethod == PelveTro.P2PDriveMethod.SpeedControl)
                     motionControl.DcMotorVelocityNonTimeCtrAll(Int16.Parse(lblLeftWheelCmd.Text), Int16.Parse(lblRightWheelCmd.Text), -32767, -32767, -32767, -32767);
-                else if (cmd.P2PDriveMethod == PelveTro.P2PDriveMethod.Time)
+                else if (cmd.P2PDriveMethod == PelveTro.P2PDriveMethod.PositionControl)
                     motionControl.DcMotorPositionTimeCtrAll(Int16.Parse(lblLeftWheelCmd.Text), Int16.Parse(lblRightWheelCmd.Text), -32767, -32767, -32767, -32767, Int16.Parse(lblP2PCmdTime.Text));
             }
         }

@@ -97,14 +97,14 @@ namespace ElveVio.SputnikDemo
                 request.TargetDirTolerance = (double)dataGridViewPointConfig.Rows[index].Cells[13].Value * Math.PI / 180;
             }
             p2pDrive.SetTargetPosition(request);
-            p2pDrive.SendP2PCmd(PelveTro.P2PCtrlCmd.P2PCtrl_GO);
+            p2pDrive.SendP2PCmd(PelveTro.P2PCtrlCmd.P2PGo);
             // The status is set as soon as the command is sent, not on a reply.
-            robotP2PStatus = PelveTro.P2PServiceStatus.Running;
+            robotP2PStatus = PelveTro.P2PServiceStatus.P2PGo;
         }
 
         private void SendP2PStopCmd()
         {
-            p2pDrive.SendP2PCmd(PelveTro.P2PCtrlCmd.P2PCtrl_StopNow);
+            p2pDrive.SendP2PCmd(PelveTro.P2PCtrlCmd.StopP2P);
         }
 
         private void StucKHeatDetect()

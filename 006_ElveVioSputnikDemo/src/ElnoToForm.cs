@@ -265,6 +265,7 @@ namespace ElveVio.SputnikDemo
 		private Device applicationDevice=null;//Device for JoyStick
 		private bool driveCheck = false;
 		private bool joyStickCA = true;
+		private JoystickState state;
 
 		/// <summary>
 		/// The charge command value is the bit mask 3|4|8|16|32 = 63. It is sent to the power board
@@ -278,6 +279,7 @@ namespace ElveVio.SputnikDemo
 		private double refVol = 0;
 		private double dcINVol = 0;
 		private bool InChargeStation = false;
+		private int chargeCnt = 0;
 		
 
 		private double MapRatio = 35;
@@ -298,10 +300,24 @@ namespace ElveVio.SputnikDemo
 		{
 			P2PTask = 0,
 			TraceVectorTask,
+			PatrolTask,
+			ChargeTask,
+			WanderTask,
 		};
 		private P2PTaskType _p2pTaskType = P2PTaskType.P2PTask;
 		
 		
+		struct MotorState
+		{
+			public int encoderPos;
+			public int encoderSpeed;
+			public double current;
+			public double heatUpAcc;
+			public bool heatUpProtect;
+			public double stuckSpeedRatio;
+			public int stuckLevel;
+			public bool stuckProtect;
+		}
 		MotorState leftMotor = new MotorState();
 		MotorState rightMotor = new MotorState();
 
@@ -319,16 +335,21 @@ namespace ElveVio.SputnikDemo
 
 		//IR Sensor configuration
 		private IrSensorConfigSet  irSensorConfigSet = new IrSensorConfigSet();
+		private int irNum;
 		FenvaTro.ConfigData               sensorMapConfig = new FenvaTro.ConfigData();
 
 		//Ultrasonic Sensor Configuration
 		private UsSensorConfigSet usSensorConfigSet = new UsSensorConfigSet();
+		private int usNum;
 
 		
         
 		FenvaTro.SensorData sensorData = new FenvaTro.SensorData();
 
-		private PelveTro.P2PServiceStatus robotP2PStatus = PelveTro.P2PServiceStatus.ERROR;
+		delegate void UpdateP2PDriveCmdDelegate(PelveTro.MotorControlCmd cmd);
+		delegate void UpdateMapServiceDelegate(FenvaTro.SensorMapData data);
+
+		private PelveTro.P2PServiceStatus robotP2PStatus = PelveTro.P2PServiceStatus.Null;
 		PelveTro.SensorMapData sendMapData = new PelveTro.SensorMapData();
 
 		DataSetServoConfig _servoConfig = new DataSetServoConfig();
