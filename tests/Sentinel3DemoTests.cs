@@ -1,9 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -15,71 +13,21 @@ namespace ElveVio.Tests
 {
     // The Sentinel-3 form run as Program runs it, against the board, joystick and camera stand-ins.
     [Collection("Forms")]
-    public class Sentinel3DemoTests
+    public class Sentinel3DemoTests : TwinFormJobTests
     {
-        static FormTestHelper Open()
+        protected override Type FormType => typeof(ValraNix3DemoForm);
+        protected override string LayoutFile => "IrSensorConfig.xml";
+        protected override string LayoutMessage => "Unable to find IR Ranger Sensor configure file";
+        protected override string NearSonar => "SensorSonar1";
+        protected override string[] JoystickWheels => new[] { "30672", "2096" };
+        protected override double WanderDistance => 0.3;
+
+        protected override FormTestHelper Open()
         {
-            FormTestHelper h = new FormTestHelper(typeof(ValraNix3DemoForm));
-            // The drive's state is static and outlives a form: start each run from a stopped drive.
-            h.Click("btnP2PStop");
+            FormTestHelper h = base.Open();
+            // Each run starts on the first tab.
             h.Find<TabControl>("tabControl1").SelectedIndex = 0;
             return h;
-        }
-
-        // "(  x,  y,  dir  )" of the Encoder GPS label.
-        static bool Pump(Func<bool> condition, int ms = 8000)
-        {
-            return FormTestHelper.PumpUntil(condition, ms);
-        }
-
-        static int GreenPixels(Image image)
-        {
-            Bitmap b = (Bitmap)image;
-            int n = 0;
-            for (int x = 0; x < b.Width; x += 2)
-                for (int y = 0; y < b.Height; y += 2)
-                    if (b.GetPixel(x, y).ToArgb() == Color.Green.ToArgb())
-                        n++;
-            return n;
-        }
-
-        [Fact]
-        public void Job01_StartConnectsChargesAndDraws()
-        {
-            using (FormTestHelper h = Open())
-            {
-                string o = h.Out.ToString();
-                Assert.Contains("motion: connectRobot(\"motion\")", o);
-                Assert.Contains("power: SendCmdCHG(0x3F)", o);
-                Assert.Contains("No joystick found", h.Boxes.ToString());
-                DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
-                Assert.Equal(1, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
-                Assert.Equal(-1.0, grid.Rows[0].Cells[0].Value);
-                Assert.NotNull(h.Find<PictureBox>("pictureBoxMap").BackgroundImage);
-                Assert.NotNull(h.Find<PictureBox>("pictureBoxMap").Image);
-                Assert.NotNull(h.Find<PictureBox>("pictureBoxRobot").Image);
-            }
-        }
-
-        [Fact]
-        public void Job01_MissingLayoutFileShowsMessageAndStartGoesOn()
-        {
-            string dir = Path.GetDirectoryName(typeof(ValraNix3DemoForm).Assembly.Location);
-            string ir = Path.Combine(dir, "IrSensorConfig.xml");
-            File.Move(ir, ir + ".away");
-            try
-            {
-                using (FormTestHelper h = Open())
-                {
-                    Assert.Contains("Unable to find IR Ranger Sensor configure file", h.Boxes.ToString());
-                    Assert.True(h.Form.Visible);
-                    Assert.Equal(-1.0, h.Find<DataGridView>("dataGridViewPointConfig").Rows[0].Cells[0].Value);
-                }
-            }
-            finally
-            {
-                File.Move(ir + ".away", ir);
-            }
         }
 
         [Fact]
@@ -132,25 +80,6 @@ namespace ElveVio.Tests
                 Assert.NotEqual(Color.Red, h.Find<Label>("lblBattery2Temp").BackColor);
                 Assert.Equal("12.30V", h.Text("lblBattery1Vol"));
                 Assert.Equal("0.00V", h.Text("lblDCINVol"));
-            }
-        }
-
-        [Fact]
-        public void Job04_ManualDriveMovesTheWheelsAndOdometry()
-        {
-            using (FormTestHelper h = Open())
-            {
-                h.Click("btnForward");
-                Assert.True(Pump(() => h.Gps()[0] > 0.1));
-                h.Click("btnTurnLeft");
-                Assert.True(Pump(() => h.Gps()[2] > 20));
-                h.Click("btnTurnRight");
-                Assert.True(Pump(() => h.Gps()[2] < 0));
-                double x = h.Gps()[0];
-                h.Click("btnBackward");
-                Assert.True(Pump(() => h.Gps()[0] < x - 0.1));
-                h.Click("btnStop");
-                Assert.True(Pump(() => h.Text("lblLeftMotorEncoderSpeed") == "0" && h.Text("lblRightMotorEncoderSpeed") == "0"));
             }
         }
 
@@ -215,31 +144,7 @@ namespace ElveVio.Tests
                 h.Find<RadioButton>("radioButton3").Checked = true;
                 h.Find<RadioButton>("radioChannel2Off").Checked = true;
                 h.Click("btnStopCharge");
-                string o = h.OutSince(mark);
-                string[] sent = { "SendCmdCHG(0x0F)", "SendCmdCHG(0x8F)", "ChgCtrl(2)", "SendCmdCHG(0x8D)", "SendCmdCHG(0x0D)" };
-                int at = 0;
-                foreach (string s in sent)
-                {
-                    at = o.IndexOf("power: " + s, at);
-                    Assert.True(at >= 0, s + " in " + o);
-                }
-            }
-        }
-
-        [Fact]
-        public void Job07_DigitalOutputSendsTheBoxOrZero()
-        {
-            using (FormTestHelper h = Open())
-            {
-                int mark = h.Out.Length;
-                h.Find<TextBox>("txtOutputIO").Text = "6";
-                h.Click("btnSetOutputIO");
-                Assert.Contains("motion: SetCustomDOUT(6)", h.OutSince(mark));
-                h.Find<TextBox>("txtOutputIO").Text = "z";
-                mark = h.Out.Length;
-                h.Click("btnSetOutputIO");
-                Assert.Equal("0", h.Text("txtOutputIO"));
-                Assert.StartsWith("motion: SetCustomDOUT(0)", h.OutSince(mark));
+                AssertSentInOrder(h.OutSince(mark), "power", "SendCmdCHG(0x0F)", "SendCmdCHG(0x8F)", "ChgCtrl(2)", "SendCmdCHG(0x8D)", "SendCmdCHG(0x0D)");
             }
         }
 
@@ -283,33 +188,6 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job09_JoystickDrivesByPwmAndByCaPoint()
-        {
-            string dir = Path.GetDirectoryName(typeof(ValraNix3DemoForm).Assembly.Location);
-            File.WriteAllText(Path.Combine(dir, "joystick.txt"), "X=5000\nY=0\nButtons=0,0\n");
-            try
-            {
-                using (FormTestHelper h = Open())
-                {
-                    Assert.DoesNotContain("No joystick found", h.Boxes.ToString());
-                    h.Find<CheckBox>("chkEnableJoystick").Checked = true;
-                    Assert.True(Pump(() => h.Text("lblLeftWheelJoystick") == "30672"));
-                    Assert.Equal("2096", h.Text("lblRightWheelJoystick"));
-                    Assert.NotNull(h.Find<PictureBox>("picJoystick").Image);
-                    Assert.True(Pump(() => h.Gps()[0] > 0.1));
-                    h.Find<CheckBox>("chkJoyCADrive").Checked = true;
-                    DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
-                    Assert.True(Pump(() => (double)grid.Rows[0].Cells[0].Value > h.Gps()[0] + 0.5));
-                    Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2PGo"));
-                }
-            }
-            finally
-            {
-                File.Delete(Path.Combine(dir, "joystick.txt"));
-            }
-        }
-
-        [Fact]
         public void Job10_StarGazerMessagesFillLabelsAndResetPosition()
         {
             TcpListener beacon = new TcpListener(IPAddress.Loopback, 0);
@@ -341,19 +219,6 @@ namespace ElveVio.Tests
             finally
             {
                 beacon.Stop();
-            }
-        }
-
-        [Fact]
-        public void Job11_SensorMapShowsANearSonarReading()
-        {
-            using (FormTestHelper h = Open())
-            {
-                PictureBox map = h.Find<PictureBox>("picSensorMap");
-                Assert.True(Pump(() => map.Image != null));
-                Assert.Equal(0, GreenPixels(map.Image));
-                h.SetReading("motion.txt", "SensorSonar1", 30);
-                Assert.True(Pump(() => GreenPixels(map.Image) > 0));
             }
         }
 
@@ -390,32 +255,13 @@ namespace ElveVio.Tests
                 points.ImportRow(points.Rows[0]);
                 points.DataSet.WriteXml(path);
                 h.AddPoint(0.5, 0.5);
-                // The second open clears the table that the grid shows.
-                for (int i = 0; i < 2; i++)
-                {
-                    h.FileToOpen = path;
-                    h.Click("btnOpenPathFile");
-                }
+                OpenPathFileTwice(h, path);
                 Assert.Equal(path, h.Text("txtOpenPathFile"));
                 Assert.Equal(2, ((DataTable)grid.DataSource).Rows.Count);
                 // P2P Go reads the points from the grid's rows.
                 Assert.Equal(0.0, grid.Rows[1].Cells[1].Value);
                 File.Delete(path);
 
-            }
-        }
-
-        [Fact]
-        public void Job13_P2PGoReachesThePointAndStops()
-        {
-            using (FormTestHelper h = Open())
-            {
-                h.Click("btnP2PGo");
-                Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2PGo"));
-                Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2POver", 30000));
-                double[] p = h.Gps();
-                Assert.InRange(p[0], -1.15, -0.85);
-                Assert.InRange(p[1], -0.15, 0.15);
             }
         }
 
@@ -448,20 +294,6 @@ namespace ElveVio.Tests
                 h.Click("btnP2PGo");
                 ProgressBar bar = h.Find<ProgressBar>("progressBarCharge");
                 Assert.True(Pump(() => bar.Value >= 1, 5000));
-            }
-        }
-
-        [Fact]
-        public void WanderTaskKeepsGoingAhead()
-        {
-            using (FormTestHelper h = Open())
-            {
-                h.Find<ComboBox>("comboBoxP2PTask").SelectedIndex = 3;
-                h.Click("btnP2PGo");
-                Assert.True(Pump(() => h.Gps()[0] > 0.3, 15000));
-                DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
-                Assert.True((double)grid.Rows[0].Cells[0].Value > h.Gps()[0]);
-                h.Click("btnP2PStop");
             }
         }
 

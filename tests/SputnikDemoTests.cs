@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ElveVio.SputnikDemo;
@@ -12,65 +11,20 @@ namespace ElveVio.Tests
 {
     // The Sputnik form run as Program runs it, against the board and joystick stand-ins.
     [Collection("Forms")]
-    public class SputnikDemoTests
+    public class SputnikDemoTests : TwinFormJobTests
     {
-        static FormTestHelper Open()
-        {
-            FormTestHelper h = new FormTestHelper(typeof(ElnoToForm));
-            // The drive's state is static and outlives a form: start each run from a stopped drive.
-            h.Click("btnP2PStop");
-            return h;
-        }
-
-        static bool Pump(Func<bool> condition, int ms = 8000)
-        {
-            return FormTestHelper.PumpUntil(condition, ms);
-        }
+        protected override Type FormType => typeof(ElnoToForm);
+        protected override string LayoutFile => "UsSensorConfig.xml";
+        protected override string LayoutMessage => "Unable to find Ultrasonic Sensor configure file";
+        protected override string NearSonar => "SensorSonar3";
+        protected override string[] JoystickWheels => new[] { "2096", "30672" };
+        protected override double WanderDistance => 0.5;
 
         static void Scroll(FormTestHelper h, string bar, int value)
         {
             ScrollBar b = h.Find<ScrollBar>(bar);
             b.Value = value;
             FormTestHelper.Raise(b, "OnScroll", new ScrollEventArgs(ScrollEventType.ThumbPosition, value));
-        }
-
-        [Fact]
-        public void Job01_StartConnectsChargesSetsServosAndDraws()
-        {
-            using (FormTestHelper h = Open())
-            {
-                string o = h.Out.ToString();
-                Assert.Contains("motion: connectRobot(\"motion\")", o);
-                Assert.Contains("power: connectRobot(\"power\")", o);
-                Assert.Contains("power: SendCmdCHG(0x3F)", o);
-                Assert.Contains("motion: ServoTimeCtrAll(1500, 1500, 1500, -32767, 1500, 1500, 2000)", o);
-                Assert.Contains("No joystick found", h.Boxes.ToString());
-                Assert.Equal(899, h.Find<ScrollBar>("hScrollBarHeadPan").Minimum);
-                Assert.Equal(1500, h.Find<ScrollBar>("vScrollBarMouth").Value);
-                DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
-                Assert.Equal(-1.0, grid.Rows[0].Cells[0].Value);
-                Assert.NotNull(h.Find<PictureBox>("pictureBoxMap").BackgroundImage);
-                Assert.NotNull(h.Find<PictureBox>("pictureBoxRobot").Image);
-            }
-        }
-
-        [Fact]
-        public void Job01_MissingLayoutFileShowsMessageAndStartGoesOn()
-        {
-            string us = Path.Combine(Path.GetDirectoryName(typeof(ElnoToForm).Assembly.Location), "UsSensorConfig.xml");
-            File.Move(us, us + ".away");
-            try
-            {
-                using (FormTestHelper h = Open())
-                {
-                    Assert.Contains("Unable to find Ultrasonic Sensor configure file", h.Boxes.ToString());
-                    Assert.True(h.Form.Visible);
-                }
-            }
-            finally
-            {
-                File.Move(us + ".away", us);
-            }
         }
 
         [Fact]
@@ -108,25 +62,6 @@ namespace ElveVio.Tests
                 Assert.Equal(Color.Red, h.Find<Label>("lblBattery2Temp").BackColor);
                 Assert.NotEqual(Color.Red, h.Find<Label>("lblBattery1Temp").BackColor);
                 Assert.Equal("12.20V", h.Text("lblBattery2Vol"));
-            }
-        }
-
-        [Fact]
-        public void Job04_ManualDriveMovesTheWheelsAndOdometry()
-        {
-            using (FormTestHelper h = Open())
-            {
-                h.Click("btnForward");
-                Assert.True(Pump(() => h.Gps()[0] > 0.1));
-                h.Click("btnTurnLeft");
-                Assert.True(Pump(() => h.Gps()[2] > 20));
-                h.Click("btnTurnRight");
-                Assert.True(Pump(() => h.Gps()[2] < 0));
-                double x = h.Gps()[0];
-                h.Click("btnBackward");
-                Assert.True(Pump(() => h.Gps()[0] < x - 0.1));
-                h.Click("btnStop");
-                Assert.True(Pump(() => h.Text("lblLeftMotorEncoderSpeed") == "0" && h.Text("lblRightMotorEncoderSpeed") == "0"));
             }
         }
 
@@ -171,71 +106,7 @@ namespace ElveVio.Tests
                 h.Find<CheckBox>("chkChargeBattery2").Checked = true;
                 h.Find<RadioButton>("radioChannel3Off").Checked = true;
                 h.Click("btnStopCharge");
-                string o = h.OutSince(mark);
-                int at = 0;
-                foreach (string s in new[] { "SendCmdCHG(0x27)", "SendCmdCHG(0x67)", "SendCmdCHG(0x63)", "SendCmdCHG(0x23)" })
-                {
-                    at = o.IndexOf("power: " + s, at);
-                    Assert.True(at >= 0, s + " in " + o);
-                }
-            }
-        }
-
-        [Fact]
-        public void Job07_DigitalOutputSendsTheBoxOrZero()
-        {
-            using (FormTestHelper h = Open())
-            {
-                h.Find<TextBox>("txtOutputIO").Text = "z";
-                int mark = h.Out.Length;
-                h.Click("btnSetOutputIO");
-                Assert.Equal("0", h.Text("txtOutputIO"));
-                Assert.StartsWith("motion: SetCustomDOUT(0)", h.OutSince(mark));
-            }
-        }
-
-        [Fact]
-        public void Job09_JoystickDrivesByPwmAndByCaPoint()
-        {
-            string js = Path.Combine(Path.GetDirectoryName(typeof(ElnoToForm).Assembly.Location), "joystick.txt");
-            File.WriteAllText(js, "X=5000\nY=0\nButtons=0,0\n");
-            try
-            {
-                using (FormTestHelper h = Open())
-                {
-                    Assert.DoesNotContain("No joystick found", h.Boxes.ToString());
-                    h.Find<CheckBox>("chkEnableJoystick").Checked = true;
-                    Assert.True(Pump(() => h.Gps()[0] > 0.1));
-                    Assert.NotNull(h.Find<PictureBox>("picJoystick").Image);
-                    h.Find<CheckBox>("chkJoyCADrive").Checked = true;
-                    DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
-                    Assert.True(Pump(() => (double)grid.Rows[0].Cells[0].Value > h.Gps()[0] + 0.5 && h.Text("lblP2PStatus") == "P2PGo"));
-                }
-            }
-            finally
-            {
-                File.Delete(js);
-            }
-        }
-
-        [Fact]
-        public void Job11_SensorMapShowsANearSonarReading()
-        {
-            using (FormTestHelper h = Open())
-            {
-                PictureBox map = h.Find<PictureBox>("picSensorMap");
-                Func<bool> green = () =>
-                {
-                    Bitmap b = (Bitmap)map.Image;
-                    for (int x = 0; b != null && x < b.Width; x += 2)
-                        for (int y = 0; y < b.Height; y += 2)
-                            if (b.GetPixel(x, y).ToArgb() == Color.Green.ToArgb())
-                                return true;
-                    return false;
-                };
-                Assert.True(Pump(() => !green() && map.Image != null));
-                h.SetReading("motion.txt", "SensorSonar3", 30);
-                Assert.True(Pump(green));
+                AssertSentInOrder(h.OutSince(mark), "power", "SendCmdCHG(0x27)", "SendCmdCHG(0x67)", "SendCmdCHG(0x63)", "SendCmdCHG(0x23)");
             }
         }
 
@@ -259,28 +130,11 @@ namespace ElveVio.Tests
                 string path = Path.Combine(h.Dir, "path-6.xml");
                 h.AddPoint(0.5, 0.5);
                 ((DataTable)grid.DataSource).DataSet.WriteXml(path);
-                // The second open clears the table that the grid shows.
-                for (int i = 0; i < 2; i++)
-                {
-                    h.FileToOpen = path;
-                    h.Click("btnOpenPathFile");
-                }
+                OpenPathFileTwice(h, path);
                 File.Delete(path);
                 Assert.Equal(2, ((DataTable)grid.DataSource).Rows.Count);
                 // P2P Go reads the points from the grid's rows.
                 Assert.Equal(0.5, grid.Rows[1].Cells[1].Value);
-            }
-        }
-
-        [Fact]
-        public void Job13_P2PGoReachesThePoint()
-        {
-            using (FormTestHelper h = Open())
-            {
-                h.Click("btnP2PGo");
-                Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2PGo"));
-                Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2POver", 30000));
-                Assert.InRange(h.Gps()[0], -1.15, -0.85);
             }
         }
 
@@ -293,18 +147,6 @@ namespace ElveVio.Tests
                 h.Click("btnP2PGo");
                 Assert.True(Pump(() => h.Gps()[1] > 0.3, 40000));
                 Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2POver", 20000));
-            }
-        }
-
-        [Fact]
-        public void WanderTaskKeepsGoingAhead()
-        {
-            using (FormTestHelper h = Open())
-            {
-                h.Find<ComboBox>("comboBoxP2PTask").SelectedIndex = 3;
-                h.Click("btnP2PGo");
-                Assert.True(Pump(() => h.Gps()[0] > 0.5, 15000));
-                h.Click("btnP2PStop");
             }
         }
 
@@ -330,10 +172,14 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job15_ServoBarsResetAndDemo()
+        public void Job15_ServoBarsStartResetAndDemo()
         {
             using (FormTestHelper h = Open())
             {
+                // The start sets every servo to its middle.
+                Assert.Contains("motion: ServoTimeCtrAll(1500, 1500, 1500, -32767, 1500, 1500, 2000)", h.Out.ToString());
+                Assert.Equal(899, h.Find<ScrollBar>("hScrollBarHeadPan").Minimum);
+                Assert.Equal(1500, h.Find<ScrollBar>("vScrollBarMouth").Value);
                 int mark = h.Out.Length;
                 Scroll(h, "hScrollBarHeadPan", 1200);
                 Scroll(h, "vScrollBarHeadTilt", 1300);

@@ -1,0 +1,216 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ElveVio.Tests
+{
+    // The jobs the Sentinel-3 and Sputnik forms share: the two forms have the same control names
+    // and job code there. Each derived class runs these facts on its own form.
+    public abstract class TwinFormJobTests
+    {
+        protected abstract Type FormType { get; }
+
+        // The sensor layout file whose absence Job01 tests, and the message it shows then.
+        protected abstract string LayoutFile { get; }
+        protected abstract string LayoutMessage { get; }
+
+        // The sonar whose near reading shows on the sensor map.
+        protected abstract string NearSonar { get; }
+
+        // Left and right wheel PWM for the stick at X=5000, Y=0.
+        protected abstract string[] JoystickWheels { get; }
+
+        // How far the wander task is seen to go ahead.
+        protected abstract double WanderDistance { get; }
+
+        protected virtual FormTestHelper Open()
+        {
+            FormTestHelper h = new FormTestHelper(FormType);
+            // The drive's state is static and outlives a form: start each run from a stopped drive.
+            h.Click("btnP2PStop");
+            return h;
+        }
+
+        protected static bool Pump(Func<bool> condition, int ms = 8000)
+        {
+            return FormTestHelper.PumpUntil(condition, ms);
+        }
+
+        static int GreenPixels(Image image)
+        {
+            Bitmap b = (Bitmap)image;
+            int n = 0;
+            for (int x = 0; x < b.Width; x += 2)
+                for (int y = 0; y < b.Height; y += 2)
+                    if (b.GetPixel(x, y).ToArgb() == Color.Green.ToArgb())
+                        n++;
+            return n;
+        }
+
+        // Each command is found in the output after the one before it.
+        protected static void AssertSentInOrder(string o, string board, params string[] sent)
+        {
+            int at = 0;
+            foreach (string s in sent)
+            {
+                at = o.IndexOf(board + ": " + s, at);
+                Assert.True(at >= 0, s + " in " + o);
+            }
+        }
+
+        // The second open clears the table that the grid shows.
+        protected static void OpenPathFileTwice(FormTestHelper h, string path)
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                h.FileToOpen = path;
+                h.Click("btnOpenPathFile");
+            }
+        }
+
+        [Fact]
+        public void Job01_StartConnectsChargesAndDraws()
+        {
+            using (FormTestHelper h = Open())
+            {
+                string o = h.Out.ToString();
+                Assert.Contains("motion: connectRobot(\"motion\")", o);
+                Assert.Contains("power: connectRobot(\"power\")", o);
+                Assert.Contains("power: SendCmdCHG(0x3F)", o);
+                Assert.Contains("No joystick found", h.Boxes.ToString());
+                DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
+                Assert.Equal(1, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                Assert.Equal(-1.0, grid.Rows[0].Cells[0].Value);
+                Assert.NotNull(h.Find<PictureBox>("pictureBoxMap").BackgroundImage);
+                Assert.NotNull(h.Find<PictureBox>("pictureBoxMap").Image);
+                Assert.NotNull(h.Find<PictureBox>("pictureBoxRobot").Image);
+            }
+        }
+
+        [Fact]
+        public void Job01_MissingLayoutFileShowsMessageAndStartGoesOn()
+        {
+            string file = Path.Combine(Path.GetDirectoryName(FormType.Assembly.Location), LayoutFile);
+            File.Move(file, file + ".away");
+            try
+            {
+                using (FormTestHelper h = Open())
+                {
+                    Assert.Contains(LayoutMessage, h.Boxes.ToString());
+                    Assert.True(h.Form.Visible);
+                    Assert.Equal(-1.0, h.Find<DataGridView>("dataGridViewPointConfig").Rows[0].Cells[0].Value);
+                }
+            }
+            finally
+            {
+                File.Move(file + ".away", file);
+            }
+        }
+
+        [Fact]
+        public void Job04_ManualDriveMovesTheWheelsAndOdometry()
+        {
+            using (FormTestHelper h = Open())
+            {
+                h.Click("btnForward");
+                Assert.True(Pump(() => h.Gps()[0] > 0.1));
+                h.Click("btnTurnLeft");
+                Assert.True(Pump(() => h.Gps()[2] > 20));
+                h.Click("btnTurnRight");
+                Assert.True(Pump(() => h.Gps()[2] < 0));
+                double x = h.Gps()[0];
+                h.Click("btnBackward");
+                Assert.True(Pump(() => h.Gps()[0] < x - 0.1));
+                h.Click("btnStop");
+                Assert.True(Pump(() => h.Text("lblLeftMotorEncoderSpeed") == "0" && h.Text("lblRightMotorEncoderSpeed") == "0"));
+            }
+        }
+
+        [Fact]
+        public void Job07_DigitalOutputSendsTheBoxOrZero()
+        {
+            using (FormTestHelper h = Open())
+            {
+                int mark = h.Out.Length;
+                h.Find<TextBox>("txtOutputIO").Text = "6";
+                h.Click("btnSetOutputIO");
+                Assert.Contains("motion: SetCustomDOUT(6)", h.OutSince(mark));
+                h.Find<TextBox>("txtOutputIO").Text = "z";
+                mark = h.Out.Length;
+                h.Click("btnSetOutputIO");
+                Assert.Equal("0", h.Text("txtOutputIO"));
+                Assert.StartsWith("motion: SetCustomDOUT(0)", h.OutSince(mark));
+            }
+        }
+
+        [Fact]
+        public void Job09_JoystickDrivesByPwmAndByCaPoint()
+        {
+            string js = Path.Combine(Path.GetDirectoryName(FormType.Assembly.Location), "joystick.txt");
+            File.WriteAllText(js, "X=5000\nY=0\nButtons=0,0\n");
+            try
+            {
+                using (FormTestHelper h = Open())
+                {
+                    Assert.DoesNotContain("No joystick found", h.Boxes.ToString());
+                    h.Find<CheckBox>("chkEnableJoystick").Checked = true;
+                    Assert.True(Pump(() => h.Text("lblLeftWheelJoystick") == JoystickWheels[0]));
+                    Assert.Equal(JoystickWheels[1], h.Text("lblRightWheelJoystick"));
+                    Assert.NotNull(h.Find<PictureBox>("picJoystick").Image);
+                    Assert.True(Pump(() => h.Gps()[0] > 0.1));
+                    h.Find<CheckBox>("chkJoyCADrive").Checked = true;
+                    DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
+                    Assert.True(Pump(() => (double)grid.Rows[0].Cells[0].Value > h.Gps()[0] + 0.5 && h.Text("lblP2PStatus") == "P2PGo"));
+                }
+            }
+            finally
+            {
+                File.Delete(js);
+            }
+        }
+
+        [Fact]
+        public void Job11_SensorMapShowsANearSonarReading()
+        {
+            using (FormTestHelper h = Open())
+            {
+                PictureBox map = h.Find<PictureBox>("picSensorMap");
+                Assert.True(Pump(() => map.Image != null));
+                Assert.Equal(0, GreenPixels(map.Image));
+                h.SetReading("motion.txt", NearSonar, 30);
+                Assert.True(Pump(() => GreenPixels(map.Image) > 0));
+            }
+        }
+
+        [Fact]
+        public void Job13_P2PGoReachesThePointAndStops()
+        {
+            using (FormTestHelper h = Open())
+            {
+                h.Click("btnP2PGo");
+                Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2PGo"));
+                Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2POver", 30000));
+                double[] p = h.Gps();
+                Assert.InRange(p[0], -1.15, -0.85);
+                Assert.InRange(p[1], -0.15, 0.15);
+            }
+        }
+
+        [Fact]
+        public void WanderTaskKeepsGoingAhead()
+        {
+            using (FormTestHelper h = Open())
+            {
+                h.Find<ComboBox>("comboBoxP2PTask").SelectedIndex = 3;
+                h.Click("btnP2PGo");
+                Assert.True(Pump(() => h.Gps()[0] > WanderDistance, 15000));
+                DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
+                Assert.True((double)grid.Rows[0].Cells[0].Value > h.Gps()[0]);
+                h.Click("btnP2PStop");
+            }
+        }
+    }
+}
