@@ -58,44 +58,13 @@ namespace VATDECODERLib
         {
             add
             {
-                lock (this)
-                {
-                    if (m_ConnectionPoint == null)
-                    {
-                        Init();
-                    }
-                    _IVitaminCtrlEvents_SinkHelper helper = new _IVitaminCtrlEvents_SinkHelper();
-                    int dwCookie = 0;
-                    m_ConnectionPoint.Advise(helper, out dwCookie);
-                    helper.m_dwCookie = dwCookie;
-                    helper.m_OnConnectionOKDelegate = value;
-                    m_aEventSinkHelpers.Add(helper);
-                }
+                _IVitaminCtrlEvents_SinkHelper helper = new _IVitaminCtrlEvents_SinkHelper();
+                helper.m_OnConnectionOKDelegate = value;
+                AddSink(helper);
             }
             remove
             {
-                lock (this)
-                {
-                    if (m_aEventSinkHelpers == null)
-                    {
-                        return;
-                    }
-                    for (int i = 0; i < m_aEventSinkHelpers.Count; i++)
-                    {
-                        _IVitaminCtrlEvents_SinkHelper helper = (_IVitaminCtrlEvents_SinkHelper)m_aEventSinkHelpers[i];
-                        if (helper.m_OnConnectionOKDelegate != null && helper.m_OnConnectionOKDelegate.Equals(value))
-                        {
-                            m_aEventSinkHelpers.RemoveAt(i);
-                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                            if (m_aEventSinkHelpers.Count == 0)
-                            {
-                                m_ConnectionPoint = null;
-                                m_aEventSinkHelpers = null;
-                            }
-                            break;
-                        }
-                    }
-                }
+                RemoveSink(value);
             }
         }
 
@@ -103,42 +72,55 @@ namespace VATDECODERLib
         {
             add
             {
-                lock (this)
-                {
-                    if (m_ConnectionPoint == null)
-                    {
-                        Init();
-                    }
-                    _IVitaminCtrlEvents_SinkHelper helper = new _IVitaminCtrlEvents_SinkHelper();
-                    int dwCookie = 0;
-                    m_ConnectionPoint.Advise(helper, out dwCookie);
-                    helper.m_dwCookie = dwCookie;
-                    helper.m_OnConnectionBrokenDelegate = value;
-                    m_aEventSinkHelpers.Add(helper);
-                }
+                _IVitaminCtrlEvents_SinkHelper helper = new _IVitaminCtrlEvents_SinkHelper();
+                helper.m_OnConnectionBrokenDelegate = value;
+                AddSink(helper);
             }
             remove
             {
-                lock (this)
+                RemoveSink(value);
+            }
+        }
+
+        private void AddSink(_IVitaminCtrlEvents_SinkHelper helper)
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint == null)
                 {
-                    if (m_aEventSinkHelpers == null)
+                    Init();
+                }
+                int dwCookie = 0;
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
+                m_aEventSinkHelpers.Add(helper);
+            }
+        }
+
+        /// <summary>
+        /// A handler of one event never equals one of the other, as their delegate types differ.
+        /// </summary>
+        private void RemoveSink(Delegate value)
+        {
+            lock (this)
+            {
+                if (m_aEventSinkHelpers == null)
+                {
+                    return;
+                }
+                for (int i = 0; i < m_aEventSinkHelpers.Count; i++)
+                {
+                    _IVitaminCtrlEvents_SinkHelper helper = (_IVitaminCtrlEvents_SinkHelper)m_aEventSinkHelpers[i];
+                    if (value.Equals(helper.m_OnConnectionOKDelegate) || value.Equals(helper.m_OnConnectionBrokenDelegate))
                     {
-                        return;
-                    }
-                    for (int i = 0; i < m_aEventSinkHelpers.Count; i++)
-                    {
-                        _IVitaminCtrlEvents_SinkHelper helper = (_IVitaminCtrlEvents_SinkHelper)m_aEventSinkHelpers[i];
-                        if (helper.m_OnConnectionBrokenDelegate != null && helper.m_OnConnectionBrokenDelegate.Equals(value))
+                        m_aEventSinkHelpers.RemoveAt(i);
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                        if (m_aEventSinkHelpers.Count == 0)
                         {
-                            m_aEventSinkHelpers.RemoveAt(i);
-                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                            if (m_aEventSinkHelpers.Count == 0)
-                            {
-                                m_ConnectionPoint = null;
-                                m_aEventSinkHelpers = null;
-                            }
-                            break;
+                            m_ConnectionPoint = null;
+                            m_aEventSinkHelpers = null;
                         }
+                        break;
                     }
                 }
             }
