@@ -92,16 +92,32 @@ namespace ElveVio.Tests
         public void Click(string name)
         {
             Button b = Find<Button>(name);
-            for (Control c = b; c != null; c = c.Parent)
+            ShowTab(b);
+            b.PerformClick();
+        }
+
+        static void ShowTab(Control control)
+        {
+            for (Control c = control; c != null; c = c.Parent)
                 if (c is TabPage)
                     ((TabControl)c.Parent).SelectedTab = (TabPage)c;
-            b.PerformClick();
         }
 
         // Raises a control's event as a user's input does, through its protected On... method.
         public static void Raise(Control c, string onMethod, EventArgs e)
         {
             c.GetType().GetMethod(onMethod, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+        }
+
+        // Edits a grid cell as a user does: types the text, then presses Enter.
+        public static void EditCell(DataGridView grid, int row, int column, string text)
+        {
+            ShowTab(grid);
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            Message enter = Message.Create(grid.EditingControl.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero);
+            grid.EditingControl.PreProcessMessage(ref enter);
         }
 
         // Sets one Name=value line of a stand-in's readings file (restored on Dispose).

@@ -75,6 +75,7 @@ namespace ElveVio.Tests
                 h.SetReading("power.txt", "Bat1Temp", 3500);
                 Assert.True(Pump(() => h.Text("lblBattery1State") == "Charging"));
                 Assert.Equal("Using", h.Text("lblBattery2State"));
+                Assert.Equal("NotUsed", h.Text("lblDCINState"));
                 Assert.Equal("3500", h.Text("lblBattery1Temp"));
                 Assert.Equal(Color.Red, h.Find<Label>("lblBattery1Temp").BackColor);
                 Assert.NotEqual(Color.Red, h.Find<Label>("lblBattery2Temp").BackColor);
@@ -229,24 +230,26 @@ namespace ElveVio.Tests
             {
                 DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
                 PictureBox map = h.Find<PictureBox>("pictureBoxMap");
-                Image before = map.Image;
-                grid.Rows[0].Cells[1].Value = 0.5;
-                FormTestHelper.Raise(grid, "OnCellEndEdit", new DataGridViewCellEventArgs(1, 0));
-                Assert.Equal(0.5, grid.Rows[0].Cells[1].Value);
-                Assert.NotSame(before, map.Image);
-
                 h.Find<CheckBox>("chkMousePointToMove").Checked = true;
                 FormTestHelper.Raise(map, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, map.Width / 2, map.Height / 2 - 40, 0));
                 Assert.Equal(1, ((DataTable)grid.DataSource).Rows.Count);
-                Assert.True((double)((DataTable)grid.DataSource).Rows[0][0] > 0);
-                Assert.Equal(0.0, ((DataTable)grid.DataSource).Rows[0][1]);
+                Assert.True((double)grid.Rows[0].Cells[0].Value > 0);
+                Assert.Equal(0.0, grid.Rows[0].Cells[1].Value);
+                h.Click("btnP2PGo");
+                Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2PGo"));
+                h.Click("btnP2PStop");
 
-                before = map.BackgroundImage;
+                Image before = map.BackgroundImage;
                 h.Find<TextBox>("txtMapX0").Text = "30";
                 FormTestHelper.Raise(h.Find<TextBox>("txtMapX0"), "OnKeyPress", new KeyPressEventArgs('\r'));
                 Assert.NotSame(before, map.BackgroundImage);
                 before = map.BackgroundImage;
                 h.Find<TextBox>("txtMapRatio").Text = "20";
+                FormTestHelper.Raise(h.Find<TextBox>("txtMapRatio"), "OnKeyPress", new KeyPressEventArgs('\r'));
+                Assert.NotSame(before, map.BackgroundImage);
+                // Bad text falls back to ratio 35, which is drawn too.
+                before = map.BackgroundImage;
+                h.Find<TextBox>("txtMapRatio").Text = "abc";
                 FormTestHelper.Raise(h.Find<TextBox>("txtMapRatio"), "OnKeyPress", new KeyPressEventArgs('\r'));
                 Assert.NotSame(before, map.BackgroundImage);
 
@@ -261,7 +264,6 @@ namespace ElveVio.Tests
                 // P2P Go reads the points from the grid's rows.
                 Assert.Equal(0.0, grid.Rows[1].Cells[1].Value);
                 File.Delete(path);
-
             }
         }
 

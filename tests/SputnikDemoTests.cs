@@ -62,6 +62,8 @@ namespace ElveVio.Tests
                 Assert.Equal(Color.Red, h.Find<Label>("lblBattery2Temp").BackColor);
                 Assert.NotEqual(Color.Red, h.Find<Label>("lblBattery1Temp").BackColor);
                 Assert.Equal("12.20V", h.Text("lblBattery2Vol"));
+                h.SetReading("power.txt", "PowerPath", 0x80);
+                Assert.True(Pump(() => h.Text("lblDCINState") == "NotUsed"));
             }
         }
 
@@ -117,15 +119,20 @@ namespace ElveVio.Tests
             {
                 DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
                 PictureBox map = h.Find<PictureBox>("pictureBoxMap");
-                Image before = map.Image;
-                FormTestHelper.Raise(grid, "OnCellEndEdit", new DataGridViewCellEventArgs(1, 0));
-                Assert.NotSame(before, map.Image);
                 h.Find<CheckBox>("chkMousePointToMove").Checked = true;
                 FormTestHelper.Raise(map, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, map.Width / 2 - 40, map.Height / 2, 0));
-                Assert.True((double)((DataTable)grid.DataSource).Rows[0][1] > 0);
-                before = map.BackgroundImage;
+                Assert.True((double)grid.Rows[0].Cells[1].Value > 0);
+                h.Click("btnP2PGo");
+                Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2PGo"));
+                h.Click("btnP2PStop");
+                Image before = map.BackgroundImage;
                 h.Find<TextBox>("txtMapY0").Text = "30";
                 FormTestHelper.Raise(h.Find<TextBox>("txtMapY0"), "OnKeyPress", new KeyPressEventArgs('\r'));
+                Assert.NotSame(before, map.BackgroundImage);
+                // Bad ratio text falls back to 35, which is drawn too.
+                before = map.BackgroundImage;
+                h.Find<TextBox>("txtMapRatio").Text = "abc";
+                FormTestHelper.Raise(h.Find<TextBox>("txtMapRatio"), "OnKeyPress", new KeyPressEventArgs('\r'));
                 Assert.NotSame(before, map.BackgroundImage);
                 string path = Path.Combine(h.Dir, "path-6.xml");
                 h.AddPoint(0.5, 0.5);
@@ -180,6 +187,9 @@ namespace ElveVio.Tests
                 Assert.Contains("motion: ServoTimeCtrAll(1500, 1500, 1500, -32767, 1500, 1500, 2000)", h.Out.ToString());
                 Assert.Equal(899, h.Find<ScrollBar>("hScrollBarHeadPan").Minimum);
                 Assert.Equal(1500, h.Find<ScrollBar>("vScrollBarMouth").Value);
+                // The eye tilt bar drives channel 4 and takes row 4's range.
+                Assert.Equal(999, h.Find<ScrollBar>("vScrollBarEyeTilt").Minimum);
+                Assert.Equal(2001, h.Find<ScrollBar>("vScrollBarEyeTilt").Maximum);
                 int mark = h.Out.Length;
                 Scroll(h, "hScrollBarHeadPan", 1200);
                 Scroll(h, "vScrollBarHeadTilt", 1300);

@@ -143,6 +143,13 @@ namespace ElveVio.Tests
                 h.Click("btnSetOutputIO");
                 Assert.Equal("0", h.Text("txtOutputIO"));
                 Assert.StartsWith("motion: SetCustomDOUT(0)", h.OutSince(mark));
+                // Bad text left in the box while the board reports is read as 0 there too.
+                h.Find<TextBox>("txtOutputIO").Text = "abc";
+                Pump(() => false, 300);
+                Assert.Equal("0", h.Text("txtOutputIO"));
+                mark = h.Out.Length;
+                h.Click("btnSetOutputIO");
+                Assert.StartsWith("motion: SetCustomDOUT(0)", h.OutSince(mark));
             }
         }
 
@@ -186,6 +193,25 @@ namespace ElveVio.Tests
         }
 
         [Fact]
+        public void Job12_EnterInTheGridKeepsTheEditAndCommitsAWholePoint()
+        {
+            using (FormTestHelper h = Open())
+            {
+                DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
+                PictureBox map = h.Find<PictureBox>("pictureBoxMap");
+                Image before = map.Image;
+                // Enter in the start table's one row moves onto the grid's new row, where Mono
+                // commits a row; the next edit draws the path with it.
+                FormTestHelper.EditCell(grid, 0, 1, "0.5");
+                Assert.NotSame(before, map.Image);
+                FormTestHelper.EditCell(grid, 0, 0, "-0.5");
+                System.Data.DataTable points = (System.Data.DataTable)grid.DataSource;
+                Assert.Equal(new object[] { -0.5, 0.5 }, new[] { points.Rows[0][0], points.Rows[0][1] });
+                Assert.Equal(0.3, points.Rows[1]["ForwardSpeed"]);
+            }
+        }
+
+        [Fact]
         public void Job13_P2PGoReachesThePointAndStops()
         {
             using (FormTestHelper h = Open())
@@ -200,15 +226,23 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void WanderTaskKeepsGoingAhead()
+        public void WanderTaskKeepsGoingAheadThenP2PDrivesThePath()
         {
             using (FormTestHelper h = Open())
             {
+                h.AddPoint(-1.0, 0.4);
                 h.Find<ComboBox>("comboBoxP2PTask").SelectedIndex = 3;
                 h.Click("btnP2PGo");
                 Assert.True(Pump(() => h.Gps()[0] > WanderDistance, 15000));
                 DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
                 Assert.True((double)grid.Rows[0].Cells[0].Value > h.Gps()[0]);
+                h.Click("btnP2PStop");
+                // A P2P task then drives the form's own two points, not the wander point.
+                h.Find<ComboBox>("comboBoxP2PTask").SelectedIndex = 0;
+                h.Click("btnP2PGo");
+                Assert.Equal(2, ((System.Data.DataTable)grid.DataSource).Rows.Count);
+                Assert.Equal(-1.0, grid.Rows[0].Cells[0].Value);
+                Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2PGo"));
                 h.Click("btnP2PStop");
             }
         }

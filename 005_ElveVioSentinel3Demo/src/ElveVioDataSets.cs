@@ -138,20 +138,21 @@ namespace ElveVio
             public PointConfigTableDataTable() : base("PointConfigTable")
             {
                 // The forms read the grid cells by index, so this order and these types must stay.
-                Columns.Add("TargetX", typeof(double));
-                Columns.Add("TargetY", typeof(double));
-                Columns.Add("TargetDir", typeof(double));
-                Columns.Add("StopTime", typeof(int));
-                Columns.Add("ForwardSpeed", typeof(double));
-                Columns.Add("Forgetable", typeof(bool));
-                Columns.Add("NonStop", typeof(bool));
-                Columns.Add("FinalPosture", typeof(bool));
-                Columns.Add("TargetTime", typeof(int));
-                Columns.Add("TargetTolerance", typeof(double));
-                Columns.Add("MaxTurnSpeed", typeof(double));
-                Columns.Add("CAEnable", typeof(bool));
-                Columns.Add("ReverseDrive", typeof(bool));
-                Columns.Add("TargetDirTolerance", typeof(double));
+                // A row that the grid adds gets the values of the forms' own new points.
+                Columns.Add("TargetX", typeof(double)).DefaultValue = 0.0;
+                Columns.Add("TargetY", typeof(double)).DefaultValue = 0.0;
+                Columns.Add("TargetDir", typeof(double)).DefaultValue = 0.0;
+                Columns.Add("StopTime", typeof(int)).DefaultValue = 0;
+                Columns.Add("ForwardSpeed", typeof(double)).DefaultValue = 0.3;
+                Columns.Add("Forgetable", typeof(bool)).DefaultValue = true;
+                Columns.Add("NonStop", typeof(bool)).DefaultValue = true;
+                Columns.Add("FinalPosture", typeof(bool)).DefaultValue = false;
+                Columns.Add("TargetTime", typeof(int)).DefaultValue = 200;
+                Columns.Add("TargetTolerance", typeof(double)).DefaultValue = 0.1;
+                Columns.Add("MaxTurnSpeed", typeof(double)).DefaultValue = 35.0;
+                Columns.Add("CAEnable", typeof(bool)).DefaultValue = true;
+                Columns.Add("ReverseDrive", typeof(bool)).DefaultValue = false;
+                Columns.Add("TargetDirTolerance", typeof(double)).DefaultValue = 15.0;
             }
 
             public int Count

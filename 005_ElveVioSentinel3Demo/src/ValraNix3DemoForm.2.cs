@@ -501,12 +501,12 @@ namespace ElveVio.Sentinel_3Demo
                 else
                     lblBattery2State.Text = "Not Used";
             }
-            // The DC in label is set to Using but is never set back, so it keeps showing Using
-            // after that bit clears.
             if ((PowerPath & 0x20) != 0)
             {
                 lblDCINState.Text = "Using";
             }
+            else
+                lblDCINState.Text = "NotUsed";
 
         }
 
@@ -604,9 +604,9 @@ namespace ElveVio.Sentinel_3Demo
         {
             if (e.KeyChar == '\r')
             {
-                // This comparison parses again outside the try, so non-numeric text throws here
-                // before reaching the fallback. Redrawing happens only when the value changes.
-                if (MapRatio != double.Parse(txtMapRatio.Text))
+                // Redrawing happens only when the value changes; non-numeric text takes the fallback.
+                double ratio;
+                if (!double.TryParse(txtMapRatio.Text, out ratio) || MapRatio != ratio)
                 {
                     try
                     {
@@ -629,7 +629,8 @@ namespace ElveVio.Sentinel_3Demo
         {
             if (e.KeyChar == '\r')
             {
-                if (MapX0 != int.Parse(txtMapX0.Text))
+                int mapX0;
+                if (!int.TryParse(txtMapX0.Text, out mapX0) || MapX0 != mapX0)
                 {
                     try
                     {
@@ -651,7 +652,8 @@ namespace ElveVio.Sentinel_3Demo
         {
             if (e.KeyChar == '\r')
             {
-                if (MapY0 != int.Parse(txtMapY0.Text))
+                int mapY0;
+                if (!int.TryParse(txtMapY0.Text, out mapY0) || MapY0 != mapY0)
                 {
                     try
                     {
@@ -673,6 +675,8 @@ namespace ElveVio.Sentinel_3Demo
         {
             if (chkMousePointToMove.Checked == true)
             {
+                // The grid lets go of the table first, as when a path file is read.
+                dataGridViewPointConfig.DataSource = null;
                 pointSet.Clear();
                 PointSet.PointConfigTableRow pointConfig = (PointSet.PointConfigTableRow)pointSet.PointConfigTable.NewRow();
                 // Screen pixels are converted to metres: pixels / dpi * 0.0254 * MapRatio. Screen
@@ -715,7 +719,9 @@ namespace ElveVio.Sentinel_3Demo
             {
 
                 // Timed stepping is used only for several points. A single point is sent once, and
-                // the timer is not started.
+                // the timer is not started. The grid shows the form's points again after a wander
+                // or joystick point.
+                dataGridViewPointConfig.DataSource = pointSet.PointConfigTable;
                 P2PTaskPointNum = pointSet.PointConfigTable.Count;
 
                 P2PTaskPointCnt = 0;
@@ -763,7 +769,9 @@ namespace ElveVio.Sentinel_3Demo
                         SendP2PStopCmd();
                         if (dcINVol < 10)
                         {
-                            digitalOut = (short)(int.Parse(txtOutputIO.Text) | 1);
+                            int dout;
+                            int.TryParse(txtOutputIO.Text, out dout);
+                            digitalOut = (short)(dout | 1);
                             txtOutputIO.Text = digitalOut.ToString();
                             motionControl.SetCustomDOUT(digitalOut);
                         }
@@ -863,6 +871,8 @@ namespace ElveVio.Sentinel_3Demo
 
         private void dataGridViewPointConfig_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
+            // The edit goes into the table now: Mono's grid loses it when Enter moves onto its new row.
+            BindingContext[dataGridViewPointConfig.DataSource].EndCurrentEdit();
             drawPath();
         }
 

@@ -751,9 +751,9 @@ namespace ElveVio.Sentinel_3Demo
 
             short din = motionControl.GetCustomDIN();
             lblInputIO.Text = din.ToString();
-            // Output bits are rebuilt from the text box, so that box must always hold an integer.
-            // A non-numeric value makes int.Parse throw inside this event handler.
-            int dout = int.Parse(txtOutputIO.Text);
+            // Output bits are rebuilt from the text box; a non-numeric value counts as 0, as in Set.
+            int dout;
+            int.TryParse(txtOutputIO.Text, out dout);
             // Input bit 0 is active low: a 0 means the robot sits in the charge station.
             if ((din & 1) == 0)   //find charge station
             {

@@ -423,12 +423,12 @@ namespace ElveVio.SputnikDemo {
             }
             else
                 lblBattery2State.Text = "Not Used";
-            // The DC input label is only ever set to "Using" here and is never reset by this
-            // handler.
             if ((PowerPath & 0x20) != 0)
             {
                 lblDCINState.Text = "Using";
             }
+            else
+                lblDCINState.Text = "NotUsed";
             // Starting any charge from the hardware side restarts the countdown from zero, but
             // only if the timer is not already running.
             if (tmrCharge.Enabled == false && ((chgPath & 0x80) != 0 || (chgPath & 0x40) != 0))
@@ -533,7 +533,8 @@ namespace ElveVio.SputnikDemo {
             // the current one.
             if (e.KeyChar == 13)
             {
-                if (MapRatio != Double.Parse(txtMapRatio.Text))
+                double ratio;
+                if (!Double.TryParse(txtMapRatio.Text, out ratio) || MapRatio != ratio)
                 {
                     try
                     {
@@ -556,7 +557,8 @@ namespace ElveVio.SputnikDemo {
         {
             if (e.KeyChar == 13)
             {
-                if (MapX0 != Int32.Parse(txtMapX0.Text))
+                int mapX0;
+                if (!Int32.TryParse(txtMapX0.Text, out mapX0) || MapX0 != mapX0)
                 {
                     try
                     {
@@ -577,7 +579,8 @@ namespace ElveVio.SputnikDemo {
         {
             if (e.KeyChar == 13)
             {
-                if (MapY0 != Int32.Parse(txtMapY0.Text))
+                int mapY0;
+                if (!Int32.TryParse(txtMapY0.Text, out mapY0) || MapY0 != mapY0)
                 {
                     try
                     {
@@ -599,7 +602,9 @@ namespace ElveVio.SputnikDemo {
             if (chkMousePointToMove.Checked == true)
             {
 
-                // A mouse target replaces the whole point set with this single point.
+                // A mouse target replaces the whole point set with this single point. The grid
+                // lets go of the table first, as when a path file is read.
+                dataGridViewPointConfig.DataSource = null;
                 pointSet.Clear();
                 PointSet.PointConfigTableRow newPointConfig = (PointSet.PointConfigTableRow)pointSet.PointConfigTable.NewRow();
                 // Screen pixels to metres: pixels / resolution × 0.0254 inches-to-metres ×
@@ -643,7 +648,9 @@ namespace ElveVio.SputnikDemo {
             else
             {
                 // Starts at the first row. The control timer, which advances points, is only
-                // enabled when there is more than one point.
+                // enabled when there is more than one point. The grid shows the form's points
+                // again after a wander or joystick point.
+                dataGridViewPointConfig.DataSource = pointSet.PointConfigTable;
                 P2PTaskPointNum = pointSet.PointConfigTable.Count;
                 P2PTaskPointCnt = 0;
                 SendP2PGoCmd(P2PTaskPointCnt);
@@ -736,6 +743,8 @@ namespace ElveVio.SputnikDemo {
         #region pointSetConfig_process
         private void dataGridViewPointConfig_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
+            // The edit goes into the table now: Mono's grid loses it when Enter moves onto its new row.
+            BindingContext[dataGridViewPointConfig.DataSource].EndCurrentEdit();
             drawPath();
         }
         #endregion

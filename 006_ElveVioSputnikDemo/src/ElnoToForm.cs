@@ -567,10 +567,9 @@ namespace ElveVio.SputnikDemo
 			vScrollBarMouth.Minimum = servoConfigSet[2].Min;
 
 
-			// The eye tilt bar reuses servo 0's range and initial value, the same ones as head
-			// tilt. Servo 4's row is read but only used in the command below.
-			vScrollBarEyeTilt.Maximum = servoConfigSet[0].Max;
-			vScrollBarEyeTilt.Minimum = servoConfigSet[0].Min;
+			// The eye tilt bar drives servo 4 and takes its range and initial value.
+			vScrollBarEyeTilt.Maximum = servoConfigSet[4].Max;
+			vScrollBarEyeTilt.Minimum = servoConfigSet[4].Min;
 
 			hScrollBarEyePan.Maximum = servoConfigSet[5].Max;
 			hScrollBarEyePan.Minimum = servoConfigSet[5].Min;
@@ -580,7 +579,7 @@ namespace ElveVio.SputnikDemo
 			hScrollBarHeadPan.Value = servoConfigSet[1].Ini;
 			vScrollBarHeadTilt.Value = servoConfigSet[0].Ini;
 			vScrollBarMouth.Value = servoConfigSet[2].Ini;
-			vScrollBarEyeTilt.Value = servoConfigSet[0].Ini;
+			vScrollBarEyeTilt.Value = servoConfigSet[4].Ini;
 			hScrollBarEyePan.Value =servoConfigSet[5].Ini;
 
 			// Servo slot 3 is sent NOCONTROL so that channel is left alone. The last argument is
@@ -646,10 +645,11 @@ namespace ElveVio.SputnikDemo
 
 			//DInput:  bit0 connecting Battery; bit1 pitch angle;bit2 pitch angle; bit3 MMCU RUN
 			//Dout: bit 0 MMCU needs to kill power.
-			int DOUT = int.Parse(txtOutputIO.Text);
+			int DOUT;
+			int.TryParse(txtOutputIO.Text, out DOUT);
 			// Bit 0 of DIN low is taken as docked at the charge station. DOUT bit 0 is then
 			// raised, and cleared otherwise, so the output mirrors the dock state on every custom
-			// sensor event. int.Parse throws if the output text box holds anything but an integer.
+			// sensor event. A non-numeric output text box counts as 0.
 			if ((DIN & 0x1) == 0)
 			{
 				DOUT |= 0x01;
