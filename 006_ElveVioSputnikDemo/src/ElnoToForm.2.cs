@@ -530,7 +530,7 @@ namespace ElveVio.SputnikDemo {
         private void txtMapRatio_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
             // Character 13 is Enter. The map is only redrawn when the parsed value differs from
-            // the current one.
+            // the current one, or when the text is no number and the fallback below is taken.
             if (e.KeyChar == 13)
             {
                 double ratio;
