@@ -258,7 +258,7 @@ namespace ElveVio.Tests
                 points.ImportRow(points.Rows[0]);
                 points.DataSet.WriteXml(path);
                 h.AddPoint(0.5, 0.5);
-                OpenPathFileTwice(h, path);
+                OpenBadFileThenPathFileTwice(h, path);
                 Assert.Equal(path, h.Text("txtOpenPathFile"));
                 Assert.Equal(2, ((DataTable)grid.DataSource).Rows.Count);
                 // P2P Go reads the points from the grid's rows.

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using ElveVio.SputnikDemo;
 using Xunit;
 
@@ -137,7 +138,7 @@ namespace ElveVio.Tests
                 string path = Path.Combine(h.Dir, "path-6.xml");
                 h.AddPoint(0.5, 0.5);
                 ((DataTable)grid.DataSource).DataSet.WriteXml(path);
-                OpenPathFileTwice(h, path);
+                OpenBadFileThenPathFileTwice(h, path);
                 File.Delete(path);
                 Assert.Equal(2, ((DataTable)grid.DataSource).Rows.Count);
                 // P2P Go reads the points from the grid's rows.
@@ -181,31 +182,46 @@ namespace ElveVio.Tests
         [Fact]
         public void Job15_ServoBarsStartResetAndDemo()
         {
-            using (FormTestHelper h = Open())
+            // Row 4 (eye tilt) starts at 1400, apart from row 0's 1500; the file is put back after.
+            string config = Path.Combine(Path.GetDirectoryName(FormType.Assembly.Location), "servoconfig.xml");
+            string kept = File.ReadAllText(config);
+            XmlDocument servos = new XmlDocument();
+            servos.LoadXml(kept);
+            servos.DocumentElement.ChildNodes[4]["Ini"].InnerText = "1400";
+            servos.Save(config);
+            try
             {
-                // The start sets every servo to its middle.
-                Assert.Contains("motion: ServoTimeCtrAll(1500, 1500, 1500, -32767, 1500, 1500, 2000)", h.Out.ToString());
-                Assert.Equal(899, h.Find<ScrollBar>("hScrollBarHeadPan").Minimum);
-                Assert.Equal(1500, h.Find<ScrollBar>("vScrollBarMouth").Value);
-                // The eye tilt bar drives channel 4 and takes row 4's range.
-                Assert.Equal(999, h.Find<ScrollBar>("vScrollBarEyeTilt").Minimum);
-                Assert.Equal(2001, h.Find<ScrollBar>("vScrollBarEyeTilt").Maximum);
-                int mark = h.Out.Length;
-                Scroll(h, "hScrollBarHeadPan", 1200);
-                Scroll(h, "vScrollBarHeadTilt", 1300);
-                Scroll(h, "vScrollBarMouth", 1400);
-                Scroll(h, "vScrollBarEyeTilt", 1600);
-                Scroll(h, "hScrollBarEyePan", 1700);
-                string o = h.OutSince(mark);
-                foreach (string s in new[] { "(1, 1200, 2000)", "(0, 1300, 2000)", "(2, 1400, 2000)", "(4, 1600, 2000)", "(5, 1700, 2000)" })
-                    Assert.Contains("motion: ServoTimeCtr" + s, o);
-                mark = h.Out.Length;
-                h.Click("btnReset");
-                Assert.Equal(1500, h.Find<ScrollBar>("hScrollBarEyePan").Value);
-                Assert.Contains("ServoTimeCtrAll(1500, 1500, 1500, -32767, 1500, 1500, 2000)", h.OutSince(mark));
-                mark = h.Out.Length;
-                h.Click("btnServoDemo");
-                Assert.True(Pump(() => h.OutSince(mark).Contains("ServoTimeCtrAll(1000, 1500, 1500, -32767, 1500, 1500, 2000)"), 6000));
+                using (FormTestHelper h = Open())
+                {
+                    // The start sets every servo to its Ini.
+                    Assert.Contains("motion: ServoTimeCtrAll(1500, 1500, 1500, -32767, 1400, 1500, 2000)", h.Out.ToString());
+                    Assert.Equal(899, h.Find<ScrollBar>("hScrollBarHeadPan").Minimum);
+                    Assert.Equal(1500, h.Find<ScrollBar>("vScrollBarMouth").Value);
+                    // The eye tilt bar drives channel 4 and takes row 4's range.
+                    Assert.Equal(999, h.Find<ScrollBar>("vScrollBarEyeTilt").Minimum);
+                    Assert.Equal(2001, h.Find<ScrollBar>("vScrollBarEyeTilt").Maximum);
+                    int mark = h.Out.Length;
+                    Scroll(h, "hScrollBarHeadPan", 1200);
+                    Scroll(h, "vScrollBarHeadTilt", 1300);
+                    Scroll(h, "vScrollBarMouth", 1400);
+                    Scroll(h, "vScrollBarEyeTilt", 1600);
+                    Scroll(h, "hScrollBarEyePan", 1700);
+                    string o = h.OutSince(mark);
+                    foreach (string s in new[] { "(1, 1200, 2000)", "(0, 1300, 2000)", "(2, 1400, 2000)", "(4, 1600, 2000)", "(5, 1700, 2000)" })
+                        Assert.Contains("motion: ServoTimeCtr" + s, o);
+                    mark = h.Out.Length;
+                    h.Click("btnReset");
+                    Assert.Equal(1500, h.Find<ScrollBar>("hScrollBarEyePan").Value);
+                    Assert.Equal(1400, h.Find<ScrollBar>("vScrollBarEyeTilt").Value);
+                    Assert.Contains("ServoTimeCtrAll(1500, 1500, 1500, -32767, 1400, 1500, 2000)", h.OutSince(mark));
+                    mark = h.Out.Length;
+                    h.Click("btnServoDemo");
+                    Assert.True(Pump(() => h.OutSince(mark).Contains("ServoTimeCtrAll(1000, 1500, 1500, -32767, 1400, 1500, 2000)"), 6000));
+                }
+            }
+            finally
+            {
+                File.WriteAllText(config, kept);
             }
         }
 

@@ -61,9 +61,13 @@ namespace ElveVio.Tests
             }
         }
 
-        // The second open clears the table that the grid shows.
-        protected static void OpenPathFileTwice(FormTestHelper h, string path)
+        // A file that is no path is reported; the second open of the path clears the table that
+        // the grid shows.
+        protected static void OpenBadFileThenPathFileTwice(FormTestHelper h, string path)
         {
+            h.FileToOpen = Path.Combine(h.Dir, "motion.txt");
+            h.Click("btnOpenPathFile");
+            Assert.Contains("Error opening file", h.Boxes.ToString());
             for (int i = 0; i < 2; i++)
             {
                 h.FileToOpen = path;
@@ -201,13 +205,18 @@ namespace ElveVio.Tests
                 PictureBox map = h.Find<PictureBox>("pictureBoxMap");
                 Image before = map.Image;
                 // Enter in the start table's one row moves onto the grid's new row, where Mono
-                // commits a row; the next edit draws the path with it.
+                // commits a row and keeps one more pending.
                 FormTestHelper.EditCell(grid, 0, 1, "0.5");
                 Assert.NotSame(before, map.Image);
-                FormTestHelper.EditCell(grid, 0, 0, "-0.5");
                 System.Data.DataTable points = (System.Data.DataTable)grid.DataSource;
-                Assert.Equal(new object[] { -0.5, 0.5 }, new[] { points.Rows[0][0], points.Rows[0][1] });
+                Assert.Equal(new object[] { -1.0, 0.5 }, new[] { points.Rows[0][0], points.Rows[0][1] });
                 Assert.Equal(0.3, points.Rows[1]["ForwardSpeed"]);
+                // The grid is bound again after the Enter: a map click, then Go.
+                h.Find<CheckBox>("chkMousePointToMove").Checked = true;
+                FormTestHelper.Raise(map, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, map.Width / 2, map.Height / 2 - 40, 0));
+                h.Click("btnP2PGo");
+                Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2PGo"));
+                h.Click("btnP2PStop");
             }
         }
 
@@ -230,18 +239,30 @@ namespace ElveVio.Tests
         {
             using (FormTestHelper h = Open())
             {
-                h.AddPoint(-1.0, 0.4);
+                DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
+                object points = grid.DataSource;
+                h.AddPoint(-1.0, 0.0);
+                // The second point's Y is typed in the grid's last row, so Mono's grid is left
+                // with a pending new row when the wander point is bound.
+                FormTestHelper.EditCell(grid, 1, 1, "0.4");
                 h.Find<ComboBox>("comboBoxP2PTask").SelectedIndex = 3;
                 h.Click("btnP2PGo");
                 Assert.True(Pump(() => h.Gps()[0] > WanderDistance, 15000));
-                DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
                 Assert.True((double)grid.Rows[0].Cells[0].Value > h.Gps()[0]);
                 h.Click("btnP2PStop");
-                // A P2P task then drives the form's own two points, not the wander point.
+                // A P2P task then drives the form's own points, not the wander point.
                 h.Find<ComboBox>("comboBoxP2PTask").SelectedIndex = 0;
                 h.Click("btnP2PGo");
-                Assert.Equal(2, ((System.Data.DataTable)grid.DataSource).Rows.Count);
+                Assert.Same(points, grid.DataSource);
                 Assert.Equal(-1.0, grid.Rows[0].Cells[0].Value);
+                Assert.Equal(0.4, grid.Rows[1].Cells[1].Value);
+                Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2PGo"));
+                h.Click("btnP2PStop");
+                // The grid is bound again after that: a map click behind the robot, then Go.
+                PictureBox map = h.Find<PictureBox>("pictureBoxMap");
+                h.Find<CheckBox>("chkMousePointToMove").Checked = true;
+                FormTestHelper.Raise(map, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, map.Width / 2, map.Height / 2 + 80, 0));
+                h.Click("btnP2PGo");
                 Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2PGo"));
                 h.Click("btnP2PStop");
             }

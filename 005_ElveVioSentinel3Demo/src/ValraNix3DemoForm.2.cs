@@ -583,6 +583,9 @@ namespace ElveVio.Sentinel_3Demo
                     // The table is cleared before reading, so the file replaces the current path
                     // rather than being appended to. The grid lets go of it first: Mono's grid
                     // keeps a pending new row in an emptied table and then miscounts the rows read.
+                    // The row it still adds after Enter in the last row is cancelled before each
+                    // rebinding, or the rebound grid takes the last point for its new row.
+                    this.BindingContext[this.dataGridViewPointConfig.DataSource].CancelCurrentEdit();
                     this.dataGridViewPointConfig.DataSource = null;
                     pointSet.Clear();                    
                     this.pointSet.ReadXml(openFileDialog1.FileName);
@@ -591,6 +594,8 @@ namespace ElveVio.Sentinel_3Demo
                 }
                 catch
                 {
+                    // The grid is bound again, as each later rebinding needs.
+                    this.dataGridViewPointConfig.DataSource = pointSet.PointConfigTable;
                     MessageBox.Show("Error opening file", "File Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
             }
@@ -676,6 +681,7 @@ namespace ElveVio.Sentinel_3Demo
             if (chkMousePointToMove.Checked == true)
             {
                 // The grid lets go of the table first, as when a path file is read.
+                BindingContext[dataGridViewPointConfig.DataSource].CancelCurrentEdit();
                 dataGridViewPointConfig.DataSource = null;
                 pointSet.Clear();
                 PointSet.PointConfigTableRow pointConfig = (PointSet.PointConfigTableRow)pointSet.PointConfigTable.NewRow();
@@ -720,7 +726,8 @@ namespace ElveVio.Sentinel_3Demo
 
                 // Timed stepping is used only for several points. A single point is sent once, and
                 // the timer is not started. The grid shows the form's points again after a wander
-                // or joystick point.
+                // or joystick point, less a new row that Mono's grid left pending in them.
+                BindingContext[pointSet.PointConfigTable].CancelCurrentEdit();
                 dataGridViewPointConfig.DataSource = pointSet.PointConfigTable;
                 P2PTaskPointNum = pointSet.PointConfigTable.Count;
 
@@ -1165,6 +1172,7 @@ namespace ElveVio.Sentinel_3Demo
                 pointConfig.TargetDirTolerance = 15;
                 joystickPS.PointConfigTable.AddPointConfigTableRow(pointConfig);
 
+                BindingContext[dataGridViewPointConfig.DataSource].CancelCurrentEdit();
                 dataGridViewPointConfig.DataSource = joystickPS.PointConfigTable;
 
                 if (driveCheck == true)

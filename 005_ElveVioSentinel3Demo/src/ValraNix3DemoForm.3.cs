@@ -524,6 +524,7 @@ namespace ElveVio.Sentinel_3Demo
 
 	        pointSet.PointConfigTable.AddPointConfigTableRow(row);
 
+	        BindingContext[dataGridViewPointConfig.DataSource].CancelCurrentEdit();
 	        dataGridViewPointConfig.DataSource = pointSet.PointConfigTable;
 
 	        SendP2PGoCmd(0);

@@ -512,6 +512,9 @@ namespace ElveVio.SputnikDemo {
                     // Clearing first keeps rows from a previous file out of the new path. Any read
                     // error is reported in a message box. The grid lets go of the table first: Mono's
                     // grid keeps a pending new row in an emptied table and then miscounts the rows read.
+                    // The row it still adds after Enter in the last row is cancelled before each
+                    // rebinding, or the rebound grid takes the last point for its new row.
+                    BindingContext[dataGridViewPointConfig.DataSource].CancelCurrentEdit();
                     dataGridViewPointConfig.DataSource = null;
                     pointSet.Clear();
                     pointSet.ReadXml(openFileDialog1.FileName);
@@ -520,6 +523,8 @@ namespace ElveVio.SputnikDemo {
                 }
                 catch
                 {
+                    // The grid is bound again, as each later rebinding needs.
+                    dataGridViewPointConfig.DataSource = pointSet.PointConfigTable;
                     MessageBox.Show("Error opening file", "File Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
@@ -604,6 +609,7 @@ namespace ElveVio.SputnikDemo {
 
                 // A mouse target replaces the whole point set with this single point. The grid
                 // lets go of the table first, as when a path file is read.
+                BindingContext[dataGridViewPointConfig.DataSource].CancelCurrentEdit();
                 dataGridViewPointConfig.DataSource = null;
                 pointSet.Clear();
                 PointSet.PointConfigTableRow newPointConfig = (PointSet.PointConfigTableRow)pointSet.PointConfigTable.NewRow();
@@ -649,7 +655,9 @@ namespace ElveVio.SputnikDemo {
             {
                 // Starts at the first row. The control timer, which advances points, is only
                 // enabled when there is more than one point. The grid shows the form's points
-                // again after a wander or joystick point.
+                // again after a wander or joystick point, less a new row that Mono's grid left
+                // pending in them.
+                BindingContext[pointSet.PointConfigTable].CancelCurrentEdit();
                 dataGridViewPointConfig.DataSource = pointSet.PointConfigTable;
                 P2PTaskPointNum = pointSet.PointConfigTable.Count;
                 P2PTaskPointCnt = 0;
@@ -880,7 +888,7 @@ namespace ElveVio.SputnikDemo {
             hScrollBarHeadPan.Value = servoConfigSet[1].Ini;
             vScrollBarHeadTilt.Value = servoConfigSet[0].Ini;
             vScrollBarMouth.Value = servoConfigSet[2].Ini;
-            vScrollBarEyeTilt.Value = servoConfigSet[0].Ini;
+            vScrollBarEyeTilt.Value = servoConfigSet[4].Ini;
             hScrollBarEyePan.Value = servoConfigSet[5].Ini;
 
             // Channel 3 is passed -32767, like the unused drive channels. All other servos go to

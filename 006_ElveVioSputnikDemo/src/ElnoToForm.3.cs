@@ -403,6 +403,7 @@ namespace ElveVio.SputnikDemo
                 tempPCTR.TargetDirTolerance = 15;
                 ps.PointConfigTable.AddPointConfigTableRow(tempPCTR);
                 // A fresh single-row PointSet replaces the grid's data source on every poll.
+                BindingContext[dataGridViewPointConfig.DataSource].CancelCurrentEdit();
                 dataGridViewPointConfig.DataSource = ps.PointConfigTable;
 
                 // While button 0 is not held, the single point is sent as a goal. Holding it stops

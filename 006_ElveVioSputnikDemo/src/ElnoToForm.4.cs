@@ -70,6 +70,7 @@ namespace ElveVio.SputnikDemo
             newPose.TargetDirTolerance = 15;
             pointset.PointConfigTable.AddPointConfigTableRow(newPose);
             // A new PointSet replaces the grid, so the new row is always index 0.
+            BindingContext[dataGridViewPointConfig.DataSource].CancelCurrentEdit();
             dataGridViewPointConfig.DataSource = pointset.PointConfigTable;
             SendP2PGoCmd(0);
         }
