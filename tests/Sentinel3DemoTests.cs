@@ -230,8 +230,7 @@ namespace ElveVio.Tests
             {
                 DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
                 PictureBox map = h.Find<PictureBox>("pictureBoxMap");
-                h.Find<CheckBox>("chkMousePointToMove").Checked = true;
-                FormTestHelper.Raise(map, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, map.Width / 2, map.Height / 2 - 40, 0));
+                ClickMap(h, 0, -40);
                 Assert.Equal(1, ((DataTable)grid.DataSource).Rows.Count);
                 Assert.True((double)grid.Rows[0].Cells[0].Value > 0);
                 Assert.Equal(0.0, grid.Rows[0].Cells[1].Value);

@@ -120,8 +120,7 @@ namespace ElveVio.Tests
             {
                 DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
                 PictureBox map = h.Find<PictureBox>("pictureBoxMap");
-                h.Find<CheckBox>("chkMousePointToMove").Checked = true;
-                FormTestHelper.Raise(map, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, map.Width / 2 - 40, map.Height / 2, 0));
+                ClickMap(h, -40, 0);
                 Assert.True((double)grid.Rows[0].Cells[1].Value > 0);
                 h.Click("btnP2PGo");
                 Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2PGo"));

@@ -61,6 +61,14 @@ namespace ElveVio.Tests
             }
         }
 
+        // Ticks "Mouse Point To Move" and clicks the map this far from its middle.
+        protected static void ClickMap(FormTestHelper h, int dx, int dy)
+        {
+            PictureBox map = h.Find<PictureBox>("pictureBoxMap");
+            h.Find<CheckBox>("chkMousePointToMove").Checked = true;
+            FormTestHelper.Raise(map, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, map.Width / 2 + dx, map.Height / 2 + dy, 0));
+        }
+
         // A file that is no path is reported; the second open of the path clears the table that
         // the grid shows.
         protected static void OpenBadFileThenPathFileTwice(FormTestHelper h, string path)
@@ -212,8 +220,7 @@ namespace ElveVio.Tests
                 Assert.Equal(new object[] { -1.0, 0.5 }, new[] { points.Rows[0][0], points.Rows[0][1] });
                 Assert.Equal(0.3, points.Rows[1]["ForwardSpeed"]);
                 // The grid is bound again after the Enter: a map click, then Go.
-                h.Find<CheckBox>("chkMousePointToMove").Checked = true;
-                FormTestHelper.Raise(map, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, map.Width / 2, map.Height / 2 - 40, 0));
+                ClickMap(h, 0, -40);
                 h.Click("btnP2PGo");
                 Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2PGo"));
                 h.Click("btnP2PStop");
@@ -259,9 +266,7 @@ namespace ElveVio.Tests
                 Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2PGo"));
                 h.Click("btnP2PStop");
                 // The grid is bound again after that: a map click behind the robot, then Go.
-                PictureBox map = h.Find<PictureBox>("pictureBoxMap");
-                h.Find<CheckBox>("chkMousePointToMove").Checked = true;
-                FormTestHelper.Raise(map, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, map.Width / 2, map.Height / 2 + 80, 0));
+                ClickMap(h, 0, 80);
                 h.Click("btnP2PGo");
                 Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2PGo"));
                 h.Click("btnP2PStop");
