@@ -260,8 +260,6 @@ namespace ElveVio.Tests
                 OpenBadFileThenPathFileTwice(h, path);
                 Assert.Equal(path, h.Text("txtOpenPathFile"));
                 Assert.Equal(2, ((DataTable)grid.DataSource).Rows.Count);
-                // P2P Go reads the points from the grid's rows.
-                Assert.Equal(0.0, grid.Rows[1].Cells[1].Value);
                 File.Delete(path);
             }
         }

@@ -140,8 +140,6 @@ namespace ElveVio.Tests
                 OpenBadFileThenPathFileTwice(h, path);
                 File.Delete(path);
                 Assert.Equal(2, ((DataTable)grid.DataSource).Rows.Count);
-                // P2P Go reads the points from the grid's rows.
-                Assert.Equal(0.5, grid.Rows[1].Cells[1].Value);
             }
         }
 

@@ -69,10 +69,13 @@ namespace ElveVio.Tests
             FormTestHelper.Raise(map, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, map.Width / 2 + dx, map.Height / 2 + dy, 0));
         }
 
-        // A file that is no path is reported; the second open of the path clears the table that
-        // the grid shows.
+        // After a point added through the grid's "*" row, a file that is no path is reported; the
+        // second open of the path clears the table that the grid shows, whose last row is the file's:
+        // P2P Go reads the points from the grid's rows.
         protected static void OpenBadFileThenPathFileTwice(FormTestHelper h, string path)
         {
+            DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
+            FormTestHelper.EditCell(grid, grid.NewRowIndex, 0, "0.7");
             h.FileToOpen = Path.Combine(h.Dir, "motion.txt");
             h.Click("btnOpenPathFile");
             Assert.Contains("Error opening file", h.Boxes.ToString());
@@ -81,6 +84,10 @@ namespace ElveVio.Tests
                 h.FileToOpen = path;
                 h.Click("btnOpenPathFile");
             }
+            System.Data.DataSet file = ((System.Data.DataTable)grid.DataSource).DataSet.Clone();
+            file.ReadXml(path);
+            System.Data.DataRowCollection rows = file.Tables[0].Rows;
+            Assert.Equal(rows[rows.Count - 1].ItemArray, grid.Rows[rows.Count - 1].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
         }
 
         [Fact]
@@ -219,7 +226,9 @@ namespace ElveVio.Tests
                 System.Data.DataTable points = (System.Data.DataTable)grid.DataSource;
                 Assert.Equal(new object[] { -1.0, 0.5 }, new[] { points.Rows[0][0], points.Rows[0][1] });
                 Assert.Equal(0.3, points.Rows[1]["ForwardSpeed"]);
-                // The grid is bound again after the Enter: a map click, then Go.
+                // A point added through the grid's "*" row.
+                FormTestHelper.EditCell(grid, grid.NewRowIndex, 0, "0.7");
+                // The grid is bound again after the Enters: a map click, then Go.
                 ClickMap(h, 0, -40);
                 h.Click("btnP2PGo");
                 Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2PGo"));
@@ -252,6 +261,8 @@ namespace ElveVio.Tests
                 // The second point's Y is typed in the grid's last row, so Mono's grid is left
                 // with a pending new row when the wander point is bound.
                 FormTestHelper.EditCell(grid, 1, 1, "0.4");
+                // A third point is added through the grid's "*" row before the wander point.
+                FormTestHelper.EditCell(grid, grid.NewRowIndex, 0, "0.7");
                 h.Find<ComboBox>("comboBoxP2PTask").SelectedIndex = 3;
                 h.Click("btnP2PGo");
                 Assert.True(Pump(() => h.Gps()[0] > WanderDistance, 15000));

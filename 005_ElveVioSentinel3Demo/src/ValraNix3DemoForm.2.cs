@@ -584,7 +584,9 @@ namespace ElveVio.Sentinel_3Demo
                     // rather than being appended to. The grid lets go of it first: Mono's grid
                     // keeps a pending new row in an emptied table and then miscounts the rows read.
                     // The row it still adds after Enter in the last row is cancelled before each
-                    // rebinding, or the rebound grid takes the last point for its new row.
+                    // rebinding, or the rebound grid takes the last point for its new row. The cell
+                    // goes to the new row first, which ends a new-row edit kept after a "*" row point.
+                    this.dataGridViewPointConfig.CurrentCell = this.dataGridViewPointConfig.Rows[this.dataGridViewPointConfig.Rows.Count - 1].Cells[0];
                     this.BindingContext[this.dataGridViewPointConfig.DataSource].CancelCurrentEdit();
                     this.dataGridViewPointConfig.DataSource = null;
                     pointSet.Clear();                    
@@ -709,6 +711,9 @@ namespace ElveVio.Sentinel_3Demo
                 pointSet.PointConfigTable.AddPointConfigTableRow(pointConfig);
 
                 dataGridViewPointConfig.DataSource = this.pointSet.PointConfigTable;
+                // In Mono the grid binds again to the form's context here, which ends a new-row
+                // edit kept after a point typed in the "*" row. In .NET this changes nothing.
+                dataGridViewPointConfig.BindingContext = null;
                 drawPath();
             }
         }
@@ -1174,6 +1179,7 @@ namespace ElveVio.Sentinel_3Demo
 
                 BindingContext[dataGridViewPointConfig.DataSource].CancelCurrentEdit();
                 dataGridViewPointConfig.DataSource = joystickPS.PointConfigTable;
+                dataGridViewPointConfig.BindingContext = null;
 
                 if (driveCheck == true)
                 {

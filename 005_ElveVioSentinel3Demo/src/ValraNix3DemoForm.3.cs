@@ -526,6 +526,7 @@ namespace ElveVio.Sentinel_3Demo
 
 	        BindingContext[dataGridViewPointConfig.DataSource].CancelCurrentEdit();
 	        dataGridViewPointConfig.DataSource = pointSet.PointConfigTable;
+	        dataGridViewPointConfig.BindingContext = null;
 
 	        SendP2PGoCmd(0);
         }

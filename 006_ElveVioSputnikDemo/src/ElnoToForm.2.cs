@@ -513,7 +513,9 @@ namespace ElveVio.SputnikDemo {
                     // error is reported in a message box. The grid lets go of the table first: Mono's
                     // grid keeps a pending new row in an emptied table and then miscounts the rows read.
                     // The row it still adds after Enter in the last row is cancelled before each
-                    // rebinding, or the rebound grid takes the last point for its new row.
+                    // rebinding, or the rebound grid takes the last point for its new row. The cell
+                    // goes to the new row first, which ends a new-row edit kept after a "*" row point.
+                    dataGridViewPointConfig.CurrentCell = dataGridViewPointConfig.Rows[dataGridViewPointConfig.Rows.Count - 1].Cells[0];
                     BindingContext[dataGridViewPointConfig.DataSource].CancelCurrentEdit();
                     dataGridViewPointConfig.DataSource = null;
                     pointSet.Clear();
@@ -635,6 +637,9 @@ namespace ElveVio.SputnikDemo {
                 newPointConfig.TargetDirTolerance = 15;
                 pointSet.PointConfigTable.AddPointConfigTableRow(newPointConfig);
                 dataGridViewPointConfig.DataSource = pointSet.PointConfigTable;
+                // In Mono the grid binds again to the form's context here, which ends a new-row
+                // edit kept after a point typed in the "*" row. In .NET this changes nothing.
+                dataGridViewPointConfig.BindingContext = null;
 
                 drawPath();
             }

@@ -405,6 +405,7 @@ namespace ElveVio.SputnikDemo
                 // A fresh single-row PointSet replaces the grid's data source on every poll.
                 BindingContext[dataGridViewPointConfig.DataSource].CancelCurrentEdit();
                 dataGridViewPointConfig.DataSource = ps.PointConfigTable;
+                dataGridViewPointConfig.BindingContext = null;
 
                 // While button 0 is not held, the single point is sent as a goal. Holding it stops
                 // a drive that has not completed.

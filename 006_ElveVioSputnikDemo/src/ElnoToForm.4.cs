@@ -72,6 +72,7 @@ namespace ElveVio.SputnikDemo
             // A new PointSet replaces the grid, so the new row is always index 0.
             BindingContext[dataGridViewPointConfig.DataSource].CancelCurrentEdit();
             dataGridViewPointConfig.DataSource = pointset.PointConfigTable;
+            dataGridViewPointConfig.BindingContext = null;
             SendP2PGoCmd(0);
         }
 
