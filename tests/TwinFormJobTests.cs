@@ -30,7 +30,9 @@ namespace ElveVio.Tests
         {
             FormTestHelper h = new FormTestHelper(FormType);
             // The drive's state is static and outlives a form: start each run from a stopped drive.
+            // A drive tick already on its way lands first, as it does between a user's clicks.
             h.Click("btnP2PStop");
+            Pump(() => false, 200);
             return h;
         }
 
