@@ -242,6 +242,7 @@ namespace ElveVio.Tests
                 h.Find<TextBox>("txtMapX0").Text = "30";
                 FormTestHelper.Raise(h.Find<TextBox>("txtMapX0"), "OnKeyPress", new KeyPressEventArgs('\r'));
                 Assert.NotSame(before, map.BackgroundImage);
+                AssertDisposed(before);
                 before = map.BackgroundImage;
                 h.Find<TextBox>("txtMapRatio").Text = "20";
                 FormTestHelper.Raise(h.Find<TextBox>("txtMapRatio"), "OnKeyPress", new KeyPressEventArgs('\r'));

@@ -129,6 +129,7 @@ namespace ElveVio.Tests
                 h.Find<TextBox>("txtMapY0").Text = "30";
                 FormTestHelper.Raise(h.Find<TextBox>("txtMapY0"), "OnKeyPress", new KeyPressEventArgs('\r'));
                 Assert.NotSame(before, map.BackgroundImage);
+                AssertDisposed(before);
                 // Bad ratio text falls back to 35, which is drawn too.
                 before = map.BackgroundImage;
                 h.Find<TextBox>("txtMapRatio").Text = "abc";
@@ -214,6 +215,13 @@ namespace ElveVio.Tests
                     mark = h.Out.Length;
                     h.Click("btnServoDemo");
                     Assert.True(Pump(() => h.OutSince(mark).Contains("ServoTimeCtrAll(1000, 1500, 1500, -32767, 1400, 1500, 2000)"), 6000));
+                }
+                // A missing file shows its message, and the start goes on without the servo move.
+                File.Delete(config);
+                using (FormTestHelper h = Open())
+                {
+                    Assert.Contains("Unable to find servo configure file", h.Boxes.ToString());
+                    Assert.DoesNotContain("ServoTimeCtrAll", h.Out.ToString());
                 }
             }
             finally

@@ -52,6 +52,20 @@ namespace ElveVio.Tests
             return n;
         }
 
+        // A redraw disposes the picture that it replaces: a disposed image has no size.
+        protected static void AssertDisposed(Image image)
+        {
+            Assert.Throws<ArgumentException>(() => image.Width);
+        }
+
+        // Waits for the picture to be drawn again and checks that the old one is disposed.
+        protected static void AssertRedrawDisposes(Func<Image> picture)
+        {
+            Image old = picture();
+            Assert.True(Pump(() => picture() != old));
+            AssertDisposed(old);
+        }
+
         // Each command is found in the output after the one before it.
         protected static void AssertSentInOrder(string o, string board, params string[] sent)
         {
@@ -108,6 +122,7 @@ namespace ElveVio.Tests
                 Assert.NotNull(h.Find<PictureBox>("pictureBoxMap").BackgroundImage);
                 Assert.NotNull(h.Find<PictureBox>("pictureBoxMap").Image);
                 Assert.NotNull(h.Find<PictureBox>("pictureBoxRobot").Image);
+                AssertRedrawDisposes(() => h.Find<PictureBox>("pictureBoxRobot").Image);
             }
         }
 
@@ -187,11 +202,14 @@ namespace ElveVio.Tests
                     h.Find<CheckBox>("chkEnableJoystick").Checked = true;
                     Assert.True(Pump(() => h.Text("lblLeftWheelJoystick") == JoystickWheels[0]));
                     Assert.Equal(JoystickWheels[1], h.Text("lblRightWheelJoystick"));
-                    Assert.NotNull(h.Find<PictureBox>("picJoystick").Image);
+                    AssertRedrawDisposes(() => h.Find<PictureBox>("picJoystick").Image);
                     Assert.True(Pump(() => h.Gps()[0] > 0.1));
                     h.Find<CheckBox>("chkJoyCADrive").Checked = true;
                     DataGridView grid = h.Find<DataGridView>("dataGridViewPointConfig");
                     Assert.True(Pump(() => (double)grid.Rows[0].Cells[0].Value > h.Gps()[0] + 0.5 && h.Text("lblP2PStatus") == "P2PGo"));
+                    // The stick let go to its centre stops the CA drive.
+                    File.WriteAllText(js, "X=5000\nY=5000\nButtons=0,0\n");
+                    Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2POver"));
                 }
             }
             finally
@@ -207,6 +225,7 @@ namespace ElveVio.Tests
             {
                 PictureBox map = h.Find<PictureBox>("picSensorMap");
                 Assert.True(Pump(() => map.Image != null));
+                AssertRedrawDisposes(() => map.Image);
                 Assert.Equal(0, GreenPixels(map.Image));
                 h.SetReading("motion.txt", NearSonar, 30);
                 Assert.True(Pump(() => GreenPixels(map.Image) > 0));
@@ -225,6 +244,7 @@ namespace ElveVio.Tests
                 // commits a row and keeps one more pending.
                 FormTestHelper.EditCell(grid, 0, 1, "0.5");
                 Assert.NotSame(before, map.Image);
+                AssertDisposed(before);
                 System.Data.DataTable points = (System.Data.DataTable)grid.DataSource;
                 Assert.Equal(new object[] { -1.0, 0.5 }, new[] { points.Rows[0][0], points.Rows[0][1] });
                 Assert.Equal(0.3, points.Rows[1]["ForwardSpeed"]);

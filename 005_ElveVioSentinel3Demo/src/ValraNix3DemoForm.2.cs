@@ -1143,9 +1143,7 @@ namespace ElveVio.Sentinel_3Demo
 
                 PointSet joystickPS = new PointSet();
                 PointSet.PointConfigTableRow pointConfig = (PointSet.PointConfigTableRow)joystickPS.PointConfigTable.NewRow();
-                // X is taken from the map position but Y from the raw position. The two match only
-                // after tmrSensorMapBuilder has copied them across.
-                pointConfig.TargetX = double.Parse((robotMapPosition.robotX + Math.Cos(targetDir)).ToString("0.00"));
+                pointConfig.TargetX = double.Parse((robotPosition.robotX + Math.Cos(targetDir)).ToString("0.00"));
                 pointConfig.TargetY = double.Parse((robotPosition.robotY + Math.Sin(targetDir)).ToString("0.00"));
                 pointConfig.TargetDir = double.Parse((robotPosition.robotDir * 180 / Math.PI).ToString("0.00"));
                 pointConfig.ForwardSpeed = 1 * (Math.Sqrt(X * X + Y * Y) / 5000);
@@ -1181,15 +1179,16 @@ namespace ElveVio.Sentinel_3Demo
                 dataGridViewPointConfig.DataSource = joystickPS.PointConfigTable;
                 dataGridViewPointConfig.BindingContext = null;
 
-                if (driveCheck == true)
+                // A stick at rest sends no target, as the drive button held does.
+                if (driveCheck == true && (X != 0 || Y != 0))
                 {
                     SendP2PGoCmd(0);
                     MultiPointsTask = false;
                 }
                 else
                 {
-                    // With the drive button released, stop is sent only while a point is still
-                    // being chased. This avoids resending it on every poll.
+                    // With the drive button held or the stick at rest, stop is sent only while a
+                    // point is still being chased. This avoids resending it on every poll.
                     if ( robotP2PStatus != ElveVio.P2PSpeedDrive.PelveTro.P2PServiceStatus.P2POver )
                         SendP2PStopCmd();
                 }

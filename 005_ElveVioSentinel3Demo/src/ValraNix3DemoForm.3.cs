@@ -75,6 +75,11 @@ namespace ElveVio.Sentinel_3Demo
                 g.DrawArc(Pens.Black, sx / 2 + width, 0, -2 * width, sy, 90, 180);
             }
 
+            g.Dispose();
+            brush.Dispose();
+            path.Dispose();
+            if (picJoystick.Image != null)
+                picJoystick.Image.Dispose();
             picJoystick.Image = memImg;
         }
 
@@ -188,6 +193,12 @@ namespace ElveVio.Sentinel_3Demo
             int lineY = (int)(sy/2-(radius+5)*Math.Cos(robotPosition.robotDir));
             g.DrawLine(pen,sx/2,sy/2,lineX,lineY);
 	
+            g.Dispose();
+            pen.Dispose();
+            brush.Dispose();
+            path.Dispose();
+            if (picSensorMap.Image != null)
+                picSensorMap.Image.Dispose();
             picSensorMap.Image = memImg;
 
 
@@ -409,6 +420,12 @@ namespace ElveVio.Sentinel_3Demo
 	        brush.Color = Color.Red;
 	        g.FillEllipse(brush,MapX0,MapY0,2*2,2*2);
 
+            g.Dispose();
+            pen.Dispose();
+            brush.Dispose();
+            path.Dispose();
+            if (pictureBoxMap.BackgroundImage != null)
+                pictureBoxMap.BackgroundImage.Dispose();
             pictureBoxMap.BackgroundImage = memImg;
 
         }
@@ -446,7 +463,12 @@ namespace ElveVio.Sentinel_3Demo
                 }
             }
 
-         
+            g.Dispose();
+            pen.Dispose();
+            brush.Dispose();
+            path.Dispose();
+            if (pictureBoxMap.Image != null)
+                pictureBoxMap.Image.Dispose();
             pictureBoxMap.Image = memImg;
 
         }
@@ -474,6 +496,12 @@ namespace ElveVio.Sentinel_3Demo
             int lineY = (int)(sy / 2 - (radius + 5) * Math.Cos(robotPosition.robotDir));
             g.DrawLine(pen, sx / 2, sy / 2, lineX, lineY);
 
+            g.Dispose();
+            pen.Dispose();
+            brush.Dispose();
+            path.Dispose();
+            if (pictureBoxRobot.Image != null)
+                pictureBoxRobot.Image.Dispose();
             pictureBoxRobot.Image = memImg;
 
             int robotY = MapY0 - (int)(robotPosition.robotX / MapRatio * VRes / 0.0254);

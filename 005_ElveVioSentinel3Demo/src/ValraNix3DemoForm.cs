@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using Microsoft.DirectX.DirectInput;
 using ElveVio.P2PSpeedDrive;
@@ -493,12 +494,12 @@ namespace ElveVio.Sentinel_3Demo
                 for (int i = 0; i < irNum; i++)
                 {
                     IrSensorConfigSet.DataTableIrSensorRow data = (IrSensorConfigSet.DataTableIrSensorRow)irSensorConfigSet.DataTableIrSensor.Rows[i];
-                    // The row fields are cast to string and parsed. A malformed number throws
-                    // here, in the constructor.
-                    sensorMapConfig.IrConfigData[i].OffsetX = double.Parse((string)data.OffsetX);
-                    sensorMapConfig.IrConfigData[i].OffsetY = double.Parse((string)data.OffsetY);
-                    sensorMapConfig.IrConfigData[i].Angle = double.Parse((string)data.Angle);
-                    sensorMapConfig.IrConfigData[i].Weight = double.Parse((string)data.Weight);
+                    // The row fields are cast to string and parsed as the files write them, with a
+                    // dot. A malformed number throws here, in the constructor.
+                    sensorMapConfig.IrConfigData[i].OffsetX = double.Parse((string)data.OffsetX, CultureInfo.InvariantCulture);
+                    sensorMapConfig.IrConfigData[i].OffsetY = double.Parse((string)data.OffsetY, CultureInfo.InvariantCulture);
+                    sensorMapConfig.IrConfigData[i].Angle = double.Parse((string)data.Angle, CultureInfo.InvariantCulture);
+                    sensorMapConfig.IrConfigData[i].Weight = double.Parse((string)data.Weight, CultureInfo.InvariantCulture);
                     sensorMapConfig.IrConfigData[i].DisTag = int.Parse((string)data.DisTag);
                 }
             }
@@ -521,10 +522,10 @@ namespace ElveVio.Sentinel_3Demo
                 for (int i = 0; i < usNum; i++)
                 {
                     UsSensorConfigSet.DataTableUsSensorRow data = (UsSensorConfigSet.DataTableUsSensorRow)usSensorConfigSet.DataTableUsSensor.Rows[i];
-                    sensorMapConfig.UsConfigData[i].OffsetX = double.Parse((string)data.OffsetX);
-                    sensorMapConfig.UsConfigData[i].OffsetY = double.Parse((string)data.OffsetY);
-                    sensorMapConfig.UsConfigData[i].Angle = double.Parse((string)data.Angle);
-                    sensorMapConfig.UsConfigData[i].Weight = double.Parse((string)data.Weight);
+                    sensorMapConfig.UsConfigData[i].OffsetX = double.Parse((string)data.OffsetX, CultureInfo.InvariantCulture);
+                    sensorMapConfig.UsConfigData[i].OffsetY = double.Parse((string)data.OffsetY, CultureInfo.InvariantCulture);
+                    sensorMapConfig.UsConfigData[i].Angle = double.Parse((string)data.Angle, CultureInfo.InvariantCulture);
+                    sensorMapConfig.UsConfigData[i].Weight = double.Parse((string)data.Weight, CultureInfo.InvariantCulture);
                     sensorMapConfig.UsConfigData[i].DisTag = int.Parse((string)data.DisTag);
                 }
             }
@@ -632,8 +633,10 @@ namespace ElveVio.Sentinel_3Demo
                 axVitaminCtrl1.Password = this.txtCameraPWD.Text;
                 axVitaminCtrl1.UserName = txtCameraID.Text;
                 axVitaminCtrl1.RemoteIPAddr = this.txtCameraIP.Text;
-                // A non-numeric port makes int.Parse throw here.
-                axVitaminCtrl1.HttpPort = int.Parse(this.txtCameraPort.Text);
+                // A non-numeric port is taken as 0, which no camera answers.
+                int port;
+                int.TryParse(this.txtCameraPort.Text, out port);
+                axVitaminCtrl1.HttpPort = port;
                 if (axVitaminCtrl1.Connect() != 0)
                 {
                     lblCameraStatus.ForeColor = System.Drawing.Color.Red;
@@ -765,9 +768,9 @@ namespace ElveVio.Sentinel_3Demo
             else
             {
                 InChargeStation = false;
-                // Clears only bit 0 of the outputs. Bits 1 to 7 keep the values entered in the
+                // Clears only bit 0 of the outputs. The other bits keep the values entered in the
                 // text box.
-                dout = dout & 0xfe;
+                dout = dout & ~1;
                 motionControl.SetCustomDOUT((short)(dout));
                 txtOutputIO.Text = dout.ToString();
             }

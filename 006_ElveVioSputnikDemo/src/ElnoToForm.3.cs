@@ -374,7 +374,7 @@ namespace ElveVio.SputnikDemo
 
                 // Targets are rounded to two decimals by a string round trip. That round trip
                 // depends on the current culture formatting and parsing the number the same way.
-                tempPCTR.TargetX = double.Parse((robotMapPosition.robotX + Math.Cos(tempRelative)).ToString("0.00"));
+                tempPCTR.TargetX = double.Parse((robotPosition.robotX + Math.Cos(tempRelative)).ToString("0.00"));
                 tempPCTR.TargetY = double.Parse((robotPosition.robotY + Math.Sin(tempRelative)).ToString("0.00"));
                 tempPCTR.TargetDir = double.Parse(((robotPosition.robotDir * 180) / Math.PI).ToString("0.00"));
                 // Full deflection gives speed 1. Smaller deflections scale down, but never below
@@ -407,9 +407,9 @@ namespace ElveVio.SputnikDemo
                 dataGridViewPointConfig.DataSource = ps.PointConfigTable;
                 dataGridViewPointConfig.BindingContext = null;
 
-                // While button 0 is not held, the single point is sent as a goal. Holding it stops
-                // a drive that has not completed.
-                if (driveCheck == true)
+                // While button 0 is not held and the stick is off centre, the single point is sent
+                // as a goal. Holding it, or a stick at rest, stops a drive that has not completed.
+                if (driveCheck == true && (tempX != 0 || tempY != 0))
                 {
                     SendP2PGoCmd(0);
                     MultiPointsTask = false;
@@ -465,6 +465,11 @@ namespace ElveVio.SputnikDemo
             else if (offset_x == 0) { g.DrawLine(Pens.Black, (bmp_x / 2), 0, (bmp_x / 2), (bmp_y)); }
             else { g.DrawArc(Pens.Black, ((bmp_x / 2) + offset_x), 0, (-2 * offset_x), (bmp_y), MotorHeatAccTH, 180); }
 
+            g.Dispose();
+            pgb.Dispose();
+            gpath.Dispose();
+            if (picJoystick.Image != null)
+                picJoystick.Image.Dispose();
             picJoystick.Image = bmp;
         }
 
@@ -573,7 +578,13 @@ namespace ElveVio.SputnikDemo
             int end_y = (int)(bmp_y / 2 - (bin_dis + 5) * Math.Cos(robotPosition.robotDir));
             g.DrawLine(b_P, bmp_x / 2, bmp_y / 2, end_x, end_y);    //Draw Direction
 
+            g.Dispose();
+            b_P.Dispose();
+            blueBrush1.Dispose();
+            gpath.Dispose();
             //Display the image
+            if (picSensorMap.Image != null)
+                picSensorMap.Image.Dispose();
             picSensorMap.Image = bmp;
             sendMapData.Polar_Bin_Map = data.Polar_Bin_Map;
             sendMapData.Polar_Value_Map = data.Polar_Value_Map;
@@ -712,7 +723,13 @@ namespace ElveVio.SputnikDemo
             gridBrush.Color = Color.Red;
             g.FillEllipse(gridBrush, MapX0, MapY0, 4, 4);
 
+            g.Dispose();
+            gridPen.Dispose();
+            gridBrush.Dispose();
+            gpath.Dispose();
             //Display the map
+            if (pictureBoxMap.BackgroundImage != null)
+                pictureBoxMap.BackgroundImage.Dispose();
             pictureBoxMap.BackgroundImage = bmp;
         }
 
@@ -757,7 +774,13 @@ namespace ElveVio.SputnikDemo
                     g.FillEllipse(pathBrush, pointX - 2, pointY - 2, 4, 4);//Draw each path points
                 }
             }
+            g.Dispose();
+            pathPen.Dispose();
+            pathBrush.Dispose();
+            gpath.Dispose();
             //Display the map
+            if (pictureBoxMap.Image != null)
+                pictureBoxMap.Image.Dispose();
             pictureBoxMap.Image = bmp;
         }
 

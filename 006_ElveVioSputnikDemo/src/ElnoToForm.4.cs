@@ -30,6 +30,12 @@ namespace ElveVio.SputnikDemo
             int y2 = (int)(height / 2 - (r + 5) * Math.Cos(robotPosition.robotDir));
             g.DrawLine(pen, width / 2, height / 2, x2, y2);
 
+            g.Dispose();
+            pen.Dispose();
+            brush.Dispose();
+            dImage.Dispose();
+            if (pictureBoxRobot.Image != null)
+                pictureBoxRobot.Image.Dispose();
             pictureBoxRobot.Image = robotBitmap;
 
             // Robot X maps to map rows and Y to columns. Both are subtracted from the origin, so

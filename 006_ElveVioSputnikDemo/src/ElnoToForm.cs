@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
 using System.IO;
 using System.IO.Ports;
@@ -408,12 +409,12 @@ namespace ElveVio.SputnikDemo
 				{
 					IrSensorConfigSet.DataTableIrSensorRow rows = (IrSensorConfigSet.DataTableIrSensorRow)irSensorConfigSet.DataTableIrSensor.Rows[i];
 
-					// Double.Parse and int.Parse use the current culture and throw on malformed
-					// text, which would abort form construction.
-					sensorMapConfig.IrConfigData[i].OffsetX = Double.Parse(rows.OffsetX);
-					sensorMapConfig.IrConfigData[i].OffsetY = Double.Parse(rows.OffsetY);
-					sensorMapConfig.IrConfigData[i].Angle   = Double.Parse(rows.Angle);
-					sensorMapConfig.IrConfigData[i].Weight  = Double.Parse(rows.Weight);
+					// The files write numbers with a dot, whatever the current culture. Malformed
+					// text throws, which would abort form construction.
+					sensorMapConfig.IrConfigData[i].OffsetX = Double.Parse(rows.OffsetX, CultureInfo.InvariantCulture);
+					sensorMapConfig.IrConfigData[i].OffsetY = Double.Parse(rows.OffsetY, CultureInfo.InvariantCulture);
+					sensorMapConfig.IrConfigData[i].Angle   = Double.Parse(rows.Angle, CultureInfo.InvariantCulture);
+					sensorMapConfig.IrConfigData[i].Weight  = Double.Parse(rows.Weight, CultureInfo.InvariantCulture);
 					sensorMapConfig.IrConfigData[i].DisTag  =   int.Parse(rows.DisTag);
 				}
 			} 
@@ -438,10 +439,10 @@ namespace ElveVio.SputnikDemo
 				{
 					UsSensorConfigSet.DataTableUsSensorRow rows = (UsSensorConfigSet.DataTableUsSensorRow)usSensorConfigSet.DataTableUsSensor.Rows[i];
 
-					sensorMapConfig.UsConfigData[i].OffsetX = Double.Parse(rows.OffsetX);
-					sensorMapConfig.UsConfigData[i].OffsetY = Double.Parse(rows.OffsetY);
-					sensorMapConfig.UsConfigData[i].Angle   = Double.Parse(rows.Angle);
-					sensorMapConfig.UsConfigData[i].Weight  = Double.Parse(rows.Weight);
+					sensorMapConfig.UsConfigData[i].OffsetX = Double.Parse(rows.OffsetX, CultureInfo.InvariantCulture);
+					sensorMapConfig.UsConfigData[i].OffsetY = Double.Parse(rows.OffsetY, CultureInfo.InvariantCulture);
+					sensorMapConfig.UsConfigData[i].Angle   = Double.Parse(rows.Angle, CultureInfo.InvariantCulture);
+					sensorMapConfig.UsConfigData[i].Weight  = Double.Parse(rows.Weight, CultureInfo.InvariantCulture);
 					sensorMapConfig.UsConfigData[i].DisTag  =   int.Parse(rows.DisTag);
 				}
 			}
@@ -534,13 +535,20 @@ namespace ElveVio.SputnikDemo
 
 			//Load servo config File
 			string workingDirectory = Environment.CurrentDirectory;
-			_servoConfig.ReadXml(workingDirectory + "\\servoconfig.xml");
+			try
+			{
+				_servoConfig.ReadXml(workingDirectory + "\\servoconfig.xml");
+			}
+			catch
+			{
+				MessageBox.Show("Unable to find servo configure file");
+			}
 			// total number of rows in our table
 			
 			int numrows = _servoConfig.ServoConfigDataTable.Count;
 			// If the servo file does not hold exactly ServoNum rows, setup stops here. The scroll
-			// bars then keep their designer ranges and no initial servo move is sent. An
-			// unreadable file throws instead, because this ReadXml has no try/catch.
+			// bars then keep their designer ranges and no initial servo move is sent. A missing or
+			// unreadable file shows its message and leaves no rows.
 			if (numrows != ServoNum)
 				return;
 
@@ -660,9 +668,8 @@ namespace ElveVio.SputnikDemo
 			else
 			{
 				InChargeStation = false;
-				// Masking with 0xFE clears bit 0 and also drops every bit above bit 7, so only the
-				// low byte of DOUT survives. For example, 0x1FF becomes 0xFE.
-				DOUT &= 0xFE;
+				// Only bit 0 is cleared; the other bits keep their values.
+				DOUT &= ~0x01;
 				motionControl.SetCustomDOUT((short)DOUT);
 				txtOutputIO.Text = DOUT.ToString();
 			}
