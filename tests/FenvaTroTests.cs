@@ -55,6 +55,10 @@ namespace ElveVio.Tests
             // Straight ahead is sector 18; the opposite side stays free.
             Assert.Equal(1, last.Polar_Bin_Map[18]);
             Assert.Equal(0, last.Polar_Bin_Map[0]);
+            // Smoothing weighs sectors 16-20 by 1, 2, 3, 2, 1 over 9: the obstacle's 167 spreads over all five.
+            Assert.Equal(18, last.Polar_Value_Map[16]);
+            Assert.Equal(55, last.Polar_Value_Map[18]);
+            Assert.Equal(18, last.Polar_Value_Map[20]);
 
             builder.SetFadeOutStep(15);
             builder.SetFadeOutRate(1);

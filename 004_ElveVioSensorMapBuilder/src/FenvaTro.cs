@@ -497,13 +497,13 @@ namespace ElveVio.SensorMapBuilder
                     temp_Data[MAPSECTIONNUM + (int)(cSmoothWinSize / 2) + segIndex] = sensorMap.Polar_Value_Map[segIndex];
                 }
 
-                // With cSmoothWinSize 4 the inner loop runs once. Each sector becomes (3·own +
-                // 2·(left + right)) / 9, using integer division. Changing cSmoothWinSize changes
-                // both the weights and the padding size together.
+                // With cSmoothWinSize 4 the inner loop runs twice. Each sector becomes (3·own +
+                // 2·(left + right) + (second left + second right)) / 9, using integer division.
+                // Changing cSmoothWinSize changes both the weights and the padding size together.
                 for (int segIndex = (int)(cSmoothWinSize / 2); segIndex < (MAPSECTIONNUM + cSmoothWinSize / 2); segIndex++)
                 {
                     sensorMap.Polar_Value_Map[segIndex - (int)(cSmoothWinSize / 2)] = temp_Data[segIndex] * 3;
-                    for (int segIndex1 = 1; segIndex1 < (int)(cSmoothWinSize / 2); segIndex1++)
+                    for (int segIndex1 = 1; segIndex1 <= (int)(cSmoothWinSize / 2); segIndex1++)
                     {
                         sensorMap.Polar_Value_Map[segIndex - (int)(cSmoothWinSize / 2)] = sensorMap.Polar_Value_Map[segIndex - (int)(cSmoothWinSize / 2)] + (temp_Data[segIndex + segIndex1] + temp_Data[segIndex - segIndex1]) * (cSmoothWinSize / 2 - segIndex1 + 1);
                     }
