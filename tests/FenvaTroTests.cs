@@ -68,5 +68,35 @@ namespace ElveVio.Tests
                 builder.UpdateSensorInfo(reading, pos);
             Assert.Equal(0, last.Polar_Bin_Map[18]);
         }
+
+        [Fact]
+        public void LongReadingsClearTheirBeamUpToTheMapEdge()
+        {
+            FenvaTro builder = new FenvaTro();
+            FenvaTro.SensorMapData last = null;
+            builder.RegisterSensorMapCallback(delegate(FenvaTro.SensorMapData d) { last = d; });
+            FenvaTro.ConfigData config = OneSonarAhead();
+            config.UsNUm = 2;
+            config.UsConfigData[1].Weight = 1;
+            config.UsConfigData[1].Angle = 180;
+            builder.ConfigSensor(config);
+            FenvaTro.RobotPosition pos = new FenvaTro.RobotPosition();
+            builder.PreSetPosition(pos);
+            FenvaTro.SensorData reading = new FenvaTro.SensorData();
+            reading.UsDis[0] = 0.5;
+            reading.UsDis[1] = 0.5;
+            for (int i = 0; i < 3; i++)
+                builder.UpdateSensorInfo(reading, pos);
+            Assert.Equal(1, last.Polar_Bin_Map[18]);
+            Assert.Equal(1, last.Polar_Bin_Map[0]);
+
+            // 4.5 m ahead and behind end past the 8 m map; the beams still clear both obstacles.
+            reading.UsDis[0] = 4.5;
+            reading.UsDis[1] = 4.5;
+            for (int i = 0; i < 5; i++)
+                Assert.True(builder.UpdateSensorInfo(reading, pos));
+            Assert.Equal(0, last.Polar_Bin_Map[18]);
+            Assert.Equal(0, last.Polar_Bin_Map[0]);
+        }
     }
 }

@@ -562,7 +562,8 @@ namespace ElveVio.SensorMapBuilder
         /// <summary>
         /// Walks along the longer axis from the start cell toward the end cell, one cell per step.
         /// Each visited cell is reduced by one and floored at 0. The end cell itself is excluded by
-        /// the strict loop bound.
+        /// the strict loop bound. The walk stops MAPCENT cells from the robot's cell, the nearest
+        /// map edge, so a reading whose end cell lies beyond the map clears its beam up to the edge.
         /// </summary>
         private bool OCC_MAP_EMPTY_Update(int start_X_index, int start_Y_index, int end_X_index, int end_Y_index)
         {
@@ -575,7 +576,7 @@ namespace ElveVio.SensorMapBuilder
                 // of 0 or 1 visits no cells.
                 if (end_X_index - start_X_index <= 1)
                 {
-                    for (int tempx = 0; tempx < -(end_X_index - start_X_index); tempx++)
+                    for (int tempx = 0; (tempx < -(end_X_index - start_X_index)) && (tempx <= MAPCENT); tempx++)
                     {
                         int tempy = start_Y_index - (int)((double)(tempx) * (double)(end_Y_index - start_Y_index) / (end_X_index - start_X_index));
                         _Occ_Map[start_X_index - tempx, tempy] = (_Occ_Map[start_X_index - tempx, tempy] >= cEmptyStep) ? (_Occ_Map[start_X_index - tempx, tempy] - cEmptyStep) : 0;
@@ -583,7 +584,7 @@ namespace ElveVio.SensorMapBuilder
                 }
                 else
                 {
-                    for (int tempx = 0; tempx < end_X_index - start_X_index; tempx++)
+                    for (int tempx = 0; (tempx < end_X_index - start_X_index) && (tempx <= MAPCENT); tempx++)
                     {
                         int tempy = start_Y_index + (int)((double)(tempx) * (double)(end_Y_index - start_Y_index) / (end_X_index - start_X_index));
                         _Occ_Map[tempx + start_X_index, tempy] = (_Occ_Map[tempx + start_X_index, tempy] >= cEmptyStep) ? (_Occ_Map[tempx + start_X_index, tempy] - cEmptyStep) : 0;
@@ -596,7 +597,7 @@ namespace ElveVio.SensorMapBuilder
 
                 if (end_Y_index - start_Y_index <= 1)
                 {
-                    for (int tempy = 0; tempy < -(end_Y_index - start_Y_index); tempy++)
+                    for (int tempy = 0; (tempy < -(end_Y_index - start_Y_index)) && (tempy <= MAPCENT); tempy++)
                     {
                         int tempx = start_X_index - (int)((double)(tempy) * (double)(end_X_index - start_X_index) / (end_Y_index - start_Y_index));
                         _Occ_Map[tempx, start_Y_index - tempy] = (_Occ_Map[tempx, start_Y_index - tempy] >= 1) ? (_Occ_Map[tempx, start_Y_index - tempy] - 1) : 0;
@@ -604,7 +605,7 @@ namespace ElveVio.SensorMapBuilder
                 }
                 else
                 {
-                    for (int tempy = 0; tempy < end_Y_index - start_Y_index; tempy++)
+                    for (int tempy = 0; (tempy < end_Y_index - start_Y_index) && (tempy <= MAPCENT); tempy++)
                     {
                         int tempx = start_X_index + (int)((double)(tempy) * (double)(end_X_index - start_X_index) / (end_Y_index - start_Y_index));
                         _Occ_Map[tempx, tempy + start_Y_index] = (_Occ_Map[tempx, tempy + start_Y_index] >= 1) ? (_Occ_Map[tempx, tempy + start_Y_index] - 1) : 0;
