@@ -98,5 +98,32 @@ namespace ElveVio.Tests
             Assert.Equal(0, last.Polar_Bin_Map[18]);
             Assert.Equal(0, last.Polar_Bin_Map[0]);
         }
+
+        [Fact]
+        public void MapMovesUnderTheRobot()
+        {
+            FenvaTro builder = new FenvaTro();
+            FenvaTro.SensorMapData last = null;
+            builder.RegisterSensorMapCallback(delegate(FenvaTro.SensorMapData d) { last = d; });
+            builder.ConfigSensor(OneSonarAhead());
+            // As in both programs, the one position object is preset and then moved for each update.
+            FenvaTro.RobotPosition pos = new FenvaTro.RobotPosition();
+            builder.PreSetPosition(pos);
+            FenvaTro.SensorData reading = new FenvaTro.SensorData();
+            reading.UsDis[0] = 0.5;
+            for (int i = 0; i < 3; i++)
+                builder.UpdateSensorInfo(reading, pos);
+            Assert.Equal(1, last.Polar_Bin_Map[18]);
+
+            // Two moves of 5 cells take the robot 10 cells ahead, past the obstacle 5 cells ahead.
+            reading.UsDis[0] = 0;
+            for (int i = 0; i < 2; i++)
+            {
+                pos.robotX = pos.robotX + 0.5;
+                builder.UpdateSensorInfo(reading, pos);
+            }
+            Assert.Equal(0, last.Polar_Bin_Map[18]);
+            Assert.Equal(1, last.Polar_Bin_Map[0]);
+        }
     }
 }

@@ -123,12 +123,14 @@ namespace ElveVio.SensorMapBuilder
         /// </summary>
         public bool PreSetPosition(RobotPosition robotPostion)
         {
-            // currentPos and prePos hold the same instance until UpdateSensorInfo assigns a new
-            // currentPos.
+            // prePos takes a copy, so it stays the map's reference when the caller moves this same
+            // instance and passes it to UpdateSensorInfo.
             setPosition = true;
           
             currentPos = robotPostion;
-            prePos = robotPostion;
+            prePos.robotX = robotPostion.robotX;
+            prePos.robotY = robotPostion.robotY;
+            prePos.robotDir = robotPostion.robotDir;
             return true;
         }
 
