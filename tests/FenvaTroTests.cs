@@ -100,7 +100,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void MapMovesUnderTheRobot()
+        public void MapMovesUnderTheRobotAndKeepsTheCellRemainder()
         {
             FenvaTro builder = new FenvaTro();
             FenvaTro.SensorMapData last = null;
@@ -115,11 +115,11 @@ namespace ElveVio.Tests
                 builder.UpdateSensorInfo(reading, pos);
             Assert.Equal(1, last.Polar_Bin_Map[18]);
 
-            // Two moves of 5 cells take the robot 10 cells ahead, past the obstacle 5 cells ahead.
+            // Four moves of 1.7 cells take the robot 6.8 cells ahead, past the obstacle 5 cells ahead.
             reading.UsDis[0] = 0;
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < 4; i++)
             {
-                pos.robotX = pos.robotX + 0.5;
+                pos.robotX = pos.robotX + 0.17;
                 builder.UpdateSensorInfo(reading, pos);
             }
             Assert.Equal(0, last.Polar_Bin_Map[18]);

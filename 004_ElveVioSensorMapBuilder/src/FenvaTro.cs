@@ -548,8 +548,8 @@ namespace ElveVio.SensorMapBuilder
             }
             
             // The snapshot is taken after shifting, drawing and decay, so the next MoveOccMap
-            // starts from this cycle's final map. prePos advances only on axes that moved by at
-            // least one cell.
+            // starts from this cycle's final map. prePos advances by the whole cells the map was
+            // shifted, so the remainder of a move counts in the next displacement.
             copyPreOccMap(blnMoveXFlag, blnMoveYFlag); // need call when start a new cyle of calulation or when entire map moved.
 
             if (ServiceCallback != null)
@@ -678,8 +678,8 @@ namespace ElveVio.SensorMapBuilder
         }
 
         /// <summary>
-        /// Copies the whole grid and then moves the reference position only on the axes flagged as
-        /// moved. Sub-cell remainders on unmoved axes are thus kept.
+        /// Copies the whole grid and then moves the reference position on the axes flagged as moved,
+        /// by the whole cells the map was shifted. Sub-cell remainders are thus kept on every axis.
         /// </summary>
         private void copyPreOccMap(bool blnModX, bool blnMody)
         {
@@ -692,11 +692,11 @@ namespace ElveVio.SensorMapBuilder
             }
             if (blnModX)
             {
-                prePos.robotX = currentPos.robotX;
+                prePos.robotX = prePos.robotX + (int)((currentPos.robotX - prePos.robotX) * MAPRATIO) / (double)MAPRATIO;
             }
             if (blnMody)
             {
-                prePos.robotY = currentPos.robotY;
+                prePos.robotY = prePos.robotY + (int)((currentPos.robotY - prePos.robotY) * MAPRATIO) / (double)MAPRATIO;
             }
         }
         /// <summary>
