@@ -123,12 +123,14 @@ namespace ElveVio.SensorMapBuilder
         /// </summary>
         public bool PreSetPosition(RobotPosition robotPostion)
         {
-            // currentPos and prePos hold the same instance until UpdateSensorInfo assigns a new
-            // currentPos.
+            // prePos takes a copy, so it stays the map's reference when the caller moves this same
+            // instance and passes it to UpdateSensorInfo.
             setPosition = true;
           
             currentPos = robotPostion;
-            prePos = robotPostion;
+            prePos.robotX = robotPostion.robotX;
+            prePos.robotY = robotPostion.robotY;
+            prePos.robotDir = robotPostion.robotDir;
             return true;
         }
 
@@ -497,13 +499,13 @@ namespace ElveVio.SensorMapBuilder
                     temp_Data[MAPSECTIONNUM + (int)(cSmoothWinSize / 2) + segIndex] = sensorMap.Polar_Value_Map[segIndex];
                 }
 
-                // With cSmoothWinSize 4 the inner loop runs once. Each sector becomes (3·own +
-                // 2·(left + right)) / 9, using integer division. Changing cSmoothWinSize changes
-                // both the weights and the padding size together.
+                // With cSmoothWinSize 4 the inner loop runs twice. Each sector becomes (3·own +
+                // 2·(left + right) + (second left + second right)) / 9, using integer division.
+                // Changing cSmoothWinSize changes both the weights and the padding size together.
                 for (int segIndex = (int)(cSmoothWinSize / 2); segIndex < (MAPSECTIONNUM + cSmoothWinSize / 2); segIndex++)
                 {
                     sensorMap.Polar_Value_Map[segIndex - (int)(cSmoothWinSize / 2)] = temp_Data[segIndex] * 3;
-                    for (int segIndex1 = 1; segIndex1 < (int)(cSmoothWinSize / 2); segIndex1++)
+                    for (int segIndex1 = 1; segIndex1 <= (int)(cSmoothWinSize / 2); segIndex1++)
                     {
                         sensorMap.Polar_Value_Map[segIndex - (int)(cSmoothWinSize / 2)] = sensorMap.Polar_Value_Map[segIndex - (int)(cSmoothWinSize / 2)] + (temp_Data[segIndex + segIndex1] + temp_Data[segIndex - segIndex1]) * (cSmoothWinSize / 2 - segIndex1 + 1);
                     }
@@ -546,8 +548,8 @@ namespace ElveVio.SensorMapBuilder
             }
             
             // The snapshot is taken after shifting, drawing and decay, so the next MoveOccMap
-            // starts from this cycle's final map. prePos advances only on axes that moved by at
-            // least one cell.
+            // starts from this cycle's final map. prePos advances by the whole cells the map was
+            // shifted, so the remainder of a move counts in the next displacement.
             copyPreOccMap(blnMoveXFlag, blnMoveYFlag); // need call when start a new cyle of calulation or when entire map moved.
 
             if (ServiceCallback != null)
@@ -562,7 +564,8 @@ namespace ElveVio.SensorMapBuilder
         /// <summary>
         /// Walks along the longer axis from the start cell toward the end cell, one cell per step.
         /// Each visited cell is reduced by one and floored at 0. The end cell itself is excluded by
-        /// the strict loop bound.
+        /// the strict loop bound. The walk stops MAPCENT cells from the robot's cell, the nearest
+        /// map edge, so a reading whose end cell lies beyond the map clears its beam up to the edge.
         /// </summary>
         private bool OCC_MAP_EMPTY_Update(int start_X_index, int start_Y_index, int end_X_index, int end_Y_index)
         {
@@ -575,7 +578,7 @@ namespace ElveVio.SensorMapBuilder
                 // of 0 or 1 visits no cells.
                 if (end_X_index - start_X_index <= 1)
                 {
-                    for (int tempx = 0; tempx < -(end_X_index - start_X_index); tempx++)
+                    for (int tempx = 0; (tempx < -(end_X_index - start_X_index)) && (tempx <= MAPCENT); tempx++)
                     {
                         int tempy = start_Y_index - (int)((double)(tempx) * (double)(end_Y_index - start_Y_index) / (end_X_index - start_X_index));
                         _Occ_Map[start_X_index - tempx, tempy] = (_Occ_Map[start_X_index - tempx, tempy] >= cEmptyStep) ? (_Occ_Map[start_X_index - tempx, tempy] - cEmptyStep) : 0;
@@ -583,7 +586,7 @@ namespace ElveVio.SensorMapBuilder
                 }
                 else
                 {
-                    for (int tempx = 0; tempx < end_X_index - start_X_index; tempx++)
+                    for (int tempx = 0; (tempx < end_X_index - start_X_index) && (tempx <= MAPCENT); tempx++)
                     {
                         int tempy = start_Y_index + (int)((double)(tempx) * (double)(end_Y_index - start_Y_index) / (end_X_index - start_X_index));
                         _Occ_Map[tempx + start_X_index, tempy] = (_Occ_Map[tempx + start_X_index, tempy] >= cEmptyStep) ? (_Occ_Map[tempx + start_X_index, tempy] - cEmptyStep) : 0;
@@ -596,7 +599,7 @@ namespace ElveVio.SensorMapBuilder
 
                 if (end_Y_index - start_Y_index <= 1)
                 {
-                    for (int tempy = 0; tempy < -(end_Y_index - start_Y_index); tempy++)
+                    for (int tempy = 0; (tempy < -(end_Y_index - start_Y_index)) && (tempy <= MAPCENT); tempy++)
                     {
                         int tempx = start_X_index - (int)((double)(tempy) * (double)(end_X_index - start_X_index) / (end_Y_index - start_Y_index));
                         _Occ_Map[tempx, start_Y_index - tempy] = (_Occ_Map[tempx, start_Y_index - tempy] >= 1) ? (_Occ_Map[tempx, start_Y_index - tempy] - 1) : 0;
@@ -604,7 +607,7 @@ namespace ElveVio.SensorMapBuilder
                 }
                 else
                 {
-                    for (int tempy = 0; tempy < end_Y_index - start_Y_index; tempy++)
+                    for (int tempy = 0; (tempy < end_Y_index - start_Y_index) && (tempy <= MAPCENT); tempy++)
                     {
                         int tempx = start_X_index + (int)((double)(tempy) * (double)(end_X_index - start_X_index) / (end_Y_index - start_Y_index));
                         _Occ_Map[tempx, tempy + start_Y_index] = (_Occ_Map[tempx, tempy + start_Y_index] >= 1) ? (_Occ_Map[tempx, tempy + start_Y_index] - 1) : 0;
@@ -675,8 +678,8 @@ namespace ElveVio.SensorMapBuilder
         }
 
         /// <summary>
-        /// Copies the whole grid and then moves the reference position only on the axes flagged as
-        /// moved. Sub-cell remainders on unmoved axes are thus kept.
+        /// Copies the whole grid and then moves the reference position on the axes flagged as moved,
+        /// by the whole cells the map was shifted. Sub-cell remainders are thus kept on every axis.
         /// </summary>
         private void copyPreOccMap(bool blnModX, bool blnMody)
         {
@@ -689,11 +692,11 @@ namespace ElveVio.SensorMapBuilder
             }
             if (blnModX)
             {
-                prePos.robotX = currentPos.robotX;
+                prePos.robotX = prePos.robotX + (int)((currentPos.robotX - prePos.robotX) * MAPRATIO) / (double)MAPRATIO;
             }
             if (blnMody)
             {
-                prePos.robotY = currentPos.robotY;
+                prePos.robotY = prePos.robotY + (int)((currentPos.robotY - prePos.robotY) * MAPRATIO) / (double)MAPRATIO;
             }
         }
         /// <summary>
