@@ -77,6 +77,47 @@ namespace ElveVio.Tests
             }
         }
 
+        // The receive loop polls with a 1 ms timeout; an idle link reports nothing, and when the
+        // beacon reader closes its side or resets the link the loop ends and closes the socket.
+        [Fact]
+        public void IdleLinkIsQuietAndPeerCloseOrResetEndsTheLoop()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            try
+            {
+                Assert.True(starGazer.Init("127.0.0.1", port));
+                using (Socket peer = listener.AcceptSocket())
+                {
+                    Thread.Sleep(200);
+                    lock (service)
+                        Assert.DoesNotContain(service, s => s.StartsWith("Socket Error Info:"));
+                    peer.Shutdown(SocketShutdown.Send);
+                    peer.ReceiveTimeout = 3000;
+                    Assert.Equal(0, peer.Receive(new byte[16]));
+                }
+                starGazer.ShutDown();
+                lock (service)
+                    service.Clear();
+
+                Assert.True(starGazer.Init("127.0.0.1", port));
+                using (Socket peer = listener.AcceptSocket())
+                {
+                    peer.LingerState = new LingerOption(true, 0);
+                    peer.Close();
+                }
+                Thread.Sleep(200);
+                lock (service)
+                    Assert.Single(service, s => s.StartsWith("Socket Error Info:"));
+                starGazer.ShutDown();
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
         [Fact]
         public void InitFailsOnBadAddressOrClosedPort()
         {

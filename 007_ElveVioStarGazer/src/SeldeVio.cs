@@ -215,10 +215,12 @@ namespace ElveVio.StarGazer
                     // handles that, so the loop keeps returning to check setOver.
                     clientSocket.ReceiveTimeout = 1;
                     receiveNumber = clientSocket.Receive(m_DataBuffer, (m_DataBuffer.Length), System.Net.Sockets.SocketFlags.None);
-                    // Receive returns 0 when the peer has closed the connection in an orderly way.
+                    // Receive returns 0 when the peer has closed the connection in an orderly way,
+                    // so the loop ends.
                     if (receiveNumber == 0)
                     {
                         Thread.Sleep(1);
+                        setOver = true;
                     }
                     else
                     {
@@ -230,13 +232,23 @@ namespace ElveVio.StarGazer
                 }
                 catch (System.Exception e)
                 {
-                    lastSendErrorMsg = e.Message;
-                    if (ServiceCallback != null)
-                        ServiceCallback("Socket Error Info:" + e.Message);
+                    // The 1 ms timeout (TimedOut, or WouldBlock under Mono) only means that no data
+                    // arrived, so it is not reported. Any other socket error, such as a reset,
+                    // means the connection is gone, so the loop ends.
+                    System.Net.Sockets.SocketException se = e as System.Net.Sockets.SocketException;
+                    if (se == null || (se.SocketErrorCode != System.Net.Sockets.SocketError.TimedOut
+                        && se.SocketErrorCode != System.Net.Sockets.SocketError.WouldBlock))
+                    {
+                        lastSendErrorMsg = e.Message;
+                        if (ServiceCallback != null)
+                            ServiceCallback("Socket Error Info:" + e.Message);
+                        if (se != null)
+                            setOver = true;
+                    }
                    
                 }
-                // Once shutdown is requested, this iteration closes the socket and clears
-                // Connected, which ends the loop.
+                // Once shutdown is requested or the connection has ended, this iteration closes
+                // the socket and clears Connected, which ends the loop.
                 if (setOver)
                 {
                     Connected = false;
