@@ -53,6 +53,8 @@ namespace ElveVio.Tests
             {
                 for (int round = 0; round < 2; round++)
                 {
+                    lock (data)
+                        data.Clear();
                     Assert.True(starGazer.Init("127.0.0.1", port));
                     using (Socket peer = listener.AcceptSocket())
                     {
