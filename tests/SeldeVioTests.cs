@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -22,7 +23,7 @@ namespace ElveVio.Tests
             starGazer.RegisterStarGazerServiceCallback(delegate(string msg) { lock (service) service.Add(msg); });
             starGazer.RegisterStarGazerDataCallback(delegate(SeldeVio.SeldeVioCommMsg m)
             {
-                lock (data) data.Add(m.gpsDir + "|" + m.gpsX + "|" + m.gpsY + "|" + m.markID);
+                lock (data) data.Add(string.Format(CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}", m.gpsDir, m.gpsX, m.gpsY, m.markID));
             });
         }
 
@@ -76,6 +77,31 @@ namespace ElveVio.Tests
             {
                 Assert.Contains("Conneted with Star Gazer", service);
                 Assert.Contains("DisConneted with Star Gazer", service);
+            }
+        }
+
+        [Fact]
+        public void MessagesParseUnderACommaDecimalCulture()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            CultureInfo culture = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.True(starGazer.Init("127.0.0.1", port));
+                using (Socket peer = listener.AcceptSocket())
+                {
+                    Send(peer, "~^I-12.5|105.25|20|4`");
+                    Assert.True(WaitData("-12.5|105.25|20|4"));
+                    starGazer.ShutDown();
+                }
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
+                listener.Stop();
             }
         }
 

@@ -377,17 +377,18 @@ namespace ElveVio.StarGazer
 
                                         iSplit = strMsg.IndexOf('|');
                                        // The fields come in this order: heading, x, y, then marker
-                                       // ID, split by '|' with the ID ended by '`'. A parse
+                                       // ID, split by '|' with the ID ended by '`'; the reader
+                                       // writes them with a '.' decimal point. A parse
                                        // failure throws out of processData into the catch in
                                        // dataReceive, where the message is reported through the
                                        // service callback.
-                                       sensorMsg.gpsDir = double.Parse(strMsg.Substring(3, iSplit - 3));
+                                       sensorMsg.gpsDir = double.Parse(strMsg.Substring(3, iSplit - 3), System.Globalization.CultureInfo.InvariantCulture);
                                        strSub = strMsg.Substring(iSplit + 1);
                                        iSplit = strSub.IndexOf('|');
-                                       sensorMsg.gpsX = double.Parse(strSub.Substring(0, iSplit));
+                                       sensorMsg.gpsX = double.Parse(strSub.Substring(0, iSplit), System.Globalization.CultureInfo.InvariantCulture);
                                        strSub = strSub.Substring(iSplit + 1);
                                        iSplit = strSub.IndexOf('|');
-                                       sensorMsg.gpsY = double.Parse(strSub.Substring(0, iSplit));
+                                       sensorMsg.gpsY = double.Parse(strSub.Substring(0, iSplit), System.Globalization.CultureInfo.InvariantCulture);
 
 
                                        strSub = strSub.Substring(iSplit + 1);
