@@ -65,6 +65,9 @@ namespace ElveVio.Tests
                         Thread.Sleep(100);
                         Send(peer, "-2|7`");
                         Assert.True(WaitData("45|1.5|-2|7"));
+                        // The link drops in the middle of a message; the next connection starts afresh.
+                        Send(peer, "~^I30|4|");
+                        Thread.Sleep(100);
                         starGazer.ShutDown();
                     }
                 }

@@ -161,9 +161,11 @@ namespace ElveVio.StarGazer
                 return false;
             }
             // Connected is set before the thread starts, since dataReceive's loop runs while it is
-            // true, and a setOver left over from ShutDown is cleared so it cannot close the new socket.
+            // true, and a setOver left over from ShutDown is cleared so it cannot close the new socket,
+            // as is an unfinished message left from the last connection so it cannot join the first.
             Connected = true;
             setOver = false;
+            processStr = "";
             receiveThread.Start();
             if (ServiceCallback != null)
                 ServiceCallback("Conneted with Star Gazer");
