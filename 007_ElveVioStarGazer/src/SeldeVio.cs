@@ -188,6 +188,8 @@ namespace ElveVio.StarGazer
                     receiveThread.Abort();
                 if (clientSocket != null)
                     clientSocket.Close();
+                // The aborted loop never reaches its own clearing of Connected, so it is cleared here.
+                Connected = false;
 
                 // This gives the aborted receive thread a moment to unwind before the method
                 // returns.
