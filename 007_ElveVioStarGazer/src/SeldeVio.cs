@@ -148,6 +148,9 @@ namespace ElveVio.StarGazer
             catch (System.Exception E)
             {
                 lastSendErrorMsg = E.Message;
+                // A socket that failed to connect is closed here; a connected one is left to ShutDown.
+                if (clientSocket != null && !clientSocket.Connected)
+                    clientSocket.Close();
                 if (ServiceCallback != null)
                     ServiceCallback("Socket Info:" + E.Message);
 
