@@ -148,6 +148,9 @@ namespace ElveVio.StarGazer
             catch (System.Exception E)
             {
                 lastSendErrorMsg = E.Message;
+                // A socket that failed to connect is closed here; a connected one is left to ShutDown.
+                if (clientSocket != null && !clientSocket.Connected)
+                    clientSocket.Close();
                 if (ServiceCallback != null)
                     ServiceCallback("Socket Info:" + E.Message);
 
@@ -161,9 +164,11 @@ namespace ElveVio.StarGazer
                 return false;
             }
             // Connected is set before the thread starts, since dataReceive's loop runs while it is
-            // true, and a setOver left over from ShutDown is cleared so it cannot close the new socket.
+            // true, and a setOver left over from ShutDown is cleared so it cannot close the new socket,
+            // as is an unfinished message left from the last connection so it cannot join the first.
             Connected = true;
             setOver = false;
+            processStr = "";
             receiveThread.Start();
             if (ServiceCallback != null)
                 ServiceCallback("Conneted with Star Gazer");
@@ -186,6 +191,8 @@ namespace ElveVio.StarGazer
                     receiveThread.Abort();
                 if (clientSocket != null)
                     clientSocket.Close();
+                // The aborted loop never reaches its own clearing of Connected, so it is cleared here.
+                Connected = false;
 
                 // This gives the aborted receive thread a moment to unwind before the method
                 // returns.
@@ -215,10 +222,12 @@ namespace ElveVio.StarGazer
                     // handles that, so the loop keeps returning to check setOver.
                     clientSocket.ReceiveTimeout = 1;
                     receiveNumber = clientSocket.Receive(m_DataBuffer, (m_DataBuffer.Length), System.Net.Sockets.SocketFlags.None);
-                    // Receive returns 0 when the peer has closed the connection in an orderly way.
+                    // Receive returns 0 when the peer has closed the connection in an orderly way,
+                    // so the loop ends.
                     if (receiveNumber == 0)
                     {
                         Thread.Sleep(1);
+                        setOver = true;
                     }
                     else
                     {
@@ -230,13 +239,23 @@ namespace ElveVio.StarGazer
                 }
                 catch (System.Exception e)
                 {
-                    lastSendErrorMsg = e.Message;
-                    if (ServiceCallback != null)
-                        ServiceCallback("Socket Error Info:" + e.Message);
+                    // The 1 ms timeout (TimedOut, or WouldBlock under Mono) only means that no data
+                    // arrived, so it is not reported. Any other socket error, such as a reset,
+                    // means the connection is gone, so the loop ends.
+                    System.Net.Sockets.SocketException se = e as System.Net.Sockets.SocketException;
+                    if (se == null || (se.SocketErrorCode != System.Net.Sockets.SocketError.TimedOut
+                        && se.SocketErrorCode != System.Net.Sockets.SocketError.WouldBlock))
+                    {
+                        lastSendErrorMsg = e.Message;
+                        if (ServiceCallback != null)
+                            ServiceCallback("Socket Error Info:" + e.Message);
+                        if (se != null)
+                            setOver = true;
+                    }
                    
                 }
-                // Once shutdown is requested, this iteration closes the socket and clears
-                // Connected, which ends the loop.
+                // Once shutdown is requested or the connection has ended, this iteration closes
+                // the socket and clears Connected, which ends the loop.
                 if (setOver)
                 {
                     Connected = false;
@@ -365,17 +384,18 @@ namespace ElveVio.StarGazer
 
                                         iSplit = strMsg.IndexOf('|');
                                        // The fields come in this order: heading, x, y, then marker
-                                       // ID, split by '|' with the ID ended by '`'. A parse
+                                       // ID, split by '|' with the ID ended by '`'; the reader
+                                       // writes them with a '.' decimal point. A parse
                                        // failure throws out of processData into the catch in
                                        // dataReceive, where the message is reported through the
                                        // service callback.
-                                       sensorMsg.gpsDir = double.Parse(strMsg.Substring(3, iSplit - 3));
+                                       sensorMsg.gpsDir = double.Parse(strMsg.Substring(3, iSplit - 3), System.Globalization.CultureInfo.InvariantCulture);
                                        strSub = strMsg.Substring(iSplit + 1);
                                        iSplit = strSub.IndexOf('|');
-                                       sensorMsg.gpsX = double.Parse(strSub.Substring(0, iSplit));
+                                       sensorMsg.gpsX = double.Parse(strSub.Substring(0, iSplit), System.Globalization.CultureInfo.InvariantCulture);
                                        strSub = strSub.Substring(iSplit + 1);
                                        iSplit = strSub.IndexOf('|');
-                                       sensorMsg.gpsY = double.Parse(strSub.Substring(0, iSplit));
+                                       sensorMsg.gpsY = double.Parse(strSub.Substring(0, iSplit), System.Globalization.CultureInfo.InvariantCulture);
 
 
                                        strSub = strSub.Substring(iSplit + 1);
