@@ -20,13 +20,15 @@ namespace ElveVio.Tests
 
         public PelveTroTests()
         {
-            drive.RegisterP2PDriveCmdCallback(delegate(PelveTro.MotorControlCmd c)
-            {
-                // The drive reuses one command object, so each one is copied as it arrives.
-                lock (cmds)
-                    cmds.Add(new PelveTro.MotorControlCmd { P2PDriveMethod = c.P2PDriveMethod, P2PDriveStatus = c.P2PDriveStatus, LeftWheelCmd = c.LeftWheelCmd, RightWheelCmd = c.RightWheelCmd, RunTime = c.RunTime });
-            });
+            drive.RegisterP2PDriveCmdCallback(Record);
             drive.UpdateSensorMap_Position(pos, map);
+        }
+
+        void Record(PelveTro.MotorControlCmd c)
+        {
+            // The drive reuses one command object, so each one is copied as it arrives.
+            lock (cmds)
+                cmds.Add(new PelveTro.MotorControlCmd { P2PDriveMethod = c.P2PDriveMethod, P2PDriveStatus = c.P2PDriveStatus, LeftWheelCmd = c.LeftWheelCmd, RightWheelCmd = c.RightWheelCmd, RunTime = c.RunTime });
         }
 
         public void Dispose()
@@ -138,6 +140,35 @@ namespace ElveVio.Tests
             Assert.NotNull(WaitFor(x => Is(x, PelveTro.P2PServiceStatus.P2PWait)));
             drive.SendP2PCmd(PelveTro.P2PCtrlCmd.P2PSkip);
             Assert.NotNull(WaitFor(x => Is(x, PelveTro.P2PServiceStatus.P2POver), 1000));
+        }
+
+        [Fact]
+        public void StopFromTheCallerWhileATickRunsIsNotUndoneByThatTick()
+        {
+            // The caller's thread stops the drive while the tick that starts the final turn waits
+            // on its first command, as a form's thread does while the tick waits to reach it.
+            bool stopped = false;
+            drive.RegisterP2PDriveCmdCallback(delegate(PelveTro.MotorControlCmd c)
+            {
+                Record(c);
+                if (stopped)
+                    return;
+                stopped = true;
+                Thread caller = new Thread(delegate() { drive.SendP2PCmd(PelveTro.P2PCtrlCmd.StopP2P); });
+                caller.Start();
+                caller.Join();
+            });
+            PelveTro.SetTargetPointRequest t = Go(0, 0);
+            t.FinalPosture = true;
+            t.TargetDir = Math.PI / 2;
+            Start(t);
+            Assert.NotNull(WaitFor(x => Is(x, PelveTro.P2PServiceStatus.P2POver)));
+            Thread.Sleep(400);
+            lock (cmds)
+            {
+                Assert.True(cmds.TrueForAll(x => x.P2PDriveMethod == PelveTro.P2PDriveMethod.SpeedControl));
+                Assert.Equal(PelveTro.P2PServiceStatus.P2POver, cmds[cmds.Count - 1].P2PDriveStatus);
+            }
         }
 
         [Fact]

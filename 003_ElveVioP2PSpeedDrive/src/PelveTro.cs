@@ -309,13 +309,14 @@ namespace ElveVio.P2PSpeedDrive
                                 if (Expansion == MAPSECTIONNUM)
                                 {
                                     TempStatus = P2PServiceStatus.P2PCAStuck;
-                                    if (p2pDriveCmdCallback != null)
+                                    if (p2pDriveCmdCallback != null && LockMotorCmd())
                                     {
                                         motorCmd.LeftWheelCmd = 0;
                                         motorCmd.RightWheelCmd = 0;
                                         motorCmd.P2PDriveMethod = P2PDriveMethod.SpeedControl;
                                         motorCmd.P2PDriveStatus = P2PServiceStatus.P2PCAStuck;
                                         p2pServiceStatus = P2PServiceStatus.P2PCAStuck;
+                                        Monitor.Exit(motorCmd);
                                         p2pDriveCmdCallback(motorCmd);
                                       
                                     }
@@ -410,13 +411,14 @@ namespace ElveVio.P2PSpeedDrive
                                         else
                                         {
                                             TempStatus = P2PServiceStatus.P2PCAStuck;
-                                            if (p2pDriveCmdCallback != null)
+                                            if (p2pDriveCmdCallback != null && LockMotorCmd())
                                             {
                                                 motorCmd.LeftWheelCmd = 0;
                                                 motorCmd.RightWheelCmd = 0;
                                                 motorCmd.P2PDriveMethod = P2PDriveMethod.SpeedControl;
                                                 motorCmd.P2PDriveStatus = P2PServiceStatus.P2PCAStuck;
                                                 p2pServiceStatus = P2PServiceStatus.P2PCAStuck;
+                                                Monitor.Exit(motorCmd);
                                                 p2pDriveCmdCallback(motorCmd);
                                             }
                                         }
@@ -537,13 +539,14 @@ namespace ElveVio.P2PSpeedDrive
                             MotorTurnCnt = -robotInfo.MotorDir * (int)(rightwheelspeed * robotInfo.OneCircleCount / (2.0 * Math.PI));
                         }
 
-                        if (p2pDriveCmdCallback != null)
+                        if (p2pDriveCmdCallback != null && LockMotorCmd())
                         {
                             motorCmd.LeftWheelCmd = (int)MotorForwordCnt;
                             motorCmd.RightWheelCmd = (int)MotorTurnCnt;
                             motorCmd.P2PDriveMethod = P2PDriveMethod.SpeedControl;
                             motorCmd.P2PDriveStatus = P2PServiceStatus.P2PGo;
                             p2pServiceStatus = P2PServiceStatus.P2PGo;
+                            Monitor.Exit(motorCmd);
                             p2pDriveCmdCallback(motorCmd);
                         }
                     }
@@ -569,13 +572,14 @@ namespace ElveVio.P2PSpeedDrive
                                 // Otherwise the else branch below counts down the turn time.
                                 if (p2pServiceStatus != P2PServiceStatus.P2PTurn && blnTurnFinish == true)
                                 {
-                                    if (p2pDriveCmdCallback != null)
+                                    if (p2pDriveCmdCallback != null && LockMotorCmd())
                                     {
                                         motorCmd.LeftWheelCmd = 0;
                                         motorCmd.RightWheelCmd = 0;
                                         motorCmd.P2PDriveMethod = P2PDriveMethod.SpeedControl;
                                         motorCmd.P2PDriveStatus = P2PServiceStatus.P2PGo;
                                         p2pServiceStatus = P2PServiceStatus.P2PGo;
+                                        Monitor.Exit(motorCmd);
                                         p2pDriveCmdCallback(motorCmd);
                                     }
 
@@ -618,7 +622,7 @@ namespace ElveVio.P2PSpeedDrive
                                         RunTime = RunTime > 32767 ? RunTime - 32767 : RunTime;
                                         RunTime = RunTime < 0 ? 32767 + RunTime : RunTime;
 
-                                        if (p2pDriveCmdCallback != null)
+                                        if (p2pDriveCmdCallback != null && LockMotorCmd())
                                         {
                                             motorCmd.LeftWheelCmd = Expansion;
                                             motorCmd.RightWheelCmd = RunTime;
@@ -626,6 +630,7 @@ namespace ElveVio.P2PSpeedDrive
                                             motorCmd.P2PDriveStatus = TempStatus;
                                             motorCmd.RunTime = setTurnTime * 100;
                                             p2pServiceStatus = P2PServiceStatus.P2PTurn;
+                                            Monitor.Exit(motorCmd);
                                             p2pDriveCmdCallback(motorCmd);
                                         }
                                     }
@@ -636,13 +641,14 @@ namespace ElveVio.P2PSpeedDrive
 
                                         // The wait status is reported only on the first tick at
                                         // the target, not on every tick.
-                                        if ((p2pServiceStatus != P2PServiceStatus.P2PWait) && (p2pDriveCmdCallback != null))
+                                        if ((p2pServiceStatus != P2PServiceStatus.P2PWait) && (p2pDriveCmdCallback != null) && LockMotorCmd())
                                         {
                                                 motorCmd.LeftWheelCmd = 0;
                                                 motorCmd.RightWheelCmd = 0;
                                                 motorCmd.P2PDriveMethod = P2PDriveMethod.SpeedControl;
                                                 motorCmd.P2PDriveStatus = TempStatus;
                                                 p2pServiceStatus = P2PServiceStatus.P2PWait;
+                                                Monitor.Exit(motorCmd);
                                                 p2pDriveCmdCallback(motorCmd);
                                         }
 
@@ -696,13 +702,14 @@ namespace ElveVio.P2PSpeedDrive
                                         blnTurnFinish = true;
                                         TempStatus = P2PServiceStatus.P2PWait;
 
-                                        if (p2pDriveCmdCallback != null)
+                                        if (p2pDriveCmdCallback != null && LockMotorCmd())
                                         {
                                             motorCmd.LeftWheelCmd = 0;
                                             motorCmd.RightWheelCmd = 0;
                                             motorCmd.P2PDriveMethod = P2PDriveMethod.SpeedControl;
                                             motorCmd.P2PDriveStatus = TempStatus;
                                             p2pServiceStatus = P2PServiceStatus.P2PWait;
+                                            Monitor.Exit(motorCmd);
                                             p2pDriveCmdCallback(motorCmd);
                                         }
                                     }
@@ -778,6 +785,19 @@ namespace ElveVio.P2PSpeedDrive
             else
                 OutValue = (Index + MAPSECTIONNUM) % MAPSECTIONNUM;
             return OutValue;
+        }
+        /// <summary>
+        /// Locks motorCmd for a tick's command unless StopP2P has come in since the tick began.
+        /// The tick unlocks it before calling back, as the callback may wait for the thread that
+        /// sends StopP2P.
+        /// </summary>
+        static bool LockMotorCmd()
+        {
+            Monitor.Enter(motorCmd);
+            if (p2pServiceStatus != P2PServiceStatus.P2POver)
+                return true;
+            Monitor.Exit(motorCmd);
+            return false;
         }
         static double AnglePI(double adeltaAngle)
         {
@@ -888,7 +908,10 @@ namespace ElveVio.P2PSpeedDrive
                 _p2pWaitCnt = 0;
             }
             else if (cmd == P2PCtrlCmd.StopP2P) {
-                p2pServiceStatus = P2PServiceStatus.P2POver;
+                // Set under motorCmd's lock, so a tick that has not yet written its command sends
+                // none and cannot undo the stop.
+                lock (motorCmd)
+                    p2pServiceStatus = P2PServiceStatus.P2POver;
                 motorCmd.LeftWheelCmd = 0;
                 motorCmd.RightWheelCmd = 0;
                 motorCmd.P2PDriveMethod = P2PDriveMethod.SpeedControl;
