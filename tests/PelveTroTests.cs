@@ -8,8 +8,8 @@ using Xunit;
 
 namespace ElveVio.Tests
 {
-    // PelveTro keeps all its state in statics and runs its own 100 ms timer; its finalizer stops
-    // every drive, so the one instance is kept for the whole run.
+    // PelveTro keeps all its state in statics and runs its own 100 ms timer; the finalizer of its
+    // last instance stops the drive, so this instance is kept for the whole run.
     [Collection("Forms")]
     public class PelveTroTests : IDisposable
     {
@@ -169,6 +169,19 @@ namespace ElveVio.Tests
                 Assert.True(cmds.TrueForAll(x => x.P2PDriveMethod == PelveTro.P2PDriveMethod.SpeedControl));
                 Assert.Equal(PelveTro.P2PServiceStatus.P2POver, cmds[cmds.Count - 1].P2PDriveStatus);
             }
+        }
+
+        [Fact]
+        public void AnotherInstanceCollectedLeavesTheDriveRunning()
+        {
+            // Made and dropped on a thread of its own, so nothing keeps it from being collected.
+            Thread maker = new Thread(delegate() { new PelveTro(); });
+            maker.Start();
+            maker.Join();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Start(Go(1, 0));
+            Assert.NotNull(WaitFor(x => Is(x, PelveTro.P2PServiceStatus.P2PGo)));
         }
 
         [Fact]

@@ -195,6 +195,7 @@ namespace ElveVio.P2PSpeedDrive
         static Timer mainTimer = null;
         static int p2pTimeCnt = 0;
         static bool TaksOver = false;
+        static int p2pInstanceCnt = 0;
         
         static MotorControlCmd motorCmd = new MotorControlCmd();
 
@@ -203,6 +204,10 @@ namespace ElveVio.P2PSpeedDrive
         /// </summary>        
         public PelveTro()
         {
+            // The instances share one drive: the finalizer of the last one stops it, and a new
+            // instance starts it again.
+            Interlocked.Increment(ref p2pInstanceCnt);
+            TaksOver = false;
             mainTimer = new Timer();
             mainTimer.Interval = 100;
             // One-shot timer. CtrlTimeEvent restarts it after each tick, so two ticks never run at
@@ -215,9 +220,12 @@ namespace ElveVio.P2PSpeedDrive
         /// Deconstructor 
         /// </summary>        
         ~PelveTro() {
-            // Finalizer: clears the callback and sets TaksOver, so any tick that still fires sends
-            // nothing. Once TaksOver is set, ticks take the final else branch, which sends nothing
-            // while the callback is null.
+            // Finalizer: while another instance lives, the shared drive is left to it. The last one
+            // clears the callback and sets TaksOver, so any tick that still fires sends nothing.
+            // Once TaksOver is set, ticks take the final else branch, which sends nothing while the
+            // callback is null.
+            if (Interlocked.Decrement(ref p2pInstanceCnt) > 0)
+                return;
             p2pDriveCmdCallback = null;
             TaksOver = true;
             if (mainTimer != null) {
