@@ -236,8 +236,8 @@ namespace ElveVio.Tests
             lock (cmds) cmds.Clear();
             Start(t);
             Assert.NotNull(WaitFor(x => Is(x, PelveTro.P2PServiceStatus.P2PCAStuck)));
-            // The same tick goes on with both wheels stopped.
-            Assert.NotNull(WaitFor(x => Is(x, PelveTro.P2PServiceStatus.P2PGo)));
+            // The stuck stop ends the tick: no drive command follows it.
+            Assert.Null(WaitFor(x => Is(x, PelveTro.P2PServiceStatus.P2PGo), 500));
             lock (cmds)
                 Assert.True(cmds.TrueForAll(x => x.LeftWheelCmd == 0 && x.RightWheelCmd == 0));
         }

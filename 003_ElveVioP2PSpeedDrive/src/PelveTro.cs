@@ -547,7 +547,8 @@ namespace ElveVio.P2PSpeedDrive
                             MotorTurnCnt = -robotInfo.MotorDir * (int)(rightwheelspeed * robotInfo.OneCircleCount / (2.0 * Math.PI));
                         }
 
-                        if (p2pDriveCmdCallback != null && LockMotorCmd())
+                        // A stuck tick has sent its stop already and sends no drive command.
+                        if (TempStatus != P2PServiceStatus.P2PCAStuck && p2pDriveCmdCallback != null && LockMotorCmd())
                         {
                             motorCmd.LeftWheelCmd = (int)MotorForwordCnt;
                             motorCmd.RightWheelCmd = (int)MotorTurnCnt;
