@@ -79,10 +79,11 @@ namespace ElveVio.P2PSpeedDrive
         public class SensorMapData
         {
             /// <summary>
-            /// Range per 10-degree sector, in cm. Polar_Bin_Map marks sectors as occupied
+            /// Obstacle weight per 10-degree sector from the map builder: 0 where the sector is
+            /// clear, larger for more and nearer obstacles. Polar_Bin_Map marks sectors as occupied
             /// (non-zero, or 1 in the free-side scan) or free (0).
             /// </summary>
-            public int[] Polar_Value_Map = new int[MAPSECTIONNUM]; //cm
+            public int[] Polar_Value_Map = new int[MAPSECTIONNUM];
             public int[] Polar_Bin_Map = new int[MAPSECTIONNUM];
             public SensorMapData() {
                 for (int i = 0; i < MAPSECTIONNUM; i++) {
@@ -507,8 +508,9 @@ namespace ElveVio.P2PSpeedDrive
                             Diagonal_Index = cycleindex((int)Diagonal_Index);
                             long R_CA_Value;
                             R_CA_Value = (sensorMapData.Polar_Value_Map[(int)Diagonal_Index] < p2pCAParameter.CATH) ? sensorMapData.Polar_Value_Map[(int)Diagonal_Index] : p2pCAParameter.CATH;
-                            // Range readings are in cm and are capped at CATH. For example, 40 cm
-                            // with CATH 100 gives ForwardSpeed * 0.6.
+                            // Obstacle weights are capped at CATH, so the speed falls as the way
+                            // ahead fills. For example, a weight of 40 with CATH 100 gives
+                            // ForwardSpeed * 0.6, and a clear sector gives full ForwardSpeed.
                             double VR_CA = _pointSet.ForwardSpeed * (1.0 - (double)R_CA_Value / (double)p2pCAParameter.CATH);
 
                             V_ForwardMag = speeddigree * VR_CA;
