@@ -8,8 +8,8 @@ using Xunit;
 
 namespace ElveVio.Tests
 {
-    // PelveTro keeps all its state in statics and runs its own 100 ms timer; its finalizer stops
-    // every drive, so the one instance is kept for the whole run.
+    // PelveTro keeps all its state in statics and runs its own 100 ms timer; the finalizer of its
+    // last instance stops the drive, so this instance is kept for the whole run.
     [Collection("Forms")]
     public class PelveTroTests : IDisposable
     {
@@ -20,13 +20,15 @@ namespace ElveVio.Tests
 
         public PelveTroTests()
         {
-            drive.RegisterP2PDriveCmdCallback(delegate(PelveTro.MotorControlCmd c)
-            {
-                // The drive reuses one command object, so each one is copied as it arrives.
-                lock (cmds)
-                    cmds.Add(new PelveTro.MotorControlCmd { P2PDriveMethod = c.P2PDriveMethod, P2PDriveStatus = c.P2PDriveStatus, LeftWheelCmd = c.LeftWheelCmd, RightWheelCmd = c.RightWheelCmd, RunTime = c.RunTime });
-            });
+            drive.RegisterP2PDriveCmdCallback(Record);
             drive.UpdateSensorMap_Position(pos, map);
+        }
+
+        void Record(PelveTro.MotorControlCmd c)
+        {
+            // The drive reuses one command object, so each one is copied as it arrives.
+            lock (cmds)
+                cmds.Add(new PelveTro.MotorControlCmd { P2PDriveMethod = c.P2PDriveMethod, P2PDriveStatus = c.P2PDriveStatus, LeftWheelCmd = c.LeftWheelCmd, RightWheelCmd = c.RightWheelCmd, RunTime = c.RunTime });
         }
 
         public void Dispose()
@@ -141,6 +143,48 @@ namespace ElveVio.Tests
         }
 
         [Fact]
+        public void StopFromTheCallerWhileATickRunsIsNotUndoneByThatTick()
+        {
+            // The caller's thread stops the drive while the tick that starts the final turn waits
+            // on its first command, as a form's thread does while the tick waits to reach it.
+            bool stopped = false;
+            drive.RegisterP2PDriveCmdCallback(delegate(PelveTro.MotorControlCmd c)
+            {
+                Record(c);
+                if (stopped)
+                    return;
+                stopped = true;
+                Thread caller = new Thread(delegate() { drive.SendP2PCmd(PelveTro.P2PCtrlCmd.StopP2P); });
+                caller.Start();
+                caller.Join();
+            });
+            PelveTro.SetTargetPointRequest t = Go(0, 0);
+            t.FinalPosture = true;
+            t.TargetDir = Math.PI / 2;
+            Start(t);
+            Assert.NotNull(WaitFor(x => Is(x, PelveTro.P2PServiceStatus.P2POver)));
+            Thread.Sleep(400);
+            lock (cmds)
+            {
+                Assert.True(cmds.TrueForAll(x => x.P2PDriveMethod == PelveTro.P2PDriveMethod.SpeedControl));
+                Assert.Equal(PelveTro.P2PServiceStatus.P2POver, cmds[cmds.Count - 1].P2PDriveStatus);
+            }
+        }
+
+        [Fact]
+        public void AnotherInstanceCollectedLeavesTheDriveRunning()
+        {
+            // Made and dropped on a thread of its own, so nothing keeps it from being collected.
+            Thread maker = new Thread(delegate() { new PelveTro(); });
+            maker.Start();
+            maker.Join();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Start(Go(1, 0));
+            Assert.NotNull(WaitFor(x => Is(x, PelveTro.P2PServiceStatus.P2PGo)));
+        }
+
+        [Fact]
         public void SuspendSendsNothingUntilResume()
         {
             drive.SendP2PCmd(PelveTro.P2PCtrlCmd.SuspendP2P);
@@ -192,8 +236,8 @@ namespace ElveVio.Tests
             lock (cmds) cmds.Clear();
             Start(t);
             Assert.NotNull(WaitFor(x => Is(x, PelveTro.P2PServiceStatus.P2PCAStuck)));
-            // The same tick goes on with both wheels stopped.
-            Assert.NotNull(WaitFor(x => Is(x, PelveTro.P2PServiceStatus.P2PGo)));
+            // The stuck stop ends the tick: no drive command follows it.
+            Assert.Null(WaitFor(x => Is(x, PelveTro.P2PServiceStatus.P2PGo), 500));
             lock (cmds)
                 Assert.True(cmds.TrueForAll(x => x.LeftWheelCmd == 0 && x.RightWheelCmd == 0));
         }

@@ -79,10 +79,11 @@ namespace ElveVio.P2PSpeedDrive
         public class SensorMapData
         {
             /// <summary>
-            /// Range per 10-degree sector, in cm. Polar_Bin_Map marks sectors as occupied
+            /// Obstacle weight per 10-degree sector from the map builder: 0 where the sector is
+            /// clear, larger for more and nearer obstacles. Polar_Bin_Map marks sectors as occupied
             /// (non-zero, or 1 in the free-side scan) or free (0).
             /// </summary>
-            public int[] Polar_Value_Map = new int[MAPSECTIONNUM]; //cm
+            public int[] Polar_Value_Map = new int[MAPSECTIONNUM];
             public int[] Polar_Bin_Map = new int[MAPSECTIONNUM];
             public SensorMapData() {
                 for (int i = 0; i < MAPSECTIONNUM; i++) {
@@ -195,6 +196,7 @@ namespace ElveVio.P2PSpeedDrive
         static Timer mainTimer = null;
         static int p2pTimeCnt = 0;
         static bool TaksOver = false;
+        static int p2pInstanceCnt = 0;
         
         static MotorControlCmd motorCmd = new MotorControlCmd();
 
@@ -203,6 +205,10 @@ namespace ElveVio.P2PSpeedDrive
         /// </summary>        
         public PelveTro()
         {
+            // The instances share one drive: the finalizer of the last one stops it, and a new
+            // instance starts it again.
+            Interlocked.Increment(ref p2pInstanceCnt);
+            TaksOver = false;
             mainTimer = new Timer();
             mainTimer.Interval = 100;
             // One-shot timer. CtrlTimeEvent restarts it after each tick, so two ticks never run at
@@ -215,9 +221,12 @@ namespace ElveVio.P2PSpeedDrive
         /// Deconstructor 
         /// </summary>        
         ~PelveTro() {
-            // Finalizer: clears the callback and sets TaksOver, so any tick that still fires sends
-            // nothing. Once TaksOver is set, ticks take the final else branch, which sends nothing
-            // while the callback is null.
+            // Finalizer: while another instance lives, the shared drive is left to it. The last one
+            // clears the callback and sets TaksOver, so any tick that still fires sends nothing.
+            // Once TaksOver is set, ticks take the final else branch, which sends nothing while the
+            // callback is null.
+            if (Interlocked.Decrement(ref p2pInstanceCnt) > 0)
+                return;
             p2pDriveCmdCallback = null;
             TaksOver = true;
             if (mainTimer != null) {
@@ -309,13 +318,14 @@ namespace ElveVio.P2PSpeedDrive
                                 if (Expansion == MAPSECTIONNUM)
                                 {
                                     TempStatus = P2PServiceStatus.P2PCAStuck;
-                                    if (p2pDriveCmdCallback != null)
+                                    if (p2pDriveCmdCallback != null && LockMotorCmd())
                                     {
                                         motorCmd.LeftWheelCmd = 0;
                                         motorCmd.RightWheelCmd = 0;
                                         motorCmd.P2PDriveMethod = P2PDriveMethod.SpeedControl;
                                         motorCmd.P2PDriveStatus = P2PServiceStatus.P2PCAStuck;
                                         p2pServiceStatus = P2PServiceStatus.P2PCAStuck;
+                                        Monitor.Exit(motorCmd);
                                         p2pDriveCmdCallback(motorCmd);
                                       
                                     }
@@ -410,13 +420,14 @@ namespace ElveVio.P2PSpeedDrive
                                         else
                                         {
                                             TempStatus = P2PServiceStatus.P2PCAStuck;
-                                            if (p2pDriveCmdCallback != null)
+                                            if (p2pDriveCmdCallback != null && LockMotorCmd())
                                             {
                                                 motorCmd.LeftWheelCmd = 0;
                                                 motorCmd.RightWheelCmd = 0;
                                                 motorCmd.P2PDriveMethod = P2PDriveMethod.SpeedControl;
                                                 motorCmd.P2PDriveStatus = P2PServiceStatus.P2PCAStuck;
                                                 p2pServiceStatus = P2PServiceStatus.P2PCAStuck;
+                                                Monitor.Exit(motorCmd);
                                                 p2pDriveCmdCallback(motorCmd);
                                             }
                                         }
@@ -497,8 +508,9 @@ namespace ElveVio.P2PSpeedDrive
                             Diagonal_Index = cycleindex((int)Diagonal_Index);
                             long R_CA_Value;
                             R_CA_Value = (sensorMapData.Polar_Value_Map[(int)Diagonal_Index] < p2pCAParameter.CATH) ? sensorMapData.Polar_Value_Map[(int)Diagonal_Index] : p2pCAParameter.CATH;
-                            // Range readings are in cm and are capped at CATH. For example, 40 cm
-                            // with CATH 100 gives ForwardSpeed * 0.6.
+                            // Obstacle weights are capped at CATH, so the speed falls as the way
+                            // ahead fills. For example, a weight of 40 with CATH 100 gives
+                            // ForwardSpeed * 0.6, and a clear sector gives full ForwardSpeed.
                             double VR_CA = _pointSet.ForwardSpeed * (1.0 - (double)R_CA_Value / (double)p2pCAParameter.CATH);
 
                             V_ForwardMag = speeddigree * VR_CA;
@@ -537,13 +549,15 @@ namespace ElveVio.P2PSpeedDrive
                             MotorTurnCnt = -robotInfo.MotorDir * (int)(rightwheelspeed * robotInfo.OneCircleCount / (2.0 * Math.PI));
                         }
 
-                        if (p2pDriveCmdCallback != null)
+                        // A stuck tick has sent its stop already and sends no drive command.
+                        if (TempStatus != P2PServiceStatus.P2PCAStuck && p2pDriveCmdCallback != null && LockMotorCmd())
                         {
                             motorCmd.LeftWheelCmd = (int)MotorForwordCnt;
                             motorCmd.RightWheelCmd = (int)MotorTurnCnt;
                             motorCmd.P2PDriveMethod = P2PDriveMethod.SpeedControl;
                             motorCmd.P2PDriveStatus = P2PServiceStatus.P2PGo;
                             p2pServiceStatus = P2PServiceStatus.P2PGo;
+                            Monitor.Exit(motorCmd);
                             p2pDriveCmdCallback(motorCmd);
                         }
                     }
@@ -569,13 +583,14 @@ namespace ElveVio.P2PSpeedDrive
                                 // Otherwise the else branch below counts down the turn time.
                                 if (p2pServiceStatus != P2PServiceStatus.P2PTurn && blnTurnFinish == true)
                                 {
-                                    if (p2pDriveCmdCallback != null)
+                                    if (p2pDriveCmdCallback != null && LockMotorCmd())
                                     {
                                         motorCmd.LeftWheelCmd = 0;
                                         motorCmd.RightWheelCmd = 0;
                                         motorCmd.P2PDriveMethod = P2PDriveMethod.SpeedControl;
                                         motorCmd.P2PDriveStatus = P2PServiceStatus.P2PGo;
                                         p2pServiceStatus = P2PServiceStatus.P2PGo;
+                                        Monitor.Exit(motorCmd);
                                         p2pDriveCmdCallback(motorCmd);
                                     }
 
@@ -618,7 +633,7 @@ namespace ElveVio.P2PSpeedDrive
                                         RunTime = RunTime > 32767 ? RunTime - 32767 : RunTime;
                                         RunTime = RunTime < 0 ? 32767 + RunTime : RunTime;
 
-                                        if (p2pDriveCmdCallback != null)
+                                        if (p2pDriveCmdCallback != null && LockMotorCmd())
                                         {
                                             motorCmd.LeftWheelCmd = Expansion;
                                             motorCmd.RightWheelCmd = RunTime;
@@ -626,6 +641,7 @@ namespace ElveVio.P2PSpeedDrive
                                             motorCmd.P2PDriveStatus = TempStatus;
                                             motorCmd.RunTime = setTurnTime * 100;
                                             p2pServiceStatus = P2PServiceStatus.P2PTurn;
+                                            Monitor.Exit(motorCmd);
                                             p2pDriveCmdCallback(motorCmd);
                                         }
                                     }
@@ -636,13 +652,14 @@ namespace ElveVio.P2PSpeedDrive
 
                                         // The wait status is reported only on the first tick at
                                         // the target, not on every tick.
-                                        if ((p2pServiceStatus != P2PServiceStatus.P2PWait) && (p2pDriveCmdCallback != null))
+                                        if ((p2pServiceStatus != P2PServiceStatus.P2PWait) && (p2pDriveCmdCallback != null) && LockMotorCmd())
                                         {
                                                 motorCmd.LeftWheelCmd = 0;
                                                 motorCmd.RightWheelCmd = 0;
                                                 motorCmd.P2PDriveMethod = P2PDriveMethod.SpeedControl;
                                                 motorCmd.P2PDriveStatus = TempStatus;
                                                 p2pServiceStatus = P2PServiceStatus.P2PWait;
+                                                Monitor.Exit(motorCmd);
                                                 p2pDriveCmdCallback(motorCmd);
                                         }
 
@@ -696,13 +713,14 @@ namespace ElveVio.P2PSpeedDrive
                                         blnTurnFinish = true;
                                         TempStatus = P2PServiceStatus.P2PWait;
 
-                                        if (p2pDriveCmdCallback != null)
+                                        if (p2pDriveCmdCallback != null && LockMotorCmd())
                                         {
                                             motorCmd.LeftWheelCmd = 0;
                                             motorCmd.RightWheelCmd = 0;
                                             motorCmd.P2PDriveMethod = P2PDriveMethod.SpeedControl;
                                             motorCmd.P2PDriveStatus = TempStatus;
                                             p2pServiceStatus = P2PServiceStatus.P2PWait;
+                                            Monitor.Exit(motorCmd);
                                             p2pDriveCmdCallback(motorCmd);
                                         }
                                     }
@@ -778,6 +796,19 @@ namespace ElveVio.P2PSpeedDrive
             else
                 OutValue = (Index + MAPSECTIONNUM) % MAPSECTIONNUM;
             return OutValue;
+        }
+        /// <summary>
+        /// Locks motorCmd for a tick's command unless StopP2P has come in since the tick began.
+        /// The tick unlocks it before calling back, as the callback may wait for the thread that
+        /// sends StopP2P.
+        /// </summary>
+        static bool LockMotorCmd()
+        {
+            Monitor.Enter(motorCmd);
+            if (p2pServiceStatus != P2PServiceStatus.P2POver)
+                return true;
+            Monitor.Exit(motorCmd);
+            return false;
         }
         static double AnglePI(double adeltaAngle)
         {
@@ -888,7 +919,10 @@ namespace ElveVio.P2PSpeedDrive
                 _p2pWaitCnt = 0;
             }
             else if (cmd == P2PCtrlCmd.StopP2P) {
-                p2pServiceStatus = P2PServiceStatus.P2POver;
+                // Set under motorCmd's lock, so a tick that has not yet written its command sends
+                // none and cannot undo the stop.
+                lock (motorCmd)
+                    p2pServiceStatus = P2PServiceStatus.P2POver;
                 motorCmd.LeftWheelCmd = 0;
                 motorCmd.RightWheelCmd = 0;
                 motorCmd.P2PDriveMethod = P2PDriveMethod.SpeedControl;
