@@ -40,12 +40,13 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void ObstacleMarksItsSectorAndFadeOutClearsIt()
+        public void ObstacleMarksItsSectorMovesUnderTheRobotAndFadeOutClearsIt()
         {
             FenvaTro builder = new FenvaTro();
             FenvaTro.SensorMapData last = null;
             builder.RegisterSensorMapCallback(delegate(FenvaTro.SensorMapData d) { last = d; });
             builder.ConfigSensor(OneSonarAhead());
+            // As in both programs, the one position object is preset and then moved for each update.
             FenvaTro.RobotPosition pos = new FenvaTro.RobotPosition();
             builder.PreSetPosition(pos);
             FenvaTro.SensorData reading = new FenvaTro.SensorData();
@@ -60,13 +61,22 @@ namespace ElveVio.Tests
             Assert.Equal(55, last.Polar_Value_Map[18]);
             Assert.Equal(18, last.Polar_Value_Map[20]);
 
+            // Four moves of 1.7 cells take the robot 6.8 cells ahead, past the obstacle 5 cells ahead.
+            reading.UsDis[0] = 0;
+            for (int i = 0; i < 4; i++)
+            {
+                pos.robotX = pos.robotX + 0.17;
+                builder.UpdateSensorInfo(reading, pos);
+            }
+            Assert.Equal(0, last.Polar_Bin_Map[18]);
+            Assert.Equal(1, last.Polar_Bin_Map[0]);
+
             builder.SetFadeOutStep(15);
             builder.SetFadeOutRate(1);
-            reading.UsDis[0] = 0;
             // The decay follows the polar map in each update, so the third update shows it.
             for (int i = 0; i < 3; i++)
                 builder.UpdateSensorInfo(reading, pos);
-            Assert.Equal(0, last.Polar_Bin_Map[18]);
+            Assert.Equal(0, last.Polar_Bin_Map[0]);
         }
 
         [Fact]
@@ -97,33 +107,6 @@ namespace ElveVio.Tests
                 Assert.True(builder.UpdateSensorInfo(reading, pos));
             Assert.Equal(0, last.Polar_Bin_Map[18]);
             Assert.Equal(0, last.Polar_Bin_Map[0]);
-        }
-
-        [Fact]
-        public void MapMovesUnderTheRobotAndKeepsTheCellRemainder()
-        {
-            FenvaTro builder = new FenvaTro();
-            FenvaTro.SensorMapData last = null;
-            builder.RegisterSensorMapCallback(delegate(FenvaTro.SensorMapData d) { last = d; });
-            builder.ConfigSensor(OneSonarAhead());
-            // As in both programs, the one position object is preset and then moved for each update.
-            FenvaTro.RobotPosition pos = new FenvaTro.RobotPosition();
-            builder.PreSetPosition(pos);
-            FenvaTro.SensorData reading = new FenvaTro.SensorData();
-            reading.UsDis[0] = 0.5;
-            for (int i = 0; i < 3; i++)
-                builder.UpdateSensorInfo(reading, pos);
-            Assert.Equal(1, last.Polar_Bin_Map[18]);
-
-            // Four moves of 1.7 cells take the robot 6.8 cells ahead, past the obstacle 5 cells ahead.
-            reading.UsDis[0] = 0;
-            for (int i = 0; i < 4; i++)
-            {
-                pos.robotX = pos.robotX + 0.17;
-                builder.UpdateSensorInfo(reading, pos);
-            }
-            Assert.Equal(0, last.Polar_Bin_Map[18]);
-            Assert.Equal(1, last.Polar_Bin_Map[0]);
         }
     }
 }
