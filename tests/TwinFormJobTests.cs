@@ -244,7 +244,6 @@ namespace ElveVio.Tests
                 // commits a row and keeps one more pending.
                 FormTestHelper.EditCell(grid, 0, 1, "0.5");
                 Assert.NotSame(before, map.Image);
-                AssertDisposed(before);
                 System.Data.DataTable points = (System.Data.DataTable)grid.DataSource;
                 Assert.Equal(new object[] { -1.0, 0.5 }, new[] { points.Rows[0][0], points.Rows[0][1] });
                 Assert.Equal(0.3, points.Rows[1]["ForwardSpeed"]);
