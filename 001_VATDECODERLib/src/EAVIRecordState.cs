@@ -1,4 +1,4 @@
-namespace VATDECODERLib
+namespace VITAMINDECODERLib
 {
     /// <summary>
     /// State of the AVI recording, as AVIStatus reports it; StartAVIConversion and

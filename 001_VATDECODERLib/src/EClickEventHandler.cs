@@ -1,4 +1,4 @@
-namespace VATDECODERLib
+namespace VITAMINDECODERLib
 {
     public enum EClickEventHandler : int
     {

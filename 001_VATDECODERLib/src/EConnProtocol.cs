@@ -1,4 +1,4 @@
-namespace VATDECODERLib
+namespace VITAMINDECODERLib
 {
     /// <summary>
     /// Transport used to reach the media source; eProtNone means none is chosen.

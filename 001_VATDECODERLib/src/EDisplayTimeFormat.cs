@@ -1,4 +1,4 @@
-namespace VATDECODERLib
+namespace VITAMINDECODERLib
 {
     /// <summary>
     /// Chooses how the control displays time values.

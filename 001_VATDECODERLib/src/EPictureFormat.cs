@@ -1,4 +1,4 @@
-namespace VATDECODERLib
+namespace VITAMINDECODERLib
 {
     /// <summary>
     /// Picture format SaveSnapshot writes.

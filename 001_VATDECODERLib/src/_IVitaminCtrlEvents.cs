@@ -1,4 +1,4 @@
-namespace VATDECODERLib
+namespace VITAMINDECODERLib
 {
     /// <summary>
     /// The control's event (source) interface. Sinks advised on its connection point receive these

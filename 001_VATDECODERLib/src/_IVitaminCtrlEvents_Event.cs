@@ -1,4 +1,4 @@
-namespace VATDECODERLib
+namespace VITAMINDECODERLib
 {
     /// <summary>
     /// The events of _IVitaminCtrlEvents as .NET events; _IVitaminCtrlEvents_EventProvider

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Collections;
 
-namespace VATDECODERLib
+namespace VITAMINDECODERLib
 {
     internal sealed partial class _IVitaminCtrlEvents_EventProvider : _IVitaminCtrlEvents_Event, IDisposable
     {

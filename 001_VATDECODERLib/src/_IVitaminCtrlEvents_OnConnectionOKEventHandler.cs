@@ -1,4 +1,4 @@
-namespace VATDECODERLib
+namespace VITAMINDECODERLib
 {
     [System.Runtime.InteropServices.ComVisible(false)]
     public delegate void _IVitaminCtrlEvents_OnConnectionOKEventHandler();

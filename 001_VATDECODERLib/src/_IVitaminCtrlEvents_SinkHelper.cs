@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace VATDECODERLib
+namespace VITAMINDECODERLib
 {
     // Define the helper class that implements the client sink interface
     [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]

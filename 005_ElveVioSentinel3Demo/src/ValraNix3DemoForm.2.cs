@@ -6,7 +6,7 @@ using System.IO;
 using ElveVio;
 using ElveVio.P2PSpeedDrive;
 using ElveVio.SensorMapBuilder;
-using AxVATDECODERLib;
+using AxVITAMINDECODERLib;
 using Microsoft.DirectX.DirectInput;
 
 namespace ElveVio.Sentinel_3Demo

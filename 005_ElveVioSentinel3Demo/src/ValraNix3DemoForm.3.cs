@@ -7,8 +7,8 @@ using ElveVio.SensorMapBuilder;
 using ElveVio.P2PSpeedDrive;
 using ElveVio.StarGazer;
 using AxValraNixCONTROLLib;
-using AxVATDECODERLib;
-using VATDECODERLib;
+using AxVITAMINDECODERLib;
+using VITAMINDECODERLib;
 
 namespace ElveVio.Sentinel_3Demo
 {

@@ -7,7 +7,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.DirectX.DirectInput;
-using AxVATDECODERLib;
+using AxVITAMINDECODERLib;
 
 namespace ElveVio.Sentinel_3Demo
 {
@@ -203,7 +203,7 @@ namespace ElveVio.Sentinel_3Demo
             this.txtCameraIP = new System.Windows.Forms.TextBox();
             this.label29 = new System.Windows.Forms.Label();
             this.label30 = new System.Windows.Forms.Label();
-            this.axVitaminCtrl1 = new AxVATDECODERLib.AxVatCtrl();
+            this.axVitaminCtrl1 = new AxVITAMINDECODERLib.AxVitaminCtrl();
             this.tabPagePathControl = new System.Windows.Forms.TabPage();
             this.lblP2PTest = new System.Windows.Forms.Label();
             this.lblP2PCmdTime = new System.Windows.Forms.Label();
@@ -2320,8 +2320,8 @@ namespace ElveVio.Sentinel_3Demo
             this.axVitaminCtrl1.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("axVitaminCtrl1.OcxState")));
             this.axVitaminCtrl1.Size = new System.Drawing.Size(356, 278);
             this.axVitaminCtrl1.TabIndex = 0;
-            this.axVitaminCtrl1.OnConnectionOK += new AxVATDECODERLib._IVitaminCtrlEvents_OnConnectionOKEventHandler(this.axVitaminCtrl1_OnConnectionOK);
-            this.axVitaminCtrl1.OnConnectionBroken += new AxVATDECODERLib._IVitaminCtrlEvents_OnConnectionBrokenEventHandler(this.axVitaminCtrl1_OnConnectionBroken);
+            this.axVitaminCtrl1.OnConnectionOK += new AxVITAMINDECODERLib._IVitaminCtrlEvents_OnConnectionOKEventHandler(this.axVitaminCtrl1_OnConnectionOK);
+            this.axVitaminCtrl1.OnConnectionBroken += new AxVITAMINDECODERLib._IVitaminCtrlEvents_OnConnectionBrokenEventHandler(this.axVitaminCtrl1_OnConnectionBroken);
             // 
             // tabPagePathControl
             // 

@@ -134,7 +134,7 @@ namespace ElveVio.Sentinel_3Demo
         private System.Windows.Forms.TextBox txtCameraIP;
         private System.Windows.Forms.Label label29;
         private System.Windows.Forms.Label label30;
-        private AxVATDECODERLib.AxVatCtrl axVitaminCtrl1;
+        private AxVITAMINDECODERLib.AxVitaminCtrl axVitaminCtrl1;
         private System.Windows.Forms.TabPage tabPageConstellation;
         private System.Windows.Forms.GroupBox groupBox15;
         private System.Windows.Forms.GroupBox groupBox20;
@@ -661,7 +661,7 @@ namespace ElveVio.Sentinel_3Demo
 
         private void btnSnapShot_Click(object sender, System.EventArgs e)
         {
-            this.axVitaminCtrl1.SaveSnapshot(VATDECODERLib.EPictureFormat.PF_JPEG, "c:\\temp1.jpg");
+            this.axVitaminCtrl1.SaveSnapshot(VITAMINDECODERLib.EPictureFormat.PF_JPEG, "c:\\temp1.jpg");
         }
 
         private void btnPan_Click(object sender, System.EventArgs e)
@@ -683,7 +683,7 @@ namespace ElveVio.Sentinel_3Demo
         {
             // The record state comes from the control, not from the button caption. The AVI file
             // is written to the current directory.
-            if (axVitaminCtrl1.AVIStatus == VATDECODERLib.EAVIRecordState.AVIRECORD_Stop)
+            if (axVitaminCtrl1.AVIStatus == VITAMINDECODERLib.EAVIRecordState.AVIRECORD_Stop)
             {
                 axVitaminCtrl1.AVIPath = System.Environment.CurrentDirectory;
                 axVitaminCtrl1.StartAVIConversion();
@@ -696,12 +696,12 @@ namespace ElveVio.Sentinel_3Demo
             }
         }
 
-        private void axVitaminCtrl1_OnConnectionBroken(object sender, AxVATDECODERLib._IVitaminCtrlEvents_OnConnectionBrokenEvent e)
+        private void axVitaminCtrl1_OnConnectionBroken(object sender, AxVITAMINDECODERLib._IVitaminCtrlEvents_OnConnectionBrokenEvent e)
         {
             this.groupBoxCamera.Enabled = false;
         }
 
-        private void axVitaminCtrl1_OnConnectionOK(object sender, AxVATDECODERLib._IVitaminCtrlEvents_OnConnectionOKEvent e)
+        private void axVitaminCtrl1_OnConnectionOK(object sender, AxVITAMINDECODERLib._IVitaminCtrlEvents_OnConnectionOKEvent e)
         {
             this.groupBoxCamera.Enabled = true;
         }

@@ -1,10 +1,10 @@
-namespace VATDECODERLib
+namespace VITAMINDECODERLib
 {
     /// <summary>
-    /// The control's interface, as AxVatCtrl uses it: the properties it forwards and the calls
+    /// The control's interface, as AxVitaminCtrl uses it: the properties it forwards and the calls
     /// for connecting, snapshots, camera commands and AVI recording.
     /// </summary>
-    public interface IVatCtrl
+    public interface IVitaminCtrl
     {
         string Url { get; set; }
         string RemoteIPAddr { get; set; }

@@ -1,6 +1,6 @@
 // Stand-in for the camera decoder control's object (CLSID 210d0cbc-8b17-48d1-b294-1a338dd2eb3a),
 // which cannot be created here: Mono has no COM. The AxHost stand-in creates this class by its
-// Guid for AxVatCtrl. It is written from the programs' own calls and has only what they use.
+// Guid for AxVitaminCtrl. It is written from the programs' own calls and has only what they use.
 //
 // What it does:
 // - Connect opens a TCP connection to RemoteIPAddr:HttpPort and returns 0 when it opens,
@@ -21,10 +21,10 @@ using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using System.Threading;
 
-namespace VATDECODERLib
+namespace VITAMINDECODERLib
 {
     [Guid("210d0cbc-8b17-48d1-b294-1a338dd2eb3a")]
-    public class VatCtrl : IVatCtrl, IConnectionPointContainer, IConnectionPoint
+    public class VitaminCtrl : IVitaminCtrl, IConnectionPointContainer, IConnectionPoint
     {
         // How long Connect waits for the connection to open.
         private const int ConnectTimeoutMs = 3000;
@@ -36,7 +36,7 @@ namespace VATDECODERLib
         private SynchronizationContext uiContext;
         private Thread uiThread;
 
-        public VatCtrl()
+        public VitaminCtrl()
         {
             uiContext = SynchronizationContext.Current;
             uiThread = Thread.CurrentThread;

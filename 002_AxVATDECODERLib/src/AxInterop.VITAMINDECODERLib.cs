@@ -1,4 +1,4 @@
-namespace AxVATDECODERLib
+namespace AxVITAMINDECODERLib
 {
 
     /// <summary>
@@ -8,19 +8,19 @@ namespace AxVATDECODERLib
     /// </summary>
     [System.ComponentModel.DesignTimeVisible(true)]
     [System.Windows.Forms.AxHost.ClsidAttribute("{210d0cbc-8b17-48d1-b294-1a338dd2eb3a}")]
-    public class AxVatCtrl : System.Windows.Forms.AxHost
+    public class AxVitaminCtrl : System.Windows.Forms.AxHost
     {
         /// <summary>
         /// Set only in AttachInterfaces. Stays null until the handle exists and the COM object is
         /// created, and again if the cast there fails. Every accessor checks it and throws rather
         /// than dereferencing null.
         /// </summary>
-        private VATDECODERLib.IVatCtrl ocx;
+        private VITAMINDECODERLib.IVitaminCtrl ocx;
         /// <summary>
         /// Receives events from the COM control. Created in CreateSink and held here so it lives as
         /// long as the connection.
         /// </summary>
-        private AxVatCtrlEventMulticaster eventMulticaster;
+        private AxVitaminCtrlEventMulticaster eventMulticaster;
         /// <summary>
         /// Ties the event sink to the control's connection point. DetachSink needs it to
         /// disconnect; if CreateSink failed it stays null.
@@ -31,7 +31,7 @@ namespace AxVATDECODERLib
         /// Passes the CLSID without braces to AxHost, which creates the COM object by it. It must
         /// match the ClsidAttribute above or designer and runtime would point at different classes.
         /// </summary>
-        public AxVatCtrl() : 
+        public AxVitaminCtrl() : 
                 base("210d0cbc-8b17-48d1-b294-1a338dd2eb3a")
         {
         }
@@ -193,7 +193,7 @@ namespace AxVATDECODERLib
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(29)]
         [System.ComponentModel.DesignerSerializationVisibilityAttribute(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
-        public virtual VATDECODERLib.EClickEventHandler ClickEventHandler
+        public virtual VITAMINDECODERLib.EClickEventHandler ClickEventHandler
         {
             get
             {
@@ -438,7 +438,7 @@ namespace AxVATDECODERLib
         
         [System.Runtime.InteropServices.DispIdAttribute(92)]
         [System.ComponentModel.DesignerSerializationVisibilityAttribute(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
-        public virtual VATDECODERLib.EDisplayTimeFormat DisplayTimeFormat
+        public virtual VITAMINDECODERLib.EDisplayTimeFormat DisplayTimeFormat
         {
             get
             {
@@ -460,7 +460,7 @@ namespace AxVATDECODERLib
         
         [System.Runtime.InteropServices.DispIdAttribute(202)]
         [System.ComponentModel.DesignerSerializationVisibilityAttribute(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
-        public virtual VATDECODERLib.EControlType ControlType
+        public virtual VITAMINDECODERLib.EControlType ControlType
         {
             get
             {
@@ -504,7 +504,7 @@ namespace AxVATDECODERLib
         
         [System.Runtime.InteropServices.DispIdAttribute(208)]
         [System.ComponentModel.DesignerSerializationVisibilityAttribute(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
-        public virtual VATDECODERLib.EConnProtocol ConnectionProtocol
+        public virtual VITAMINDECODERLib.EConnProtocol ConnectionProtocol
         {
             get
             {
@@ -526,7 +526,7 @@ namespace AxVATDECODERLib
         
         [System.Runtime.InteropServices.DispIdAttribute(212)]
         [System.ComponentModel.DesignerSerializationVisibilityAttribute(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
-        public virtual VATDECODERLib.EMediaType MediaType
+        public virtual VITAMINDECODERLib.EMediaType MediaType
         {
             get
             {
@@ -781,7 +781,7 @@ namespace AxVATDECODERLib
         /// Read-only; follows StartAVIConversion and StopAVIConversion.
         /// </summary>
         [System.ComponentModel.DesignerSerializationVisibilityAttribute(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
-        public virtual VATDECODERLib.EAVIRecordState AVIStatus
+        public virtual VITAMINDECODERLib.EAVIRecordState AVIStatus
         {
             get
             {
@@ -828,7 +828,7 @@ namespace AxVATDECODERLib
         /// <summary>
         /// Writes the current frame to path in the given format.
         /// </summary>
-        public virtual void SaveSnapshot(VATDECODERLib.EPictureFormat format, string path)
+        public virtual void SaveSnapshot(VITAMINDECODERLib.EPictureFormat format, string path)
         {
             if ((this.ocx == null))
             {
@@ -890,10 +890,10 @@ namespace AxVATDECODERLib
         {
             try
             {
-                this.eventMulticaster = new AxVatCtrlEventMulticaster(this);
+                this.eventMulticaster = new AxVitaminCtrlEventMulticaster(this);
                 // Connects through the _IVitaminCtrlEvents source interface. The multicaster must
                 // implement that interface or the connection fails and is silently ignored.
-                this.cookie = new System.Windows.Forms.AxHost.ConnectionPointCookie(this.ocx, this.eventMulticaster, typeof(VATDECODERLib._IVitaminCtrlEvents));
+                this.cookie = new System.Windows.Forms.AxHost.ConnectionPointCookie(this.ocx, this.eventMulticaster, typeof(VITAMINDECODERLib._IVitaminCtrlEvents));
             }
             catch (System.Exception)
             {
@@ -925,10 +925,10 @@ namespace AxVATDECODERLib
         {
             try
             {
-                // If the object does not implement IVatCtrl the cast throws, the catch hides it,
+                // If the object does not implement IVitaminCtrl the cast throws, the catch hides it,
                 // and ocx stays null. After that every property throws
                 // InvalidActiveXStateException.
-                this.ocx = ((VATDECODERLib.IVatCtrl)(this.GetOcx()));
+                this.ocx = ((VITAMINDECODERLib.IVitaminCtrl)(this.GetOcx()));
             }
             catch (System.Exception)
             {
@@ -941,15 +941,15 @@ namespace AxVATDECODERLib
     /// the methods it expects to call.
     /// </summary>
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public class AxVatCtrlEventMulticaster : VATDECODERLib._IVitaminCtrlEvents
+    public class AxVitaminCtrlEventMulticaster : VITAMINDECODERLib._IVitaminCtrlEvents
     {
         /// <summary>
-        /// Kept so forwarded events can be raised on the hosting AxVatCtrl; it is set once and
+        /// Kept so forwarded events can be raised on the hosting AxVitaminCtrl; it is set once and
         /// never changed.
         /// </summary>
-        private AxVatCtrl parent;
+        private AxVitaminCtrl parent;
 
-        public AxVatCtrlEventMulticaster(AxVatCtrl parent)
+        public AxVitaminCtrlEventMulticaster(AxVitaminCtrl parent)
         {
             this.parent = parent;
         }
