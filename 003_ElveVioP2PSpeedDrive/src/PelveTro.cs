@@ -195,7 +195,7 @@ namespace ElveVio.P2PSpeedDrive
         static RobotInfo robotInfo = new RobotInfo();
         static Timer mainTimer = null;
         static int p2pTimeCnt = 0;
-        static bool TaksOver = false;
+        static bool TaskOver = false;
         static int p2pInstanceCnt = 0;
         
         static MotorControlCmd motorCmd = new MotorControlCmd();
@@ -208,7 +208,7 @@ namespace ElveVio.P2PSpeedDrive
             // The instances share one drive: the finalizer of the last one stops it, and a new
             // instance starts it again.
             Interlocked.Increment(ref p2pInstanceCnt);
-            TaksOver = false;
+            TaskOver = false;
             mainTimer = new Timer();
             mainTimer.Interval = 100;
             // One-shot timer. CtrlTimeEvent restarts it after each tick, so two ticks never run at
@@ -222,13 +222,13 @@ namespace ElveVio.P2PSpeedDrive
         /// </summary>        
         ~PelveTro() {
             // Finalizer: while another instance lives, the shared drive is left to it. The last one
-            // clears the callback and sets TaksOver, so any tick that still fires sends nothing.
-            // Once TaksOver is set, ticks take the final else branch, which sends nothing while the
+            // clears the callback and sets TaskOver, so any tick that still fires sends nothing.
+            // Once TaskOver is set, ticks take the final else branch, which sends nothing while the
             // callback is null.
             if (Interlocked.Decrement(ref p2pInstanceCnt) > 0)
                 return;
             p2pDriveCmdCallback = null;
-            TaksOver = true;
+            TaskOver = true;
             if (mainTimer != null) {
                 mainTimer.Dispose();
             }
@@ -248,10 +248,10 @@ namespace ElveVio.P2PSpeedDrive
             double DistanceAdjustgain = 0,speeddigree = 0;
             double leftwheelspeed = 0,rightwheelspeed = 0;
             double VForward = 0,Vturn = 0,V_ForwardMag = 0;
-            double MotorForwordCnt = 0, MotorTurnCnt = 0;
+            double leftWheelCnt = 0, rightWheelCnt = 0;
             int Diagonal_Index = 0,R_CA_S = 0;
             int temp;
-            if (TaksOver == false)
+            if (TaskOver == false)
             {
                 // Nothing is sent while stopped or suspended. Position updates still arrive, but
                 // they are ignored.
@@ -285,30 +285,30 @@ namespace ElveVio.P2PSpeedDrive
                             // P2PDir = 0 gives 18, -pi gives 0, and +pi gives 36, which cycleindex
                             // wraps back to 0.
                             Diagonal_Index = (int)(MAPSECTIONNUM * (P2PDir + Math.PI) / (2.0 * Math.PI));
-                            Diagonal_Index = cycleindex((int)Diagonal_Index);
+                            Diagonal_Index = cycleindex(Diagonal_Index);
 
-                            if (sensorMapData.Polar_Bin_Map[(int)Diagonal_Index] != 0)
+                            if (sensorMapData.Polar_Bin_Map[Diagonal_Index] != 0)
                             {
-                                Expansion = 36;
+                                Expansion = MAPSECTIONNUM;
                                 // The target sector is blocked. Step right sector by sector until
                                 // a free sector is found, giving up at 17 steps (half the map less
                                 // one).
-                                for (temp = 1; (sensorMapData.Polar_Bin_Map[(int)cycleindex((int)(Diagonal_Index + temp))] != 0) && (temp != MAPSECTIONNUM / 2 - 1); temp++) ;
+                                for (temp = 1; (sensorMapData.Polar_Bin_Map[cycleindex(Diagonal_Index + temp)] != 0) && (temp != MAPSECTIONNUM / 2 - 1); temp++) ;
 
                                 // The loop can also end at the 17-step limit on a blocked sector,
                                 // so the sector is checked again here. Expansion stays 36
                                 // ("nothing found") unless a free sector really was found.
-                                if (sensorMapData.Polar_Bin_Map[(int)cycleindex((int)(Diagonal_Index + temp))] == 0)
+                                if (sensorMapData.Polar_Bin_Map[cycleindex(Diagonal_Index + temp)] == 0)
                                 {
                                     Expansion = temp;
                                 }
 
-                                for (temp = 1; (sensorMapData.Polar_Bin_Map[(int)cycleindex((int)(Diagonal_Index - temp))] != 0) && (temp != MAPSECTIONNUM / 2 - 1); temp++) ;
+                                for (temp = 1; (sensorMapData.Polar_Bin_Map[cycleindex(Diagonal_Index - temp)] != 0) && (temp != MAPSECTIONNUM / 2 - 1); temp++) ;
 
                                 // The left gap is chosen only when it is strictly closer than the
                                 // right one, so ties go right. Negative Expansion means turning
                                 // left.
-                                if (sensorMapData.Polar_Bin_Map[(int)cycleindex((int)(Diagonal_Index - temp))] == 0 && (temp < Expansion))
+                                if (sensorMapData.Polar_Bin_Map[cycleindex(Diagonal_Index - temp)] == 0 && (temp < Expansion))
                                 {
                                     Expansion = -temp;
                                 }
@@ -335,7 +335,7 @@ namespace ElveVio.P2PSpeedDrive
                                     // Measures how wide the free gap is past its first free
                                     // sector, going in the chosen direction, up to 35 sectors. A
                                     // value of 1 in Polar_Bin_Map counts as blocked here.
-                                    for (temp = 1; (sensorMapData.Polar_Bin_Map[(int)cycleindex((int)(Diagonal_Index + Expansion + Math.Sign(Expansion) * temp))] != 1) && (temp < 36); temp++) ;
+                                    for (temp = 1; (sensorMapData.Polar_Bin_Map[cycleindex(Diagonal_Index + Expansion + Math.Sign(Expansion) * temp)] != 1) && (temp < MAPSECTIONNUM); temp++) ;
 
                                     // A gap wider than 11 sectors (110 degrees) aims 6 sectors
                                     // into it. A narrower gap aims at its middle. For example, a
@@ -349,12 +349,12 @@ namespace ElveVio.P2PSpeedDrive
                                         temp = temp / 2;
                                     }
 
-                                    Diagonal_Index = cycleindex((int)(Diagonal_Index + Expansion + Math.Sign(Expansion) * temp));
+                                    Diagonal_Index = cycleindex(Diagonal_Index + Expansion + Math.Sign(Expansion) * temp);
                                     // 360 / MAPSECTIONNUM is integer division, giving 10 degrees
                                     // per sector. Sector 18 gives 0 degrees, sector 0 gives -180,
                                     // and sector 27 gives 90.
                                     Robot_Dir = Diagonal_Index * (360 / MAPSECTIONNUM) - 180;
-                                    P2PDir = (double)(Robot_Dir) / 180 * Math.PI;
+                                    P2PDir = Robot_Dir / 180 * Math.PI;
                                 }
                             }
                             else
@@ -368,16 +368,16 @@ namespace ElveVio.P2PSpeedDrive
 
                                 // The search stops at 18 sectors, which is half the map, so the
                                 // two sides never overlap.
-                                for (temp = 1; (sensorMapData.Polar_Bin_Map[(int)cycleindex((int)(Diagonal_Index + temp))] != 1) && temp != (MAPSECTIONNUM / 2); temp++);
+                                for (temp = 1; (sensorMapData.Polar_Bin_Map[cycleindex(Diagonal_Index + temp)] != 1) && temp != (MAPSECTIONNUM / 2); temp++);
 
-                                if (sensorMapData.Polar_Bin_Map[(int)cycleindex((int)(Diagonal_Index + temp))] == 1)
+                                if (sensorMapData.Polar_Bin_Map[cycleindex(Diagonal_Index + temp)] == 1)
                                 {
                                     Expansion = temp; //Right
                                 }
 
-                                for (temp = 1; (sensorMapData.Polar_Bin_Map[(int)cycleindex((int)(Diagonal_Index - temp))] != 1) && temp != (MAPSECTIONNUM / 2); temp++) ;
+                                for (temp = 1; (sensorMapData.Polar_Bin_Map[cycleindex(Diagonal_Index - temp)] != 1) && temp != (MAPSECTIONNUM / 2); temp++) ;
 
-                                if (sensorMapData.Polar_Bin_Map[(int)cycleindex((int)(Diagonal_Index - temp))] == 1)
+                                if (sensorMapData.Polar_Bin_Map[cycleindex(Diagonal_Index - temp)] == 1)
                                 {
                                     R_CA_S = temp; //Left
                                 }
@@ -399,8 +399,8 @@ namespace ElveVio.P2PSpeedDrive
                                             // the left give an offset of (3 - 5) / 2 = -1 sector.
                                             if ((Expansion + R_CA_S) < (2 * p2pCAParameter.Distance2ObjectTH))
                                             {
-                                                Robot_Dir = ((int)cycleindex((int)(Diagonal_Index + (Expansion - R_CA_S) / 2))) * (360 / MAPSECTIONNUM) - 180;
-                                                P2PDir = (double)(Robot_Dir) / 180 * Math.PI;
+                                                Robot_Dir = cycleindex(Diagonal_Index + (Expansion - R_CA_S) / 2) * (360 / MAPSECTIONNUM) - 180;
+                                                P2PDir = Robot_Dir / 180 * Math.PI;
                                             }
                                             else
                                             {
@@ -408,13 +408,13 @@ namespace ElveVio.P2PSpeedDrive
                                                 // sectors away from whichever obstacle is nearer.
                                                 if (Expansion < R_CA_S)
                                                 {
-                                                    Robot_Dir = ((int)cycleindex((int)(Diagonal_Index + Expansion - p2pCAParameter.Distance2ObjectTH))) * (360 / MAPSECTIONNUM) - 180;
+                                                    Robot_Dir = cycleindex(Diagonal_Index + Expansion - p2pCAParameter.Distance2ObjectTH) * (360 / MAPSECTIONNUM) - 180;
                                                 }
                                                 else
                                                 {
-                                                    Robot_Dir = ((int)cycleindex((int)(Diagonal_Index - R_CA_S + p2pCAParameter.Distance2ObjectTH))) * (360 / MAPSECTIONNUM) - 180;
+                                                    Robot_Dir = cycleindex(Diagonal_Index - R_CA_S + p2pCAParameter.Distance2ObjectTH) * (360 / MAPSECTIONNUM) - 180;
                                                 }
-                                                P2PDir = (double)(Robot_Dir) / 180 * Math.PI;
+                                                P2PDir = Robot_Dir / 180 * Math.PI;
                                             }
                                         }
                                         else
@@ -505,13 +505,13 @@ namespace ElveVio.P2PSpeedDrive
                             // redirected by collision avoidance, so the range reading taken is the
                             // one along the chosen heading.
                             Diagonal_Index = (int)(MAPSECTIONNUM * ((P2PDir + Math.PI) / (2.0 * Math.PI)));
-                            Diagonal_Index = cycleindex((int)Diagonal_Index);
+                            Diagonal_Index = cycleindex(Diagonal_Index);
                             long R_CA_Value;
-                            R_CA_Value = (sensorMapData.Polar_Value_Map[(int)Diagonal_Index] < p2pCAParameter.CATH) ? sensorMapData.Polar_Value_Map[(int)Diagonal_Index] : p2pCAParameter.CATH;
+                            R_CA_Value = (sensorMapData.Polar_Value_Map[Diagonal_Index] < p2pCAParameter.CATH) ? sensorMapData.Polar_Value_Map[Diagonal_Index] : p2pCAParameter.CATH;
                             // Obstacle weights are capped at CATH, so the speed falls as the way
                             // ahead fills. For example, a weight of 40 with CATH 100 gives
                             // ForwardSpeed * 0.6, and a clear sector gives full ForwardSpeed.
-                            double VR_CA = _pointSet.ForwardSpeed * (1.0 - (double)R_CA_Value / (double)p2pCAParameter.CATH);
+                            double VR_CA = _pointSet.ForwardSpeed * (1.0 - (double)R_CA_Value / p2pCAParameter.CATH);
 
                             V_ForwardMag = speeddigree * VR_CA;
 
@@ -540,20 +540,20 @@ namespace ElveVio.P2PSpeedDrive
                             // 800 / (2*pi) is about 127. The left and right wheels get opposite
                             // signs, and both signs flip for reverse drive. The value is truncated
                             // to int before the sign is applied.
-                            MotorForwordCnt = -robotInfo.MotorDir * (int)(leftwheelspeed * robotInfo.OneCircleCount / (2.0 * Math.PI));
-                            MotorTurnCnt = robotInfo.MotorDir * (int)(rightwheelspeed * robotInfo.OneCircleCount / (2.0 * Math.PI));
+                            leftWheelCnt = -robotInfo.MotorDir * (int)(leftwheelspeed * robotInfo.OneCircleCount / (2.0 * Math.PI));
+                            rightWheelCnt = robotInfo.MotorDir * (int)(rightwheelspeed * robotInfo.OneCircleCount / (2.0 * Math.PI));
                         }
                         else
                         {
-                            MotorForwordCnt = robotInfo.MotorDir * (int)(leftwheelspeed * robotInfo.OneCircleCount / (2.0 * Math.PI));
-                            MotorTurnCnt = -robotInfo.MotorDir * (int)(rightwheelspeed * robotInfo.OneCircleCount / (2.0 * Math.PI));
+                            leftWheelCnt = robotInfo.MotorDir * (int)(leftwheelspeed * robotInfo.OneCircleCount / (2.0 * Math.PI));
+                            rightWheelCnt = -robotInfo.MotorDir * (int)(rightwheelspeed * robotInfo.OneCircleCount / (2.0 * Math.PI));
                         }
 
                         // A stuck tick has sent its stop already and sends no drive command.
                         if (TempStatus != P2PServiceStatus.P2PCAStuck && p2pDriveCmdCallback != null && LockMotorCmd())
                         {
-                            motorCmd.LeftWheelCmd = (int)MotorForwordCnt;
-                            motorCmd.RightWheelCmd = (int)MotorTurnCnt;
+                            motorCmd.LeftWheelCmd = (int)leftWheelCnt;
+                            motorCmd.RightWheelCmd = (int)rightWheelCnt;
                             motorCmd.P2PDriveMethod = P2PDriveMethod.SpeedControl;
                             motorCmd.P2PDriveStatus = P2PServiceStatus.P2PGo;
                             p2pServiceStatus = P2PServiceStatus.P2PGo;
@@ -615,9 +615,9 @@ namespace ElveVio.P2PSpeedDrive
                                         // the sign of the operand, so negative results are moved
                                         // up by 32767 further down.
                                         Expansion = Expansion % 32767;
-                                        int RunTime = (int)(robotPosition.RightWheelEncoderCnt + (robotInfo.MotorDir * robotInfo.OneCircleCount * Dir_Err * robotInfo.WheelDis / 2 / robotInfo.WheelRadius / (2 * Math.PI)));
-                                        RunTime = RunTime % 32767;
-                                        int turnDistance = Math.Abs((int)(Expansion - robotPosition.LeftWheelEncoderCnt));
+                                        int rightWheelTarget = (int)(robotPosition.RightWheelEncoderCnt + (robotInfo.MotorDir * robotInfo.OneCircleCount * Dir_Err * robotInfo.WheelDis / 2 / robotInfo.WheelRadius / (2 * Math.PI)));
+                                        rightWheelTarget = rightWheelTarget % 32767;
+                                        int turnDistance = Math.Abs(Expansion - robotPosition.LeftWheelEncoderCnt);
                                         blnTurnFinish = false;
                                         _p2pWaitCnt = 0;
                                         // Turns larger than 400 counts get 30 ticks (3 s) instead
@@ -630,13 +630,13 @@ namespace ElveVio.P2PSpeedDrive
 
                                         Expansion = Expansion > 32767 ? Expansion - 32767 : Expansion;
                                         Expansion = Expansion < 0 ? 32767 + Expansion : Expansion;
-                                        RunTime = RunTime > 32767 ? RunTime - 32767 : RunTime;
-                                        RunTime = RunTime < 0 ? 32767 + RunTime : RunTime;
+                                        rightWheelTarget = rightWheelTarget > 32767 ? rightWheelTarget - 32767 : rightWheelTarget;
+                                        rightWheelTarget = rightWheelTarget < 0 ? 32767 + rightWheelTarget : rightWheelTarget;
 
                                         if (p2pDriveCmdCallback != null && LockMotorCmd())
                                         {
                                             motorCmd.LeftWheelCmd = Expansion;
-                                            motorCmd.RightWheelCmd = RunTime;
+                                            motorCmd.RightWheelCmd = rightWheelTarget;
                                             motorCmd.P2PDriveMethod = P2PDriveMethod.PositionControl;
                                             motorCmd.P2PDriveStatus = TempStatus;
                                             motorCmd.RunTime = setTurnTime * 100;
