@@ -9,7 +9,7 @@ namespace ElveVio.Tests
         {
             FenvaTro.ConfigData config = new FenvaTro.ConfigData();
             config.IrNum = 0;
-            config.UsNUm = 1;
+            config.UsNum = 1;
             config.UsConfigData[0].Weight = 1;
             return config;
         }
@@ -19,7 +19,7 @@ namespace ElveVio.Tests
         {
             FenvaTro builder = new FenvaTro();
             FenvaTro.ConfigData config = OneSonarAhead();
-            config.UsNUm = 0;
+            config.UsNum = 0;
             Assert.False(builder.ConfigSensor(config));
             config.IrNum = 21;
             Assert.False(builder.ConfigSensor(config));
@@ -86,7 +86,7 @@ namespace ElveVio.Tests
             FenvaTro.SensorMapData last = null;
             builder.RegisterSensorMapCallback(delegate(FenvaTro.SensorMapData d) { last = d; });
             FenvaTro.ConfigData config = OneSonarAhead();
-            config.UsNUm = 2;
+            config.UsNum = 2;
             config.UsConfigData[1].Weight = 1;
             config.UsConfigData[1].Angle = 180;
             builder.ConfigSensor(config);

@@ -20,7 +20,7 @@ namespace ElveVio.SensorMapBuilder
 
         private const int cEmptyStep = 1;
         private const int cOccupiedStep = 5;
-        private const int cMAx_Occupied = 15;
+        private const int cMax_Occupied = 15;
         private const int cWinSize = 13;
         private const int cSmoothWinSize = 4;
 
@@ -121,16 +121,16 @@ namespace ElveVio.SensorMapBuilder
         /// <summary>
         /// Set initial robot position
         /// </summary>
-        public bool PreSetPosition(RobotPosition robotPostion)
+        public bool PreSetPosition(RobotPosition robotPosition)
         {
             // prePos takes a copy, so it stays the map's reference when the caller moves this same
             // instance and passes it to UpdateSensorInfo.
             setPosition = true;
           
-            currentPos = robotPostion;
-            prePos.robotX = robotPostion.robotX;
-            prePos.robotY = robotPostion.robotY;
-            prePos.robotDir = robotPostion.robotDir;
+            currentPos = robotPosition;
+            prePos.robotX = robotPosition.robotX;
+            prePos.robotY = robotPosition.robotY;
+            prePos.robotDir = robotPosition.robotDir;
             return true;
         }
 
@@ -143,13 +143,13 @@ namespace ElveVio.SensorMapBuilder
             configData = data;
             // Rejects a configuration with no sensors, or with more than the arrays hold. configed
             // is cleared in both cases, so UpdateSensorInfo refuses to run.
-            if ((configData.IrNum == 0) && (configData.UsNUm == 0))
+            if ((configData.IrNum == 0) && (configData.UsNum == 0))
             {
                 configed = false;
                 return false;
             }
 
-            if ((configData.IrNum > MAXIRNUM) || (configData.UsNUm > MAXUSNUM))
+            if ((configData.IrNum > MAXIRNUM) || (configData.UsNum > MAXUSNUM))
             {
                 configed = false;
                 return false;
@@ -170,7 +170,7 @@ namespace ElveVio.SensorMapBuilder
                 irObjData[i].disValue = 0;
             }
 
-            for (int i = 0; i < configData.UsNUm; i++)
+            for (int i = 0; i < configData.UsNum; i++)
             {
                 usObjData[i] = new USObjData();
                 double angle = configData.UsConfigData[i].Angle / 180 * Math.PI;
@@ -279,34 +279,34 @@ namespace ElveVio.SensorMapBuilder
                 // are skipped again in the map update.
                 if (configData.IrConfigData[i].Weight > 0)
                 {
-                    double distance = sensorData.IrDis[(int)(i)];
-                    double tempX = distance * irObjData[(int)(i)].cosValue;
-                    double tempY = distance * irObjData[(int)(i)].sinValue;
-                    double tempOffsetX = tempX + configData.IrConfigData[(int)(i)].OffsetX;
-                    double tempOffsetY = tempY + configData.IrConfigData[(int)(i)].OffsetY;
+                    double distance = sensorData.IrDis[i];
+                    double tempX = distance * irObjData[i].cosValue;
+                    double tempY = distance * irObjData[i].sinValue;
+                    double tempOffsetX = tempX + configData.IrConfigData[i].OffsetX;
+                    double tempOffsetY = tempY + configData.IrConfigData[i].OffsetY;
                     // Rotates the sensor-frame hit point by robotDir, which is used directly as
                     // radians. This gives its offset from the robot in map axes.
-                    irObjData[(int)(i)].ObjX = tempOffsetX * Math.Cos(currentPos.robotDir) - tempOffsetY * Math.Sin(currentPos.robotDir);
-                    irObjData[(int)(i)].ObjY = tempOffsetX * Math.Sin(currentPos.robotDir) + tempOffsetY * Math.Cos(currentPos.robotDir);
+                    irObjData[i].ObjX = tempOffsetX * Math.Cos(currentPos.robotDir) - tempOffsetY * Math.Sin(currentPos.robotDir);
+                    irObjData[i].ObjY = tempOffsetX * Math.Sin(currentPos.robotDir) + tempOffsetY * Math.Cos(currentPos.robotDir);
                     // Distance from the robot origin to the hit in the robot frame, including the
                     // sensor's mounting offset. It is compared against OffsetDis plus the sensor
                     // limits.
-                    irObjData[(int)(i)].disValue = Math.Sqrt(tempOffsetX * tempOffsetX + tempOffsetY * tempOffsetY);
+                    irObjData[i].disValue = Math.Sqrt(tempOffsetX * tempOffsetX + tempOffsetY * tempOffsetY);
                 }
             }
 
-            for (int i = 0; i < configData.UsNUm; i++)
+            for (int i = 0; i < configData.UsNum; i++)
             {
                 if (configData.UsConfigData[i].Weight > 0)
                 {
-                    double distance = sensorData.UsDis[(int)(i)];
-                    double tempX = distance * usObjData[(int)(i)].cosValue;
-                    double tempY = distance * usObjData[(int)(i)].sinValue;
-                    double tempOffsetX = tempX + configData.UsConfigData[(int)(i)].OffsetX;
-                    double tempOffsetY = tempY + configData.UsConfigData[(int)(i)].OffsetY;
-                    usObjData[(int)(i)].ObjX = tempOffsetX * Math.Cos(currentPos.robotDir) - tempOffsetY * Math.Sin(currentPos.robotDir);
-                    usObjData[(int)(i)].ObjY = tempOffsetX * Math.Sin(currentPos.robotDir) + tempOffsetY * Math.Cos(currentPos.robotDir);
-                    usObjData[(int)(i)].disValue = Math.Sqrt(tempOffsetX * tempOffsetX + tempOffsetY * tempOffsetY);
+                    double distance = sensorData.UsDis[i];
+                    double tempX = distance * usObjData[i].cosValue;
+                    double tempY = distance * usObjData[i].sinValue;
+                    double tempOffsetX = tempX + configData.UsConfigData[i].OffsetX;
+                    double tempOffsetY = tempY + configData.UsConfigData[i].OffsetY;
+                    usObjData[i].ObjX = tempOffsetX * Math.Cos(currentPos.robotDir) - tempOffsetY * Math.Sin(currentPos.robotDir);
+                    usObjData[i].ObjY = tempOffsetX * Math.Sin(currentPos.robotDir) + tempOffsetY * Math.Cos(currentPos.robotDir);
+                    usObjData[i].disValue = Math.Sqrt(tempOffsetX * tempOffsetX + tempOffsetY * tempOffsetY);
                 }
             }
 
@@ -389,25 +389,25 @@ namespace ElveVio.SensorMapBuilder
 
                 if (usUsed)
                 {
-                    for (int i = 0; i < configData.UsNUm; i++)
+                    for (int i = 0; i < configData.UsNum; i++)
                     {
                         // A reading must reach at least USDisLLM beyond the sensor's own offset
                         // from the robot origin before it is used at all. Shorter readings neither
                         // clear nor mark cells.
-                        if ((configData.UsConfigData[i].Weight > 0) && (usObjData[(int)(i)].disValue >= usObjData[i].OffsetDis + USDisLLM))
+                        if ((configData.UsConfigData[i].Weight > 0) && (usObjData[i].disValue >= usObjData[i].OffsetDis + USDisLLM))
                         {
                             // This rounds half away from zero. For ObjX 0.26: 2.6 + 0.501 = 3.101,
                             // which truncates to 3. For -0.26 the result is -3. It is then offset
                             // into map indices around the robot cell.
-                            end_X_index = (int)(usObjData[(int)(i)].ObjX * MAPRATIO + Math.Sign(usObjData[(int)(i)].ObjX) * 0.501) + MAPCENT;
-                            end_Y_index = (int)(usObjData[(int)(i)].ObjY * MAPRATIO + Math.Sign(usObjData[(int)(i)].ObjY) * 0.501) + MAPCENT;
+                            end_X_index = (int)(usObjData[i].ObjX * MAPRATIO + Math.Sign(usObjData[i].ObjX) * 0.501) + MAPCENT;
+                            end_Y_index = (int)(usObjData[i].ObjY * MAPRATIO + Math.Sign(usObjData[i].ObjY) * 0.501) + MAPCENT;
 
                             //Draw a line from robot position to the sensor detected position. If the cell is on the line, reduce 1 if this cell has positive value already.
                             OCC_MAP_EMPTY_Update(start_X_index, start_Y_index, end_X_index, end_Y_index);                                               
                             
                             // Readings beyond the high limit still clear the free path along the
                             // beam but never mark their end cell as occupied.
-                            if (usObjData[(int)(i)].disValue <= USDisHLM + usObjData[(int)(i)].OffsetDis)
+                            if (usObjData[i].disValue <= USDisHLM + usObjData[i].OffsetDis)
                             {
                                 OCC_MAP_OCCUPIED_Update(end_X_index, end_Y_index);                                       
                             }
@@ -420,16 +420,16 @@ namespace ElveVio.SensorMapBuilder
                 {
                     for (int i = 0; i < configData.IrNum; i++)
                     {
-                        if ((configData.IrConfigData[i].Weight > 0) && (irObjData[(int)(i)].disValue >= irObjData[i].OffsetDis + IrDisLLM))
+                        if ((configData.IrConfigData[i].Weight > 0) && (irObjData[i].disValue >= irObjData[i].OffsetDis + IrDisLLM))
                         {
-                            end_X_index = (int)(irObjData[(int)(i)].ObjX * MAPRATIO + Math.Sign(irObjData[(int)(i)].ObjX) * 0.501) + MAPCENT;
-                            end_Y_index = (int)(irObjData[(int)(i)].ObjY * MAPRATIO + Math.Sign(irObjData[(int)(i)].ObjY) * 0.501) + MAPCENT;
+                            end_X_index = (int)(irObjData[i].ObjX * MAPRATIO + Math.Sign(irObjData[i].ObjX) * 0.501) + MAPCENT;
+                            end_Y_index = (int)(irObjData[i].ObjY * MAPRATIO + Math.Sign(irObjData[i].ObjY) * 0.501) + MAPCENT;
 
                             //Draw a line from robot position to the sensor detected position. If the cell is on the line, reduce 1 if this cell has positive value already.
                             OCC_MAP_EMPTY_Update(start_X_index, start_Y_index, end_X_index, end_Y_index);
                             
                             // mark the detected cell as occupied only if the distance is within the high limit
-                            if (irObjData[(int)(i)].disValue <= IrDisHLM + irObjData[(int)(i)].OffsetDis)
+                            if (irObjData[i].disValue <= IrDisHLM + irObjData[i].OffsetDis)
                             {
                                 OCC_MAP_OCCUPIED_Update(end_X_index, end_Y_index);
                             }
@@ -491,25 +491,25 @@ namespace ElveVio.SensorMapBuilder
 
                 for (int segIndex = 0; segIndex < MAPSECTIONNUM; segIndex++)
                 {
-                    temp_Data[segIndex + (int)(cSmoothWinSize / 2)] = sensorMap.Polar_Value_Map[segIndex];
+                    temp_Data[segIndex + cSmoothWinSize / 2] = sensorMap.Polar_Value_Map[segIndex];
                 }
-                for (int segIndex = 0; segIndex < (int)(cSmoothWinSize / 2); segIndex++)
+                for (int segIndex = 0; segIndex < cSmoothWinSize / 2; segIndex++)
                 {
-                    temp_Data[(int)(cSmoothWinSize / 2) - segIndex - 1] = sensorMap.Polar_Value_Map[MAPSECTIONNUM - segIndex - 1];
-                    temp_Data[MAPSECTIONNUM + (int)(cSmoothWinSize / 2) + segIndex] = sensorMap.Polar_Value_Map[segIndex];
+                    temp_Data[cSmoothWinSize / 2 - segIndex - 1] = sensorMap.Polar_Value_Map[MAPSECTIONNUM - segIndex - 1];
+                    temp_Data[MAPSECTIONNUM + cSmoothWinSize / 2 + segIndex] = sensorMap.Polar_Value_Map[segIndex];
                 }
 
                 // With cSmoothWinSize 4 the inner loop runs twice. Each sector becomes (3·own +
                 // 2·(left + right) + (second left + second right)) / 9, using integer division.
                 // Changing cSmoothWinSize changes both the weights and the padding size together.
-                for (int segIndex = (int)(cSmoothWinSize / 2); segIndex < (MAPSECTIONNUM + cSmoothWinSize / 2); segIndex++)
+                for (int segIndex = cSmoothWinSize / 2; segIndex < (MAPSECTIONNUM + cSmoothWinSize / 2); segIndex++)
                 {
-                    sensorMap.Polar_Value_Map[segIndex - (int)(cSmoothWinSize / 2)] = temp_Data[segIndex] * 3;
-                    for (int segIndex1 = 1; segIndex1 <= (int)(cSmoothWinSize / 2); segIndex1++)
+                    sensorMap.Polar_Value_Map[segIndex - cSmoothWinSize / 2] = temp_Data[segIndex] * 3;
+                    for (int segIndex1 = 1; segIndex1 <= cSmoothWinSize / 2; segIndex1++)
                     {
-                        sensorMap.Polar_Value_Map[segIndex - (int)(cSmoothWinSize / 2)] = sensorMap.Polar_Value_Map[segIndex - (int)(cSmoothWinSize / 2)] + (temp_Data[segIndex + segIndex1] + temp_Data[segIndex - segIndex1]) * (cSmoothWinSize / 2 - segIndex1 + 1);
+                        sensorMap.Polar_Value_Map[segIndex - cSmoothWinSize / 2] = sensorMap.Polar_Value_Map[segIndex - cSmoothWinSize / 2] + (temp_Data[segIndex + segIndex1] + temp_Data[segIndex - segIndex1]) * (cSmoothWinSize / 2 - segIndex1 + 1);
                     }
-                    sensorMap.Polar_Value_Map[segIndex - (int)(cSmoothWinSize / 2)] = sensorMap.Polar_Value_Map[segIndex - (int)(cSmoothWinSize / 2)] / (2 * cSmoothWinSize + 1);
+                    sensorMap.Polar_Value_Map[segIndex - cSmoothWinSize / 2] = sensorMap.Polar_Value_Map[segIndex - cSmoothWinSize / 2] / (2 * cSmoothWinSize + 1);
 
                 }
                 for (int segIndex = 0; segIndex < MAPSECTIONNUM; segIndex++)
@@ -602,7 +602,7 @@ namespace ElveVio.SensorMapBuilder
                     for (int tempy = 0; (tempy < -(end_Y_index - start_Y_index)) && (tempy <= MAPCENT); tempy++)
                     {
                         int tempx = start_X_index - (int)((double)(tempy) * (double)(end_X_index - start_X_index) / (end_Y_index - start_Y_index));
-                        _Occ_Map[tempx, start_Y_index - tempy] = (_Occ_Map[tempx, start_Y_index - tempy] >= 1) ? (_Occ_Map[tempx, start_Y_index - tempy] - 1) : 0;
+                        _Occ_Map[tempx, start_Y_index - tempy] = (_Occ_Map[tempx, start_Y_index - tempy] >= cEmptyStep) ? (_Occ_Map[tempx, start_Y_index - tempy] - cEmptyStep) : 0;
                     }
                 }
                 else
@@ -610,7 +610,7 @@ namespace ElveVio.SensorMapBuilder
                     for (int tempy = 0; (tempy < end_Y_index - start_Y_index) && (tempy <= MAPCENT); tempy++)
                     {
                         int tempx = start_X_index + (int)((double)(tempy) * (double)(end_X_index - start_X_index) / (end_Y_index - start_Y_index));
-                        _Occ_Map[tempx, tempy + start_Y_index] = (_Occ_Map[tempx, tempy + start_Y_index] >= 1) ? (_Occ_Map[tempx, tempy + start_Y_index] - 1) : 0;
+                        _Occ_Map[tempx, tempy + start_Y_index] = (_Occ_Map[tempx, tempy + start_Y_index] >= cEmptyStep) ? (_Occ_Map[tempx, tempy + start_Y_index] - cEmptyStep) : 0;
                     }
                 }
 
@@ -619,7 +619,7 @@ namespace ElveVio.SensorMapBuilder
         }
 
         /// <summary>
-        /// Adds cOccupiedStep plus half the sum of the 8 neighbours, saturating at cMAx_Occupied.
+        /// Adds cOccupiedStep plus half the sum of the 8 neighbours, saturating at cMax_Occupied.
         /// Example: neighbours summing 6 give valueAdd 8, so a cell at 4 becomes 12 and a cell at
         /// 10 becomes 15. Clustered hits therefore grow faster than isolated ones.
         /// </summary>
@@ -631,7 +631,7 @@ namespace ElveVio.SensorMapBuilder
             if ((X_Index > 1) && (X_Index < MAPSIZE) && (Y_Index > 1) && (Y_Index < MAPSIZE))
             {
                 valueAdd = (int)(cOccupiedStep + 0.5 * (_Occ_Map[X_Index - 1, Y_Index - 1] + _Occ_Map[X_Index, Y_Index - 1] + _Occ_Map[X_Index + 1, Y_Index - 1] + _Occ_Map[X_Index - 1, Y_Index] + _Occ_Map[X_Index + 1, Y_Index] + _Occ_Map[X_Index - 1, Y_Index + 1] + _Occ_Map[X_Index, Y_Index + 1] + _Occ_Map[X_Index + 1, Y_Index + 1]));
-                _Occ_Map[X_Index, Y_Index] = (_Occ_Map[X_Index, Y_Index] >= (cMAx_Occupied - valueAdd)) ? cMAx_Occupied : (_Occ_Map[X_Index, Y_Index] + valueAdd);
+                _Occ_Map[X_Index, Y_Index] = (_Occ_Map[X_Index, Y_Index] >= (cMax_Occupied - valueAdd)) ? cMax_Occupied : (_Occ_Map[X_Index, Y_Index] + valueAdd);
                 return true;
             }
 
@@ -681,7 +681,7 @@ namespace ElveVio.SensorMapBuilder
         /// Copies the whole grid and then moves the reference position on the axes flagged as moved,
         /// by the whole cells the map was shifted. Sub-cell remainders are thus kept on every axis.
         /// </summary>
-        private void copyPreOccMap(bool blnModX, bool blnMody)
+        private void copyPreOccMap(bool blnModX, bool blnModY)
         {
             for (int i = 0; i < MAPSIZE; i++)
             {
@@ -694,7 +694,7 @@ namespace ElveVio.SensorMapBuilder
             {
                 prePos.robotX = prePos.robotX + (int)((currentPos.robotX - prePos.robotX) * MAPRATIO) / (double)MAPRATIO;
             }
-            if (blnMody)
+            if (blnModY)
             {
                 prePos.robotY = prePos.robotY + (int)((currentPos.robotY - prePos.robotY) * MAPRATIO) / (double)MAPRATIO;
             }
@@ -741,7 +741,7 @@ namespace ElveVio.SensorMapBuilder
         public class ConfigData
         {
             public int IrNum = 0;
-            public int UsNUm = 0;
+            public int UsNum = 0;
 
             public IRConfigData[] IrConfigData = new IRConfigData[MAXIRNUM];
             public USConfigData[] UsConfigData = new USConfigData[MAXUSNUM];
@@ -751,7 +751,7 @@ namespace ElveVio.SensorMapBuilder
                 // The defaults claim 7 IR and 6 US sensors, but every entry has Weight 0, so no
                 // sensor contributes until configured.
                 IrNum = 7;// number of IR sensors
-                UsNUm = 6;
+                UsNum = 6;
 
                 for (int i = 0; i < MAXIRNUM; i++)
                 {

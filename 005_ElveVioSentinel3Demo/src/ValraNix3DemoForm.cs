@@ -515,7 +515,7 @@ namespace ElveVio.Sentinel_3Demo
             }
 
             usNum = usSensorConfigSet.DataTableUsSensor.Count;
-            sensorMapConfig.UsNUm = usNum;
+            sensorMapConfig.UsNum = usNum;
             // The same pattern as the IR loop, with a limit of 6 ultrasonic rows.
             if (usNum <= 6)
             {

@@ -431,7 +431,7 @@ namespace ElveVio.SputnikDemo
 		  
 			//Initialial sensorConfig
 			usNum = usSensorConfigSet.DataTableUsSensor.Count;
-			sensorMapConfig.UsNUm = usNum;
+			sensorMapConfig.UsNum = usNum;
 			// The same rule applies as for IR, with a limit of 6 ultrasonic entries.
 			if(usNum<=6)
 			{
