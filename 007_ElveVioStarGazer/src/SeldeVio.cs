@@ -120,8 +120,6 @@ namespace ElveVio.StarGazer
             // failed Init.
             initialized = true;
             System.Net.IPAddress HostIP;
-            int PortNo;
-            PortNo = PortNum;
             try
             {
                 HostIP = System.Net.IPAddress.Parse(IPAddr);
@@ -134,7 +132,7 @@ namespace ElveVio.StarGazer
             System.Net.IPEndPoint EPhost;
             try
             {
-                EPhost = new System.Net.IPEndPoint(HostIP, PortNo);
+                EPhost = new System.Net.IPEndPoint(HostIP, PortNum);
                 clientSocket = new System.Net.Sockets.Socket(System.Net.Sockets.AddressFamily.InterNetwork,
                     System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
                 if(ServiceCallback != null)
@@ -273,8 +271,7 @@ namespace ElveVio.StarGazer
             int iEnd=-1,iBegin=-1,iSplit=0;
             string strType="",strMsg="",strSub="";
             Boolean going=true;
-            int iln=recStr.Length;
-            if(iln==0)
+            if(recStr.Length==0)
                 return;
             processStr+=recStr;
             recStr="";
