@@ -23,9 +23,9 @@ namespace ElveVio.Sentinel_3Demo
             tmrControl.Enabled = false;
             short MotorPower = (short)hScrollBar1.Value;
             // Left and right wheels take opposite signs for forward because they are
-            // mirror-mounted. Equal signs (turn buttons) make the robot rotate. The -32767 values
+            // mirror-mounted. Equal signs (turn buttons) make the robot rotate. The NOCONTROL values
             // fill the unused channels.
-            motionControl.DcMotorVelocityNonTimeCtrAll((short)(-robotInfo.MotorDir * MotorPower), (short)(robotInfo.MotorDir * MotorPower), -32767, -32767, -32767, -32767);
+            motionControl.DcMotorVelocityNonTimeCtrAll((short)(-robotInfo.MotorDir * MotorPower), (short)(robotInfo.MotorDir * MotorPower), NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL);
         }
       
         private void btnTurnLeft_Click(object sender, EventArgs e)
@@ -34,7 +34,7 @@ namespace ElveVio.Sentinel_3Demo
             SendP2PStopCmd();
             tmrControl.Enabled = false;
             short MotorPower = (short)hScrollBar1.Value;
-            motionControl.DcMotorVelocityNonTimeCtrAll((short)(robotInfo.MotorDir * MotorPower), (short)(robotInfo.MotorDir * MotorPower), -32767, -32767, -32767, -32767);
+            motionControl.DcMotorVelocityNonTimeCtrAll((short)(robotInfo.MotorDir * MotorPower), (short)(robotInfo.MotorDir * MotorPower), NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL);
                   
             
         }
@@ -45,7 +45,7 @@ namespace ElveVio.Sentinel_3Demo
             SendP2PStopCmd();
             tmrControl.Enabled = false;
             short MotorPower = (short)hScrollBar1.Value;
-            motionControl.DcMotorVelocityNonTimeCtrAll((short)(robotInfo.MotorDir*MotorPower), (short)(-robotInfo.MotorDir*MotorPower), -32767, -32767, -32767, -32767);
+            motionControl.DcMotorVelocityNonTimeCtrAll((short)(robotInfo.MotorDir*MotorPower), (short)(-robotInfo.MotorDir*MotorPower), NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL);
        
         }
 
@@ -65,7 +65,7 @@ namespace ElveVio.Sentinel_3Demo
             SendP2PStopCmd();
             tmrControl.Enabled = false;
             short MotorPower = (short)hScrollBar1.Value;
-            motionControl.DcMotorVelocityNonTimeCtrAll((short)(-robotInfo.MotorDir*MotorPower), (short)(-robotInfo.MotorDir*MotorPower), -32767, -32767, -32767, -32767);
+            motionControl.DcMotorVelocityNonTimeCtrAll((short)(-robotInfo.MotorDir*MotorPower), (short)(-robotInfo.MotorDir*MotorPower), NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL);
             
         }
 
@@ -90,13 +90,13 @@ namespace ElveVio.Sentinel_3Demo
                 }
                 txtRightDrivePower.Text = RightWheelPWM.ToString();
                 txtLeftDrivePower.Text = LeftWheelPWM.ToString();
-                motionControl.DcMotorPwmNonTimeCtrAll(LeftWheelPWM, RightWheelPWM, -32767, -32767, -32767, -32767);
+                motionControl.DcMotorPwmNonTimeCtrAll(LeftWheelPWM, RightWheelPWM, NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL);
                 btnSetDrivePower.Text = "Stop";
             }
             else
             {
                 btnSetDrivePower.Text = "Go";
-                motionControl.DcMotorPwmNonTimeCtrAll(ENCODERHALFRANGE, ENCODERHALFRANGE, -32767, -32767, -32767, -32767);
+                motionControl.DcMotorPwmNonTimeCtrAll(ENCODERHALFRANGE, ENCODERHALFRANGE, NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL);
             }
         }
 
@@ -120,13 +120,13 @@ namespace ElveVio.Sentinel_3Demo
                 txtLeftSpeed.Text = LeftWheelSpeed.ToString();
                 txtRightSpeed.Text = RightWheelSpeed.ToString();
 
-                motionControl.DcMotorVelocityNonTimeCtrAll(LeftWheelSpeed, RightWheelSpeed, -32767, -32767, -32767, -32767);
+                motionControl.DcMotorVelocityNonTimeCtrAll(LeftWheelSpeed, RightWheelSpeed, NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL);
                 btnSetDriveSpeed.Text = "Stop";
             }
             else
             {
                 btnSetDriveSpeed.Text = "Go";
-                motionControl.DcMotorVelocityNonTimeCtrAll(0, 0, -32767, -32767, -32767, -32767);
+                motionControl.DcMotorVelocityNonTimeCtrAll(0, 0, NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL);
             }
         }
 
@@ -195,7 +195,7 @@ namespace ElveVio.Sentinel_3Demo
             // set them and reuses whatever gains were set last.
             motionControl.SetDcMotorPositionControlPID(0, 1000, 5, 10000);
             motionControl.SetDcMotorPositionControlPID(1, 1000, 5, 10000);
-            motionControl.DcMotorPositionTimeCtrAll((short)LeftEncoderPosition, (short)RightEncoderPosition, -32767, -32767, -32767, -32767, DriveTime);
+            motionControl.DcMotorPositionTimeCtrAll((short)LeftEncoderPosition, (short)RightEncoderPosition, NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL, DriveTime);
 
         }
 
@@ -250,7 +250,7 @@ namespace ElveVio.Sentinel_3Demo
                 }
             }
 
-            motionControl.DcMotorPositionTimeCtrAll((short)LeftEncoderPosition, (short)RightEncoderPosition, -32767, -32767, -32767, -32767, DriveTime);
+            motionControl.DcMotorPositionTimeCtrAll((short)LeftEncoderPosition, (short)RightEncoderPosition, NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL, DriveTime);
         }
 
         private void chkPowerByDCIN_CheckedChanged(object sender, EventArgs e)
@@ -1049,7 +1049,7 @@ namespace ElveVio.Sentinel_3Demo
                 if (driveCheck)
                 {
                     double PointLeng = Math.Sqrt(joyY * joyY + (double)joyX * joyX);
-                    double CrossAngle = Math.Atan2((double)joyY, (double)joyX);
+                    double CrossAngle = Math.Atan2(joyY, joyX);
                     double maxXY;
                     // maxXY is the distance from centre to the square edge of the stick range
                     // along the current angle. This lets a corner deflection also reach a ratio of
@@ -1130,7 +1130,7 @@ namespace ElveVio.Sentinel_3Demo
 
                 lblLeftWheelJoystick.Text = WheelCmdLeft.ToString("0");
                 lblRightWheelJoystick.Text = WheelCmdRight.ToString("0");
-                motionControl.DcMotorPwmNonTimeCtrAll((short)WheelCmdLeft, (short)WheelCmdRight, -32767, -32767, -32767, -32767);
+                motionControl.DcMotorPwmNonTimeCtrAll((short)WheelCmdLeft, (short)WheelCmdRight, NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL);
 
             }
             else
@@ -1148,7 +1148,7 @@ namespace ElveVio.Sentinel_3Demo
                 pointConfig.TargetDir = double.Parse((robotPosition.robotDir * 180 / Math.PI).ToString("0.00"));
                 pointConfig.ForwardSpeed = 1 * (Math.Sqrt(X * X + Y * Y) / 5000);
 
-                pointConfig.ForwardSpeed = Math.Min(1, pointConfig.ForwardSpeed);
+                pointConfig.ForwardSpeed = Math.Min(MAXSPEED, pointConfig.ForwardSpeed);
                 // Forward speed is clamped to MINSPEED..1, so even a small tilt asks for some
                 // motion.
                 pointConfig.ForwardSpeed = Math.Max(MINSPEED, pointConfig.ForwardSpeed);

@@ -136,10 +136,10 @@ namespace ElveVio.Sentinel_3Demo
                 //execute speed/p2p commad
                 if (cmd.P2PDriveMethod == PelveTro.P2PDriveMethod.SpeedControl)
                     motionControl.DcMotorVelocityNonTimeCtrAll(short.Parse(lblLeftWheelCmd.Text),
-                        short.Parse(lblRightWheelCmd.Text), -32767, -32767, -32767, -32767); 
+                        short.Parse(lblRightWheelCmd.Text), NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL); 
                 else if (cmd.P2PDriveMethod == PelveTro.P2PDriveMethod.PositionControl)
                     motionControl.DcMotorPositionTimeCtrAll(short.Parse(lblLeftWheelCmd.Text),
-                    short.Parse(lblRightWheelCmd.Text), -32767, -32767, -32767, -32767, short.Parse(lblP2PCmdTime.Text));
+                    short.Parse(lblRightWheelCmd.Text), NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL, short.Parse(lblP2PCmdTime.Text));
             }
 
             
@@ -149,9 +149,9 @@ namespace ElveVio.Sentinel_3Demo
         {
 
 
-            UpdateMapServiceDelegate motiondelegate =
+            UpdateMapServiceDelegate mapdelegate =
                             new UpdateMapServiceDelegate(UpdateMap);
-            this.Invoke(motiondelegate, mapData);//cross thread operation
+            this.Invoke(mapdelegate, mapData);//cross thread operation
 
         }
 
@@ -213,9 +213,9 @@ namespace ElveVio.Sentinel_3Demo
         private void UpdateStarGazerData(SeldeVio.SeldeVioCommMsg msg)
         {
 
-            UpdateStarGazerPosDelegate motiondelegate =
+            UpdateStarGazerPosDelegate posdelegate =
                             new UpdateStarGazerPosDelegate(UpdatePositionUI);
-            this.Invoke(motiondelegate, msg);//cross thread operation			
+            this.Invoke(posdelegate, msg);//cross thread operation			
 
             
             
@@ -241,7 +241,7 @@ namespace ElveVio.Sentinel_3Demo
 
 	
 	        //2-dimension coordinate transfer with robot direction angle (transfer mark sensor reading to robot coordinator)
-	         double tranGpsX =  STARGAZEROFFSETX*Math.Cos(gpsDir) - 0.0*Math.Sin(gpsDir) + gpsX;
+	         double tranGpsX =  STARGAZEROFFSETX*Math.Cos(gpsDir) - STARGAZEROFFSETY*Math.Sin(gpsDir) + gpsX;
 	         double tranGpsY =  STARGAZEROFFSETX*Math.Sin(gpsDir) - 0.0*Math.Sin(gpsDir) + gpsY;
 
 
@@ -537,7 +537,7 @@ namespace ElveVio.Sentinel_3Demo
 	        row.TargetDir = double.Parse((robotPosition.robotDir*180/Math.PI).ToString("0.00"));
             row.ForwardSpeed = trackBarWanderSpeed.Value / 100.0;
 	        // The wander speed is clamped to the range MINSPEED..1.
-	        row.ForwardSpeed = Math.Min(1,row.ForwardSpeed);
+	        row.ForwardSpeed = Math.Min(MAXSPEED,row.ForwardSpeed);
 	        row.ForwardSpeed = Math.Max(MINSPEED,row.ForwardSpeed);
 	        row.CAEnable = true;
 	        row.FinalPosture = false;
@@ -600,13 +600,13 @@ namespace ElveVio.Sentinel_3Demo
 
         private void StucKHeatDetect()
         {
-	        if(leftMotor.current<=0.7){
+	        if(leftMotor.current<=MotorHeatCurrentTH){
 		        // Below 0.7 the accumulator cools at half the shortfall per call, never going
 		        // under 0. Above 0.7 it heats at 1.5 times the excess. Example: a current of 1.1
 		        // adds 0.6 per call.
-		        leftMotor.heatUpAcc = leftMotor.heatUpAcc - (0.7-leftMotor.current)*0.5 > 0? leftMotor.heatUpAcc - (0.7-leftMotor.current)*0.5:0;
+		        leftMotor.heatUpAcc = leftMotor.heatUpAcc - (MotorHeatCurrentTH-leftMotor.current)*0.5 > 0? leftMotor.heatUpAcc - (MotorHeatCurrentTH-leftMotor.current)*0.5:0;
 	        }else{
-                leftMotor.heatUpAcc += (leftMotor.current - 0.7) * 1.5;
+                leftMotor.heatUpAcc += (leftMotor.current - MotorHeatCurrentTH) * 1.5;
             }
 	        // The accumulator is capped at the threshold. Protection stays latched until it has
 	        // fully cooled back to exactly 0, which gives hysteresis.
@@ -618,10 +618,10 @@ namespace ElveVio.Sentinel_3Demo
                 leftMotor.heatUpProtect = false;
 	        }
         	
-	        if(rightMotor.current <= 0.7){
-                rightMotor.heatUpAcc = rightMotor.heatUpAcc - (0.7 - rightMotor.current) * 0.5 > 0 ? rightMotor.heatUpAcc - (0.7 - rightMotor.current) * 0.5 : 0;
+	        if(rightMotor.current <= MotorHeatCurrentTH){
+                rightMotor.heatUpAcc = rightMotor.heatUpAcc - (MotorHeatCurrentTH - rightMotor.current) * 0.5 > 0 ? rightMotor.heatUpAcc - (MotorHeatCurrentTH - rightMotor.current) * 0.5 : 0;
 	        }else{
-                rightMotor.heatUpAcc += (rightMotor.current - 0.7) * 1.5;
+                rightMotor.heatUpAcc += (rightMotor.current - MotorHeatCurrentTH) * 1.5;
             }
 	        if(rightMotor.heatUpAcc >= MotorHeatAccTH){
                 rightMotor.heatUpAcc = MotorHeatAccTH;
@@ -643,8 +643,8 @@ namespace ElveVio.Sentinel_3Demo
 	
 	        // While stalled the level rises 6 per call, otherwise it falls 1. Recovery therefore
 	        // takes about six times as long as detection.
-	        leftMotor.stuckLevel = (leftMotor.stuckSpeedRatio>0.7)? leftMotor.stuckLevel+6:leftMotor.stuckLevel-1;
-	        rightMotor.stuckLevel = (rightMotor.stuckSpeedRatio>0.7)? rightMotor.stuckLevel+6:rightMotor.stuckLevel-1;
+	        leftMotor.stuckLevel = (leftMotor.stuckSpeedRatio>StuckCurrentTH)? leftMotor.stuckLevel+StuckLevelUpStep:leftMotor.stuckLevel-StuckLevelDownStep;
+	        rightMotor.stuckLevel = (rightMotor.stuckSpeedRatio>StuckCurrentTH)? rightMotor.stuckLevel+StuckLevelUpStep:rightMotor.stuckLevel-StuckLevelDownStep;
 
 	        // The level is clamped to the range 0..MaxStuckLevel+1, so the time needed to clear
 	        // protection is bounded.
@@ -682,7 +682,7 @@ namespace ElveVio.Sentinel_3Demo
 	        double realDis = 0.0;
 
 	        //convert IR value to distance 
-	        distance = 21.6/(((double)IRValue*3.0/(double)4028) - 0.17);
+	        distance = 21.6/((IRValue*3.0/4028.0) - 0.17);
 	        // Readings beyond 80 cm or negative clamp to 0.81 m. Readings between 0 and 10 cm
 	        // clamp to 0.09 m. Everything else is converted from cm to m.
 	        if(distance > 80.0 ||distance < 0)

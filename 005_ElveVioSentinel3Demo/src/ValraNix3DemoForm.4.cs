@@ -1807,7 +1807,7 @@ namespace ElveVio.Sentinel_3Demo
             this.label17.ForeColor = System.Drawing.Color.Blue;
             this.label17.Location = new System.Drawing.Point(235, 13);
             this.label17.Name = "label17";
-            this.label17.Size = new System.Drawing.Size(MotorHeatAccTH, 13);
+            this.label17.Size = new System.Drawing.Size(90, 13);
             this.label17.TabIndex = 4;
             this.label17.Text = "CurrentFeedBack";
             // 
@@ -2973,7 +2973,7 @@ namespace ElveVio.Sentinel_3Demo
             this.MaximizeBox = false;
             this.Name = "ValraNix3DemoForm";
             this.Text = "ElveVio Sentinel-3 Demo";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.ValraNix3DemoForm_Load);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ValraNix3DemoForm_FormClosed);
             this.tabControl1.ResumeLayout(false);
             this.tabPageSensor.ResumeLayout(false);

@@ -448,7 +448,7 @@ namespace ElveVio.Sentinel_3Demo
 
         /// <summary>
         /// Sets the wheel geometry and reads the sensor layout files. Both must be done before
-        /// Form1_Load hands sensorMapConfig to the map builder.
+        /// ValraNix3DemoForm_Load hands sensorMapConfig to the map builder.
         /// </summary>
         public ValraNix3DemoForm()
         {
@@ -494,13 +494,13 @@ namespace ElveVio.Sentinel_3Demo
                 for (int i = 0; i < irNum; i++)
                 {
                     IrSensorConfigSet.DataTableIrSensorRow data = (IrSensorConfigSet.DataTableIrSensorRow)irSensorConfigSet.DataTableIrSensor.Rows[i];
-                    // The row fields are cast to string and parsed as the files write them, with a
+                    // The row fields are parsed as the files write them, with a
                     // dot. A malformed number throws here, in the constructor.
-                    sensorMapConfig.IrConfigData[i].OffsetX = double.Parse((string)data.OffsetX, CultureInfo.InvariantCulture);
-                    sensorMapConfig.IrConfigData[i].OffsetY = double.Parse((string)data.OffsetY, CultureInfo.InvariantCulture);
-                    sensorMapConfig.IrConfigData[i].Angle = double.Parse((string)data.Angle, CultureInfo.InvariantCulture);
-                    sensorMapConfig.IrConfigData[i].Weight = double.Parse((string)data.Weight, CultureInfo.InvariantCulture);
-                    sensorMapConfig.IrConfigData[i].DisTag = int.Parse((string)data.DisTag);
+                    sensorMapConfig.IrConfigData[i].OffsetX = double.Parse(data.OffsetX, CultureInfo.InvariantCulture);
+                    sensorMapConfig.IrConfigData[i].OffsetY = double.Parse(data.OffsetY, CultureInfo.InvariantCulture);
+                    sensorMapConfig.IrConfigData[i].Angle = double.Parse(data.Angle, CultureInfo.InvariantCulture);
+                    sensorMapConfig.IrConfigData[i].Weight = double.Parse(data.Weight, CultureInfo.InvariantCulture);
+                    sensorMapConfig.IrConfigData[i].DisTag = int.Parse(data.DisTag);
                 }
             }
 
@@ -522,11 +522,11 @@ namespace ElveVio.Sentinel_3Demo
                 for (int i = 0; i < usNum; i++)
                 {
                     UsSensorConfigSet.DataTableUsSensorRow data = (UsSensorConfigSet.DataTableUsSensorRow)usSensorConfigSet.DataTableUsSensor.Rows[i];
-                    sensorMapConfig.UsConfigData[i].OffsetX = double.Parse((string)data.OffsetX, CultureInfo.InvariantCulture);
-                    sensorMapConfig.UsConfigData[i].OffsetY = double.Parse((string)data.OffsetY, CultureInfo.InvariantCulture);
-                    sensorMapConfig.UsConfigData[i].Angle = double.Parse((string)data.Angle, CultureInfo.InvariantCulture);
-                    sensorMapConfig.UsConfigData[i].Weight = double.Parse((string)data.Weight, CultureInfo.InvariantCulture);
-                    sensorMapConfig.UsConfigData[i].DisTag = int.Parse((string)data.DisTag);
+                    sensorMapConfig.UsConfigData[i].OffsetX = double.Parse(data.OffsetX, CultureInfo.InvariantCulture);
+                    sensorMapConfig.UsConfigData[i].OffsetY = double.Parse(data.OffsetY, CultureInfo.InvariantCulture);
+                    sensorMapConfig.UsConfigData[i].Angle = double.Parse(data.Angle, CultureInfo.InvariantCulture);
+                    sensorMapConfig.UsConfigData[i].Weight = double.Parse(data.Weight, CultureInfo.InvariantCulture);
+                    sensorMapConfig.UsConfigData[i].DisTag = int.Parse(data.DisTag);
                 }
             }
 
@@ -538,7 +538,7 @@ namespace ElveVio.Sentinel_3Demo
         /// Callbacks are registered before the map builder is configured and its timer is started.
         /// The charge timer stays off until charging is requested.
         /// </summary>
-        private void Form1_Load(object sender, EventArgs e)
+        private void ValraNix3DemoForm_Load(object sender, EventArgs e)
         {
             motionControl.connectRobot("motion");
             powerControl.connectRobot("power");
@@ -712,9 +712,9 @@ namespace ElveVio.Sentinel_3Demo
         /// </summary>
         private void motionControl_StandardSensorEvent(object sender, EventArgs e)
         {
-            sensorData.UsDis[0] = (double)(motionControl.GetSensorSonar1()) / 100.0;
-            sensorData.UsDis[1] = (double)(motionControl.GetSensorSonar2()) / 100.0;
-            sensorData.UsDis[2] = (double)(motionControl.GetSensorSonar3()) / 100.0;
+            sensorData.UsDis[0] = motionControl.GetSensorSonar1() / 100.0;
+            sensorData.UsDis[1] = motionControl.GetSensorSonar2() / 100.0;
+            sensorData.UsDis[2] = motionControl.GetSensorSonar3() / 100.0;
             lblUsDis1.Text = sensorData.UsDis[0].ToString() + "m";
             lblUsDis2.Text = sensorData.UsDis[1].ToString() + "m";
             lblUsDis3.Text = sensorData.UsDis[2].ToString() + "m";
@@ -722,10 +722,10 @@ namespace ElveVio.Sentinel_3Demo
             lblIRDis1.Text = sensorData.IrDis[0].ToString("0.00") + "m";
             // The 12-bit AD value (0..4095) is scaled to a 9 V full range. For example, 2048 shows
             // as about 4.50V.
-            lblBoardVol.Text = ((double)(motionControl.GetSensorBatteryAD1()) / 4095.0 * 9.0).ToString("0.00") + "V";
+            lblBoardVol.Text = (motionControl.GetSensorBatteryAD1() / 4095.0 * 9.0).ToString("0.00") + "V";
             // The same 12-bit scaling, but with a 24 V full range for the motor supply. For
             // example, 4095 shows as 24.00V.
-            lblMotorVol.Text = ((double)(motionControl.GetSensorBatteryAD2()) / 4095.0 * 24.0).ToString("0.00") + "V";
+            lblMotorVol.Text = (motionControl.GetSensorBatteryAD2() / 4095.0 * 24.0).ToString("0.00") + "V";
             lblLeftHumanAlarm.Text = motionControl.GetSensorHumanAlarm1().ToString();
             lblLeftHumanMotion.Text = motionControl.GetSensorHumanMotion1().ToString();
             lblRightHumanAlarm.Text = motionControl.GetSensorHumanAlarm2().ToString();
@@ -788,10 +788,10 @@ namespace ElveVio.Sentinel_3Demo
             // Raw motor current is divided by 728 to give the amperes shown on screen. For
             // example, a reading of 364 shows as 0.50A. The stuck and heat current limits (0.7)
             // are compared against this scaled value.
-            leftMotor.current = (double)(motionControl.GetMotorCurrent1()) / 728.0;
+            leftMotor.current = motionControl.GetMotorCurrent1() / 728.0;
             rightMotor.encoderPos = motionControl.GetEncoderPulse2();
             rightMotor.encoderSpeed = motionControl.GetEncoderSpeed2();
-            rightMotor.current = (double)(motionControl.GetMotorCurrent2()) / 728.0;
+            rightMotor.current = motionControl.GetMotorCurrent2() / 728.0;
 
 
 
