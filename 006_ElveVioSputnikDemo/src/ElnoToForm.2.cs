@@ -37,20 +37,20 @@ namespace ElveVio.SputnikDemo {
                 txtLeftDrivePower.Text = leftPWM.ToString();
                 motionControl.DcMotorPwmNonTimeCtrAll(leftPWM,
                                                       rightPWM,
-                                                      -32767,
-                                                      -32767,
-                                                      -32767,
-                                                      -32767);
+                                                      NOCONTROL,
+                                                      NOCONTROL,
+                                                      NOCONTROL,
+                                                      NOCONTROL);
                 btnSetDrivePower.Text = "Stop";
             }
             else
             {
                 btnSetDrivePower.Text = "Go";
                 motionControl.DcMotorPwmNonTimeCtrAll(ENCODERHALFRANGE, ENCODERHALFRANGE,
-                                                      -32767,
-                                                      -32767,
-                                                      -32767,
-                                                      -32767);
+                                                      NOCONTROL,
+                                                      NOCONTROL,
+                                                      NOCONTROL,
+                                                      NOCONTROL);
             }
         }
         private void btnSetDriveSpeed_Click(object sender, System.EventArgs e)
@@ -73,16 +73,16 @@ namespace ElveVio.SputnikDemo {
                 txtLeftSpeed.Text = leftSpeed.ToString();
                 txtRightSpeed.Text = rightSpeed.ToString();
                 motionControl.DcMotorVelocityNonTimeCtrAll(leftSpeed, rightSpeed,
-                                                           -32767,
-                                                           -32767,
-                                                           -32767,
-                                                           -32767);
+                                                           NOCONTROL,
+                                                           NOCONTROL,
+                                                           NOCONTROL,
+                                                           NOCONTROL);
                 btnSetDriveSpeed.Text = "Stop";
             }
             else
             {
                 btnSetDriveSpeed.Text = "Go";
-                motionControl.DcMotorVelocityNonTimeCtrAll(0, 0, -32767, -32767, -32767, -32767);
+                motionControl.DcMotorVelocityNonTimeCtrAll(0, 0, NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL);
             }
         }
         private void btnRotateDegree_Click(object sender, System.EventArgs e)
@@ -146,16 +146,16 @@ namespace ElveVio.SputnikDemo {
             // values for both.
             motionControl.SetDcMotorPositionControlPID(0, 1000, 5, 10000);
             motionControl.SetDcMotorPositionControlPID(1, 1000, 5, 10000);
-            // The targets are cast to short after wrapping. The four unused channels get -32767,
+            // The targets are cast to short after wrapping. The four unused channels get NOCONTROL,
             // the same value the other drive calls pass for them.
             motionControl.DcMotorPositionTimeCtrAll(
                                          (short)leftMotorTurnTargetPosition,
                                          (short)rightMotorTurnTargetPosition,
-                                         (short)-32767,
-                                         (short)-32767,
-                                         (short)-32767,
-                                         (short)-32767,
-                                         (short)rotatePower);
+                                         NOCONTROL,
+                                         NOCONTROL,
+                                         NOCONTROL,
+                                         NOCONTROL,
+                                         rotatePower);
 
         }
         private void btnDriveDistance_Click(object sender, System.EventArgs e)
@@ -211,10 +211,10 @@ namespace ElveVio.SputnikDemo {
             motionControl.DcMotorPositionTimeCtrAll(
                                          (short)leftMotorTurnTargetPosition,
                                          (short)rightMotorTurnTargetPosition,
-                                         (short)-32767,
-                                         (short)-32767,
-                                         (short)-32767,
-                                         (short)-32767,
+                                         NOCONTROL,
+                                         NOCONTROL,
+                                         NOCONTROL,
+                                         NOCONTROL,
                                          drivePower);
 
 
@@ -896,12 +896,12 @@ namespace ElveVio.SputnikDemo {
             vScrollBarEyeTilt.Value = servoConfigSet[4].Ini;
             hScrollBarEyePan.Value = servoConfigSet[5].Ini;
 
-            // Channel 3 is passed -32767, like the unused drive channels. All other servos go to
+            // Channel 3 is passed NOCONTROL, like the unused drive channels. All other servos go to
             // their Ini value over a time of 2000.
             motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini,
                                            servoConfigSet[1].Ini,
                                            servoConfigSet[2].Ini,
-                                           (short)-32767,
+                                           NOCONTROL,
                                            servoConfigSet[4].Ini,
                                            servoConfigSet[5].Ini,
                                             2000);
@@ -912,7 +912,7 @@ namespace ElveVio.SputnikDemo {
             motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini,
                                            servoConfigSet[1].Ini,
                                            servoConfigSet[2].Ini,
-                                           (short)-32767,
+                                           NOCONTROL,
                                            servoConfigSet[4].Ini,
                                            servoConfigSet[5].Ini,
                                             2000);

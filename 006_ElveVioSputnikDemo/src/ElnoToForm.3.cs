@@ -14,7 +14,7 @@ namespace ElveVio.SputnikDemo
         /// <summary>
         /// Each tick advances one step. Channels 0 and 1 swing ±500 around their Ini value, channel
         /// 2 goes +200, channel 4 swings ±400 and channel 5 ±500. Between channels every servo
-        /// returns to Ini. Channel 3 is always sent -32767, like every channel this form leaves
+        /// returns to Ini. Channel 3 is always sent NOCONTROL, like every channel this form leaves
         /// unset, and each move is given 2000 as its last argument.
         /// </summary>
         private void tmrServoDemo_Tick(object sender, EventArgs e)
@@ -22,123 +22,123 @@ namespace ElveVio.SputnikDemo
             ServoDemoStep++;
             if (ServoDemoStep == 1)
             {
-                motionControl.ServoTimeCtrAll((short)(servoConfigSet[0].Ini + 500 ), (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                    (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000); 
+                motionControl.ServoTimeCtrAll((short)(servoConfigSet[0].Ini + 500 ), servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                    servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000); 
             }
             else if (ServoDemoStep == 2)
             {
-                motionControl.ServoTimeCtrAll((short)(servoConfigSet[0].Ini - 500), (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                    (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll((short)(servoConfigSet[0].Ini - 500), servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                    servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 3)
             {
-                motionControl.ServoTimeCtrAll((short)(servoConfigSet[0].Ini + 500), (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                    (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll((short)(servoConfigSet[0].Ini + 500), servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                    servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 4)
             {
-                motionControl.ServoTimeCtrAll((short)(servoConfigSet[0].Ini - 500), (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                    (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll((short)(servoConfigSet[0].Ini - 500), servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                    servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 5)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                    (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                    servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 6)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)(servoConfigSet[1].Ini + 500), (short)servoConfigSet[2].Ini, -32767,
-                    (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, (short)(servoConfigSet[1].Ini + 500), servoConfigSet[2].Ini, NOCONTROL,
+                    servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 7)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)(servoConfigSet[1].Ini - 500), (short)servoConfigSet[2].Ini, -32767,
-                    (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, (short)(servoConfigSet[1].Ini - 500), servoConfigSet[2].Ini, NOCONTROL,
+                    servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 8)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)(servoConfigSet[1].Ini + 500), (short)servoConfigSet[2].Ini, -32767,
-                    (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, (short)(servoConfigSet[1].Ini + 500), servoConfigSet[2].Ini, NOCONTROL,
+                    servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 9)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)(servoConfigSet[1].Ini - 500), (short)servoConfigSet[2].Ini, -32767,
-                    (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, (short)(servoConfigSet[1].Ini - 500), servoConfigSet[2].Ini, NOCONTROL,
+                    servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
             }
-            else if (ServoDemoStep == StuckLevelResetTH)
+            else if (ServoDemoStep == 10)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                    (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                    servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 11)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)(servoConfigSet[2].Ini + 200), -32767,
-                    (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, (short)(servoConfigSet[2].Ini + 200), NOCONTROL,
+                    servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 12)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                    (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                    servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 13)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)(servoConfigSet[2].Ini + 200), -32767,
-                    (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, (short)(servoConfigSet[2].Ini + 200), NOCONTROL,
+                    servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 14)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                    (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                    servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 15)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                    (short)(servoConfigSet[4].Ini + 400), (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                    (short)(servoConfigSet[4].Ini + 400), servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 16)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                    (short)(servoConfigSet[4].Ini - 400), (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                    (short)(servoConfigSet[4].Ini - 400), servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 17)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                    (short)(servoConfigSet[4].Ini + 400), (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                    (short)(servoConfigSet[4].Ini + 400), servoConfigSet[5].Ini, 2000);
             }
-            else if (ServoDemoStep == StuckLevelTH)
+            else if (ServoDemoStep == 18)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                    (short)(servoConfigSet[4].Ini - 400), (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                    (short)(servoConfigSet[4].Ini - 400), servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 19)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                     (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                     servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 20)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                     (short)servoConfigSet[4].Ini, (short)(servoConfigSet[5].Ini + 500), 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                     servoConfigSet[4].Ini, (short)(servoConfigSet[5].Ini + 500), 2000);
             }
             else if (ServoDemoStep == 21)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                     (short)servoConfigSet[4].Ini, (short)(servoConfigSet[5].Ini - 500), 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                     servoConfigSet[4].Ini, (short)(servoConfigSet[5].Ini - 500), 2000);
             }
             else if (ServoDemoStep == 22)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                     (short)servoConfigSet[4].Ini, (short)(servoConfigSet[5].Ini + 500), 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                     servoConfigSet[4].Ini, (short)(servoConfigSet[5].Ini + 500), 2000);
             }
             else if (ServoDemoStep == 23)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                     (short)servoConfigSet[4].Ini, (short)(servoConfigSet[5].Ini - 500), 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                     servoConfigSet[4].Ini, (short)(servoConfigSet[5].Ini - 500), 2000);
             }
             else if (ServoDemoStep == 24)
             {
-                motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, -32767,
-                     (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+                motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL,
+                     servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
             }
             else if (ServoDemoStep == 25)
             {
@@ -358,7 +358,7 @@ namespace ElveVio.SputnikDemo
 
                 lblLeftWheelJoystick.Text = LeftMotorPwmCmd.ToString("0");
                 lblRightWheelJoystick.Text = RightMotorPwmCmd.ToString("0");
-                motionControl.DcMotorPwmNonTimeCtrAll((short)LeftMotorPwmCmd, (short)RightMotorPwmCmd, -32767, -32767, -32767, -32767);
+                motionControl.DcMotorPwmNonTimeCtrAll((short)LeftMotorPwmCmd, (short)RightMotorPwmCmd, NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL);
             }
             else if (chkJoyCADrive.Checked)
             {
@@ -380,7 +380,7 @@ namespace ElveVio.SputnikDemo
                 // Full deflection gives speed 1. Smaller deflections scale down, but never below
                 // MINSPEED, so even a small push still moves the robot.
                 tempPCTR.ForwardSpeed = 1d * Math.Sqrt(tempX * tempX + tempY * tempY) / 5000d;
-                tempPCTR.ForwardSpeed = Math.Min(1d, tempPCTR.ForwardSpeed);
+                tempPCTR.ForwardSpeed = Math.Min(MAXSPEED, tempPCTR.ForwardSpeed);
                 tempPCTR.ForwardSpeed = Math.Max(MINSPEED, tempPCTR.ForwardSpeed);
                 if (joyStickCA)
                     tempPCTR.CAEnable = true;
@@ -463,7 +463,7 @@ namespace ElveVio.SputnikDemo
                 g.DrawArc(Pens.Black, ((bmp_x / 2) - offset_x), 0, (2 * offset_x), (bmp_y), 270, 180);
             }
             else if (offset_x == 0) { g.DrawLine(Pens.Black, (bmp_x / 2), 0, (bmp_x / 2), (bmp_y)); }
-            else { g.DrawArc(Pens.Black, ((bmp_x / 2) + offset_x), 0, (-2 * offset_x), (bmp_y), MotorHeatAccTH, 180); }
+            else { g.DrawArc(Pens.Black, ((bmp_x / 2) + offset_x), 0, (-2 * offset_x), (bmp_y), 90, 180); }
 
             g.Dispose();
             pgb.Dispose();
@@ -521,9 +521,9 @@ namespace ElveVio.SputnikDemo
                 // plain integer format. Int16.Parse throws for any value outside the range of a
                 // short. A drive method other than SpeedControl or PositionControl sends nothing.
                 if (cmd.P2PDriveMethod == PelveTro.P2PDriveMethod.SpeedControl)
-                    motionControl.DcMotorVelocityNonTimeCtrAll(Int16.Parse(lblLeftWheelCmd.Text), Int16.Parse(lblRightWheelCmd.Text), -32767, -32767, -32767, -32767);
+                    motionControl.DcMotorVelocityNonTimeCtrAll(Int16.Parse(lblLeftWheelCmd.Text), Int16.Parse(lblRightWheelCmd.Text), NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL);
                 else if (cmd.P2PDriveMethod == PelveTro.P2PDriveMethod.PositionControl)
-                    motionControl.DcMotorPositionTimeCtrAll(Int16.Parse(lblLeftWheelCmd.Text), Int16.Parse(lblRightWheelCmd.Text), -32767, -32767, -32767, -32767, Int16.Parse(lblP2PCmdTime.Text));
+                    motionControl.DcMotorPositionTimeCtrAll(Int16.Parse(lblLeftWheelCmd.Text), Int16.Parse(lblRightWheelCmd.Text), NOCONTROL, NOCONTROL, NOCONTROL, NOCONTROL, Int16.Parse(lblP2PCmdTime.Text));
             }
         }
 
@@ -549,10 +549,10 @@ namespace ElveVio.SputnikDemo
             GraphicsPath gpath = new GraphicsPath();
             gpath.AddEllipse(0, 0, bmp_x, bmp_y);
 
-            SolidBrush blueBrush1 = new SolidBrush(Color.Green);
-            Pen b_P = new Pen(blueBrush1);
+            SolidBrush brush = new SolidBrush(Color.Green);
+            Pen pen = new Pen(brush);
 
-            b_P.Color = Color.Yellow;
+            pen.Color = Color.Yellow;
 
             int max_bin = data.Polar_Bin_Map.Length;
             for (int i = 0; i < max_bin; i++)
@@ -562,25 +562,25 @@ namespace ElveVio.SputnikDemo
                 {
                     // Bins are drawn in reverse index order as pie wedges on the full ellipse.
                     // Only bins with a nonzero value are filled.
-                    g.FillPie(blueBrush1, 0, 0, bmp_x, bmp_y, (max_bin - i - 1) * StuckLevelResetTH + MotorHeatAccTH, StuckLevelResetTH);
+                    g.FillPie(brush, 0, 0, bmp_x, bmp_y, (max_bin - i - 1) * 10 + 90, 10);
                 }
             }
 
-            int bin_dis = StuckLevelResetTH;
-            g.DrawEllipse(b_P, bmp_x / 2 - bin_dis, bmp_y / 2 - bin_dis, 2 * bin_dis, 2 * bin_dis);
+            int bin_dis = 10;
+            g.DrawEllipse(pen, bmp_x / 2 - bin_dis, bmp_y / 2 - bin_dis, 2 * bin_dis, 2 * bin_dis);
 
             // Draw the direction
-            b_P.Color = Color.Red;
-            b_P.Width = 2f;
+            pen.Color = Color.Red;
+            pen.Width = 2f;
             // A heading of 0 points the red line straight up. It turns as the sine and cosine of
             // robotDir change, and it reaches 5 pixels past the central circle.
             int end_x = (int)(bmp_x / 2 - (bin_dis + 5) * Math.Sin(robotPosition.robotDir));
             int end_y = (int)(bmp_y / 2 - (bin_dis + 5) * Math.Cos(robotPosition.robotDir));
-            g.DrawLine(b_P, bmp_x / 2, bmp_y / 2, end_x, end_y);    //Draw Direction
+            g.DrawLine(pen, bmp_x / 2, bmp_y / 2, end_x, end_y);    //Draw Direction
 
             g.Dispose();
-            b_P.Dispose();
-            blueBrush1.Dispose();
+            pen.Dispose();
+            brush.Dispose();
             gpath.Dispose();
             //Display the image
             if (picSensorMap.Image != null)
@@ -612,7 +612,7 @@ namespace ElveVio.SputnikDemo
                 // A change larger than half of 32768 (16384) is treated as the counter wrapping,
                 // and ENCODERFULLRANGE is added or removed. This only works if a wheel moves less
                 // than that between calls.
-                if (Math.Abs(deltaLeftWheelCount) > 16384)
+                if (Math.Abs(deltaLeftWheelCount) > ENCODERHALFRANGE)
                 {
                     if (currentLeftWheelPos < preLeftWheelPos)
                         deltaLeftWheelCount = ENCODERFULLRANGE - preLeftWheelPos + currentLeftWheelPos;
@@ -627,7 +627,7 @@ namespace ElveVio.SputnikDemo
                 LeftWheelPos = -(robotInfo.MotorDir) * LeftWheelPos * robotInfo.WheelRadius;
 
                 deltaRightWheelCount = currentRightWheelPos - preRightWheelPos;
-                if (Math.Abs(deltaRightWheelCount) > 16384)
+                if (Math.Abs(deltaRightWheelCount) > ENCODERHALFRANGE)
                 {
                     if (currentRightWheelPos < preRightWheelPos)
                         deltaRightWheelCount = ENCODERFULLRANGE - preRightWheelPos + currentRightWheelPos;
@@ -705,12 +705,12 @@ namespace ElveVio.SputnikDemo
             gridPen.Color = Color.Green;
 
             //Draw Grid Line
-            for (int i = 0; i < bmp_x; i += StuckLevelResetTH)
+            for (int i = 0; i < bmp_x; i += 10)
             {
                 g.DrawLine(gridPen, i, 0, i, bmp_y);
             }
 
-            for (int i = 0; i < bmp_y; i += StuckLevelResetTH)
+            for (int i = 0; i < bmp_y; i += 10)
             {
                 g.DrawLine(gridPen, 0, i, bmp_x, i);
             }

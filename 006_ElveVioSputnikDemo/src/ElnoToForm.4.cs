@@ -62,7 +62,7 @@ namespace ElveVio.SputnikDemo
             newPose.TargetDir = double.Parse((robotPosition.robotDir * 180 / Math.PI).ToString("0.00"));
             newPose.ForwardSpeed = trackBarWanderSpeed.Value / 100.0;
             // Trackbar/100 is held within MINSPEED..1, so 150 becomes 1.
-            newPose.ForwardSpeed = newPose.ForwardSpeed > 1 ? 1 : newPose.ForwardSpeed;
+            newPose.ForwardSpeed = newPose.ForwardSpeed > MAXSPEED ? MAXSPEED : newPose.ForwardSpeed;
             newPose.ForwardSpeed = newPose.ForwardSpeed < MINSPEED ? MINSPEED : newPose.ForwardSpeed;
             newPose.CAEnable = true;
             newPose.FinalPosture = false;
@@ -117,31 +117,31 @@ namespace ElveVio.SputnikDemo
 
         private void StucKHeatDetect()
         {
-            if (leftMotor.current > 0.7)
+            if (leftMotor.current > MotorHeatCurrentTH)
             {
                 // Heat builds 1.5 per unit of current above 0.7. At 1.7 it gains 1.5 per call,
                 // reaching the cap of 90 from zero in 60 calls.
-                leftMotor.heatUpAcc += (leftMotor.current - 0.7) * 1.5;
+                leftMotor.heatUpAcc += (leftMotor.current - MotorHeatCurrentTH) * 1.5;
             }
             else
             {
                 // Cooling runs at a third of the heating rate and never drops below zero. At zero
                 // current it loses 0.35 per call, so about 258 calls take it from 90 back to zero.
-                leftMotor.heatUpAcc = (leftMotor.heatUpAcc - (0.7 - leftMotor.current) * 0.5) > 0 ? (leftMotor.heatUpAcc - (0.7 - leftMotor.current) * 0.5) : 0;
+                leftMotor.heatUpAcc = (leftMotor.heatUpAcc - (MotorHeatCurrentTH - leftMotor.current) * 0.5) > 0 ? (leftMotor.heatUpAcc - (MotorHeatCurrentTH - leftMotor.current) * 0.5) : 0;
             }
             // Protection latches at 90 and clears only once heat is back to exactly zero.
-            if (leftMotor.heatUpAcc >= 90) { leftMotor.heatUpAcc = 90; leftMotor.heatUpProtect = true; }
+            if (leftMotor.heatUpAcc >= MotorHeatAccTH) { leftMotor.heatUpAcc = MotorHeatAccTH; leftMotor.heatUpProtect = true; }
             else if (leftMotor.heatUpProtect && leftMotor.heatUpAcc == 0) { leftMotor.heatUpProtect = false; }
 
-            if (rightMotor.current > 0.7)
+            if (rightMotor.current > MotorHeatCurrentTH)
             {
-                rightMotor.heatUpAcc += (rightMotor.current - 0.7) * 1.5;
+                rightMotor.heatUpAcc += (rightMotor.current - MotorHeatCurrentTH) * 1.5;
             }
             else
             {
-                rightMotor.heatUpAcc = (rightMotor.heatUpAcc - (0.7 - rightMotor.current) * 0.5) > 0 ? (rightMotor.heatUpAcc - (0.7 - rightMotor.current) * 0.5) : 0;
+                rightMotor.heatUpAcc = (rightMotor.heatUpAcc - (MotorHeatCurrentTH - rightMotor.current) * 0.5) > 0 ? (rightMotor.heatUpAcc - (MotorHeatCurrentTH - rightMotor.current) * 0.5) : 0;
             }
-            if (rightMotor.heatUpAcc >= 90) { rightMotor.heatUpAcc = 90; rightMotor.heatUpProtect = true; }
+            if (rightMotor.heatUpAcc >= MotorHeatAccTH) { rightMotor.heatUpAcc = MotorHeatAccTH; rightMotor.heatUpProtect = true; }
             else if (rightMotor.heatUpProtect && rightMotor.heatUpAcc == 0) { rightMotor.heatUpProtect = false; }
 
             // This is a running average with weight 0.5. Adding 1 keeps a stopped encoder from
@@ -151,8 +151,8 @@ namespace ElveVio.SputnikDemo
 
             // The level climbs by 6 and falls by 1 per call, so a stall is flagged far faster than
             // it is cleared.
-            leftMotor.stuckLevel = (leftMotor.stuckSpeedRatio > 0.7) ? leftMotor.stuckLevel + 6 : leftMotor.stuckLevel - 1;
-            rightMotor.stuckLevel = (rightMotor.stuckSpeedRatio > 0.7) ? rightMotor.stuckLevel + 6 : rightMotor.stuckLevel - 1;
+            leftMotor.stuckLevel = (leftMotor.stuckSpeedRatio > StuckCurrentTH) ? leftMotor.stuckLevel + StuckLevelUpStep : leftMotor.stuckLevel - StuckLevelDownStep;
+            rightMotor.stuckLevel = (rightMotor.stuckSpeedRatio > StuckCurrentTH) ? rightMotor.stuckLevel + StuckLevelUpStep : rightMotor.stuckLevel - StuckLevelDownStep;
             leftMotor.stuckLevel = (leftMotor.stuckLevel > MaxStuckLevel) ? 31 : leftMotor.stuckLevel;
             rightMotor.stuckLevel = (rightMotor.stuckLevel > MaxStuckLevel) ? 31 : rightMotor.stuckLevel;
             leftMotor.stuckLevel = (leftMotor.stuckLevel < 1) ? 0 : leftMotor.stuckLevel;

@@ -630,7 +630,7 @@ namespace ElveVio.SputnikDemo
             // 
             this.btnPosReset.Location = new System.Drawing.Point(404, 32);
             this.btnPosReset.Name = "btnPosReset";
-            this.btnPosReset.Size = new System.Drawing.Size(MotorHeatAccTH, 20);
+            this.btnPosReset.Size = new System.Drawing.Size(90, 20);
             this.btnPosReset.TabIndex = 33;
             this.btnPosReset.Text = "Set Position";
             this.btnPosReset.UseVisualStyleBackColor = true;
@@ -1294,9 +1294,9 @@ namespace ElveVio.SputnikDemo
             // 
             this.groupBox10.Controls.Add(this.radioChannel1Off);
             this.groupBox10.Controls.Add(this.radioChannel1On);
-            this.groupBox10.Location = new System.Drawing.Point(9, MaxStuckLevel);
+            this.groupBox10.Location = new System.Drawing.Point(9, 30);
             this.groupBox10.Name = "groupBox10";
-            this.groupBox10.Size = new System.Drawing.Size(115, MaxStuckLevel);
+            this.groupBox10.Size = new System.Drawing.Size(115, 30);
             this.groupBox10.TabIndex = 9;
             this.groupBox10.TabStop = false;
             // 
@@ -1950,7 +1950,7 @@ namespace ElveVio.SputnikDemo
             this.label17.ForeColor = System.Drawing.Color.Blue;
             this.label17.Location = new System.Drawing.Point(235, 13);
             this.label17.Name = "label17";
-            this.label17.Size = new System.Drawing.Size(MotorHeatAccTH, 13);
+            this.label17.Size = new System.Drawing.Size(90, 13);
             this.label17.TabIndex = 4;
             this.label17.Text = "CurrentFeedBack";
             // 

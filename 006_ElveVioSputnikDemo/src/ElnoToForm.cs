@@ -368,10 +368,7 @@ namespace ElveVio.SputnikDemo
 			InitializeComponent();
 
 			robotInfo.MotorDir = 1;
-			// OneCircleCount is set from BatteryTemperatureLM, a battery temperature constant, not
-			// a wheel encoder figure. Both are 1200, so changing either constant changes the
-			// encoder counts per wheel turn used by the P2P drive.
-			robotInfo.OneCircleCount = BatteryTemperatureLM;
+			robotInfo.OneCircleCount = 1200;
 			robotInfo.WheelRadius = 0.0825;
 			robotInfo.WheelDis = 0.26;
 			p2pDrive.SetRobotInfo(robotInfo);
@@ -482,8 +479,7 @@ namespace ElveVio.SputnikDemo
 
 			//PointConfig Table
 			PointSet.PointConfigTableRow rowconfig = (PointSet.PointConfigTableRow)pointSet.PointConfigTable.NewRow();
-			// This seeds one default target row so the grid is never empty at start. TargetTime is
-			// stored as a short.
+			// This seeds one default target row so the grid is never empty at start.
 			rowconfig.TargetX = -1;
 			rowconfig.TargetY = 0;
 			rowconfig.TargetDir = 0;
@@ -495,7 +491,7 @@ namespace ElveVio.SputnikDemo
 			rowconfig.NonStop = false;
 			rowconfig.ReverseDrive = true;
 			rowconfig.StopTime = 0;
-			rowconfig.TargetTime = (short)200;
+			rowconfig.TargetTime = 200;
 			rowconfig.TargetTolerance = 0.1;
 			rowconfig.TargetDirTolerance = 15;
 			pointSet.PointConfigTable.AddPointConfigTableRow(rowconfig);
@@ -555,13 +551,13 @@ namespace ElveVio.SputnikDemo
 			for (int j = 0; j < ServoNum; j++)
 			{
 				// iterate to each row in the table
-				DataSetServoConfig.ServoConfigDataTableRow rowsd = (DataSetServoConfig.ServoConfigDataTableRow)_servoConfig.ServoConfigDataTable.Rows[j];
+				DataSetServoConfig.ServoConfigDataTableRow row = (DataSetServoConfig.ServoConfigDataTableRow)_servoConfig.ServoConfigDataTable.Rows[j];
 				servoConfigSet[j] = new ServoConfigSet();
-				servoConfigSet[j].Ini = rowsd.Ini;
+				servoConfigSet[j].Ini = row.Ini;
 				// The stored range is widened by one on each side. With Min 600 and Max 2400 it
 				// becomes 599..2401. This range is then assigned to the scroll bars below.
-				servoConfigSet[j].Min = rowsd.Min - 1;
-				servoConfigSet[j].Max = rowsd.Max + 1;
+				servoConfigSet[j].Min = row.Min - 1;
+				servoConfigSet[j].Max = row.Max + 1;
 			}
 
 			hScrollBarHeadPan.Maximum = servoConfigSet[1].Max;
@@ -592,7 +588,7 @@ namespace ElveVio.SputnikDemo
 
 			// Servo slot 3 is sent NOCONTROL so that channel is left alone. The last argument is
 			// the move time; the other slots get each servo's initial position.
-			motionControl.ServoTimeCtrAll((short)servoConfigSet[0].Ini, (short)servoConfigSet[1].Ini, (short)servoConfigSet[2].Ini, NOCONTROL, (short)servoConfigSet[4].Ini, (short)servoConfigSet[5].Ini, 2000);
+			motionControl.ServoTimeCtrAll(servoConfigSet[0].Ini, servoConfigSet[1].Ini, servoConfigSet[2].Ini, NOCONTROL, servoConfigSet[4].Ini, servoConfigSet[5].Ini, 2000);
 		}
 
 		private void ElnoToForm_FormClosed(object sender, FormClosedEventArgs e)
