@@ -34,7 +34,7 @@ namespace VITAMINDECODERLib
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
 
             // store returned interface
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+            this.m_ConnectionPoint = tmp;
 
             // create new array
             m_aEventSinkHelpers = new ArrayList();

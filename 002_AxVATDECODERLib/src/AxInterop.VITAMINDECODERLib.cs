@@ -812,8 +812,7 @@ namespace AxVITAMINDECODERLib
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Connect", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            int returnValue = ((int)(this.ocx.Connect()));
-            return returnValue;
+            return this.ocx.Connect();
         }
         
         public virtual void Disconnect()
