@@ -31,7 +31,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job02_MotionBoardReadingsFollowMotionTxt()
+        public void MotionBoardReadingsFollowMotionTxt()
         {
             using (FormTestHelper h = Open())
             {
@@ -66,7 +66,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job03_PowerBoardReadingsFollowPowerTxt()
+        public void PowerBoardReadingsFollowPowerTxt()
         {
             using (FormTestHelper h = Open())
             {
@@ -85,7 +85,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job05_DriveByPwmSpeedDegreesAndDistance()
+        public void DriveByPwmSpeedDegreesAndDistance()
         {
             using (FormTestHelper h = Open())
             {
@@ -135,7 +135,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job06_PowerManagementSendsTheChargeByte()
+        public void PowerManagementSendsTheChargeByte()
         {
             using (FormTestHelper h = Open())
             {
@@ -150,7 +150,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job08_CameraConnectSnapshotPanAndRecord()
+        public void CameraConnectSnapshotPanAndRecord()
         {
             TcpListener camera = new TcpListener(IPAddress.Loopback, 0);
             camera.Start();
@@ -189,7 +189,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job10_StarGazerMessagesFillLabelsAndResetPosition()
+        public void StarGazerMessagesFillLabelsAndResetPosition()
         {
             TcpListener beacon = new TcpListener(IPAddress.Loopback, 0);
             beacon.Start();
@@ -224,7 +224,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job12_PathFileEditMapClickAndMapOrigin()
+        public void PathFileEditMapClickAndMapOrigin()
         {
             using (FormTestHelper h = Open())
             {
@@ -298,7 +298,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job14_HeatProtectionDisablesBothMotors()
+        public void HeatProtectionDisablesBothMotors()
         {
             using (FormTestHelper h = Open())
             {

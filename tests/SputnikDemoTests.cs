@@ -29,7 +29,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job02_MotionBoardReadingsAndChargeStationInput()
+        public void MotionBoardReadingsAndChargeStationInput()
         {
             using (FormTestHelper h = Open())
             {
@@ -50,7 +50,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job03_PowerBoardReadings()
+        public void PowerBoardReadings()
         {
             using (FormTestHelper h = Open())
             {
@@ -69,7 +69,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job05_DriveByPwmSpeedDegreesAndDistance()
+        public void DriveByPwmSpeedDegreesAndDistance()
         {
             using (FormTestHelper h = Open())
             {
@@ -100,7 +100,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job06_PowerManagementSendsTheChargeByte()
+        public void PowerManagementSendsTheChargeByte()
         {
             using (FormTestHelper h = Open())
             {
@@ -114,7 +114,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job12_PathFileEditAndMapClick()
+        public void PathFileEditAndMapClick()
         {
             using (FormTestHelper h = Open())
             {
@@ -157,7 +157,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job14_HeatProtectionDisablesAndStuckReverses()
+        public void HeatProtectionDisablesAndStuckReverses()
         {
             using (FormTestHelper h = Open())
             {
@@ -178,7 +178,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job15_ServoBarsStartResetAndDemo()
+        public void ServoBarsStartResetAndDemo()
         {
             // Row 4 (eye tilt) starts at 1400, apart from row 0's 1500; the file is put back after.
             string config = Path.Combine(Path.GetDirectoryName(FormType.Assembly.Location), "servoconfig.xml");
@@ -244,7 +244,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job16_LcdShowsTheChosenBitmap()
+        public void LcdShowsTheChosenBitmap()
         {
             using (FormTestHelper h = Open())
             {
@@ -261,7 +261,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job17_PlaysTheChosenWav()
+        public void PlaysTheChosenWav()
         {
             using (FormTestHelper h = Open())
             {
@@ -277,7 +277,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job18_ImageTimerTakesPhotosAndSaveWritesPhotoBmp()
+        public void ImageTimerTakesPhotosAndSaveWritesPhotoBmp()
         {
             using (FormTestHelper h = Open())
             {

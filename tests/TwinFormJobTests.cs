@@ -13,7 +13,7 @@ namespace ElveVio.Tests
     {
         protected abstract Type FormType { get; }
 
-        // The sensor layout file whose absence Job01 tests, and the message it shows then.
+        // The sensor layout file whose absence MissingLayoutFileShowsMessageAndStartGoesOn tests, and the message it shows then.
         protected abstract string LayoutFile { get; }
         protected abstract string LayoutMessage { get; }
 
@@ -107,7 +107,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job01_StartConnectsChargesAndDraws()
+        public void StartConnectsChargesAndDraws()
         {
             using (FormTestHelper h = Open())
             {
@@ -127,7 +127,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job01_MissingLayoutFileShowsMessageAndStartGoesOn()
+        public void MissingLayoutFileShowsMessageAndStartGoesOn()
         {
             string file = Path.Combine(Path.GetDirectoryName(FormType.Assembly.Location), LayoutFile);
             File.Move(file, file + ".away");
@@ -147,7 +147,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job04_ManualDriveMovesTheWheelsAndOdometry()
+        public void ManualDriveMovesTheWheelsAndOdometry()
         {
             using (FormTestHelper h = Open())
             {
@@ -166,7 +166,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job07_DigitalOutputSendsTheBoxOrZero()
+        public void DigitalOutputSendsTheBoxOrZero()
         {
             using (FormTestHelper h = Open())
             {
@@ -190,7 +190,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job09_JoystickDrivesByPwmAndByCaPoint()
+        public void JoystickDrivesByPwmAndByCaPoint()
         {
             string js = Path.Combine(Path.GetDirectoryName(FormType.Assembly.Location), "joystick.txt");
             File.WriteAllText(js, "X=5000\nY=0\nButtons=0,0\n");
@@ -219,7 +219,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job11_SensorMapShowsANearSonarReading()
+        public void SensorMapShowsANearSonarReading()
         {
             using (FormTestHelper h = Open())
             {
@@ -233,7 +233,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job12_EnterInTheGridKeepsTheEditAndCommitsAWholePoint()
+        public void EnterInTheGridKeepsTheEditAndCommitsAWholePoint()
         {
             using (FormTestHelper h = Open())
             {
@@ -258,7 +258,7 @@ namespace ElveVio.Tests
         }
 
         [Fact]
-        public void Job13_P2PGoReachesThePointAndStops()
+        public void P2PGoReachesThePointAndStops()
         {
             using (FormTestHelper h = Open())
             {
