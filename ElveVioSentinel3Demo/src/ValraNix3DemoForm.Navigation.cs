@@ -598,7 +598,7 @@ namespace ElveVio.Sentinel_3Demo
         #endregion
         #region motor state detect
 
-        private void StucKHeatDetect()
+        private void StuckHeatDetect()
         {
 	        if(leftMotor.current<=MotorHeatCurrentTH){
 		        // Below 0.7 the accumulator cools at half the shortfall per call, never going

@@ -779,7 +779,7 @@ namespace ElveVio.Sentinel_3Demo
         /// <summary>
         /// Runs on each motor sensor event. It copies both encoder counts into robotPosition before
         /// encoderGps runs, so the odometry always uses the counts from this same event.
-        /// StucKHeatDetect runs last, after the currents for this event are stored.
+        /// StuckHeatDetect runs last, after the currents for this event are stored.
         /// </summary>
         private void motionControl_MotorSensorEvent(object sender, EventArgs e)
         {
@@ -809,7 +809,7 @@ namespace ElveVio.Sentinel_3Demo
             lblRightMotorCurrentFeedBack.Text = rightMotor.current.ToString("0.00") + "A";
 
             encoderGps();
-            StucKHeatDetect();
+            StuckHeatDetect();
         }
     }
 }

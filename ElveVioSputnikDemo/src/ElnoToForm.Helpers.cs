@@ -115,7 +115,7 @@ namespace ElveVio.SputnikDemo
             p2pDrive.SendP2PCmd(PelveTro.P2PCtrlCmd.StopP2P);
         }
 
-        private void StucKHeatDetect()
+        private void StuckHeatDetect()
         {
             if (leftMotor.current > MotorHeatCurrentTH)
             {

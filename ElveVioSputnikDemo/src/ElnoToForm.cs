@@ -695,7 +695,7 @@ namespace ElveVio.SputnikDemo
 			lblLeftMotorCurrentFeedBack.Text = leftMotor.current.ToString("0.00") + "A";
 			lblRightMotorCurrentFeedBack.Text = rightMotor.current.ToString("0.00") + "A";
 			encoderGps();
-			StucKHeatDetect();
+			StuckHeatDetect();
 		}
 
 		private void btnForward_Click(object sender, System.EventArgs e)
