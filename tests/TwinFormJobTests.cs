@@ -95,6 +95,9 @@ namespace ElveVio.Tests
             h.FileToOpen = Path.Combine(h.Dir, "motion.txt");
             h.Click("btnOpenPathFile");
             Assert.Contains("Error opening file", h.Boxes.ToString());
+            // Go on the emptied table drives no point, and the program goes on.
+            h.Click("btnP2PGo");
+            Assert.True(Pump(() => h.Text("lblP2PStatus") == "P2POver"));
             for (int i = 0; i < 2; i++)
             {
                 h.FileToOpen = path;

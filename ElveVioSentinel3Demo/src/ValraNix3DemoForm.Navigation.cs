@@ -565,7 +565,7 @@ namespace ElveVio.Sentinel_3Demo
             PelveTro.SetTargetPointRequest targetPoint = new PelveTro.SetTargetPointRequest();
             // The cell indices must match the column order of PointConfigTable. Each unboxing cast
             // throws if a cell holds a different type.
-            if (dataGridViewPointConfig.Rows[index] != null)
+            if (dataGridViewPointConfig.Rows[index] != null && !dataGridViewPointConfig.Rows[index].IsNewRow)
             {
 
                 targetPoint.TargetX = (double)dataGridViewPointConfig.Rows[index].Cells[0].Value;

@@ -85,7 +85,7 @@ namespace ElveVio.SputnikDemo
         private void SendP2PGoCmd(int index)
         {
             PelveTro.SetTargetPointRequest request = new PelveTro.SetTargetPointRequest();
-            if (dataGridViewPointConfig.Rows[index] != null)
+            if (dataGridViewPointConfig.Rows[index] != null && !dataGridViewPointConfig.Rows[index].IsNewRow)
             {
                 // Cell indexes must follow the table's column order. Each cast unboxes and throws
                 // if the cell holds another type.
